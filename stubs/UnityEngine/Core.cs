@@ -125,6 +125,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag) => World.Hierarchy().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 
         public void SendMessage(string method) => World.SendToAll(this, method);
+        public void SendMessage(string method, object value) => World.SendToAll(this, method, value);
     }
 
     public class Component : Object

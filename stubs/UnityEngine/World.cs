@@ -127,9 +127,9 @@ namespace UnityEngine
             var r = Call(b, name, args);
             if (r is IEnumerator e && b.gameObject.activeInHierarchy) StartCoroutine(b, e);
         }
-        internal static void SendToAll(GameObject g, string name)
+        internal static void SendToAll(GameObject g, string name, params object[] args)
         {
-            foreach (var b in g.All().OfType<MonoBehaviour>().ToList()) Message(b, name);
+            foreach (var b in g.All().OfType<MonoBehaviour>().ToList()) Message(b, name, args);
         }
 
         internal static void Added(Component c)
