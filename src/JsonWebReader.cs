@@ -375,7 +375,7 @@ public class JsonWebReader : MonoBehaviour
 
                     foreach (string x in localVersion.scripts)
                     {
-                        File.Delete(MASpath + "/Scripts/" + Path.GetFileName(x));
+                        if (File.Exists(script_path + Path.GetFileName(x))) File.Delete(script_path + Path.GetFileName(x));
                     }
                     Debug.Log("Archivos borrados");
 
@@ -805,11 +805,11 @@ public class JsonWebReader : MonoBehaviour
 
         Manager.GetComponent<GestorManagerController>().eliminando++;
 
-        foreach (AssetBundle ass in Manager.GetComponent<GestorManagerController>().LoadedBundles)
+        foreach (AssetBundle ass in Manager.GetComponent<GestorManagerController>().LoadedBundles.ToList())
         {
             Debug.Log("Bundle: " + ass.name);
 
-            if (ass.name.ToString() == codigo + ".unity3d")
+            if (ass.name.ToString() == codigo + "_" + sufijo_OS + ".unity3d")
             {
                 Debug.Log("Unload " + ass.name);
                 ass.Unload(true);
@@ -893,11 +893,11 @@ public class JsonWebReader : MonoBehaviour
 
             this.checkStatus(indice);
 
-            foreach (AssetBundle ass in Manager.GetComponent<GestorManagerController>().LoadedBundles)
+            foreach (AssetBundle ass in Manager.GetComponent<GestorManagerController>().LoadedBundles.ToList())
             {
                 Debug.Log("Bundle: " + ass.name);
 
-                if (ass.name == localVersion.codigo + ".unity3d")
+                if (ass.name == localVersion.codigo + "_" + sufijo_OS + ".unity3d")
                 {
                     Debug.Log("Unloaf " + ass.name);
                     ass.Unload(true);
