@@ -81,12 +81,12 @@ public class ControllerMainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Only triggers the hide animation. The panel object is turned off later through
-    /// ApagarPanelInstrucciones.
+    /// Triggers the hide animation and turns the panel object off 0.5 s later (ApagarPanel).
     /// </summary>
     public void EsconderInstruccion()
     {
         animImagenInstruccion.SetTrigger("esconder");
+        StartCoroutine(ApagarPanel());
     }
 
     private void ApagarPanelGameObject()

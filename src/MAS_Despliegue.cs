@@ -49,7 +49,8 @@ public class MAS_Despliegue : MonoBehaviour
       for(int i = 0; i < actividades.Count; i++){
         string codigoMas=MASpath+"/"+actividades[i].codigo;
         if(Directory.Exists(codigoMas)){
-          string bundlepath=codigoMas+"/"+actividades[i].codigo+".unity3d";
+          string plataforma=GameObject.Find("ManagerGestor").GetComponent<GestorManagerController>().Plataforma;
+          string bundlepath=codigoMas+"/"+actividades[i].codigo+"_"+(plataforma=="WINDOWS"?"win":plataforma=="MAC_OSX"?"mac":"lin")+".unity3d";
           if(File.Exists(bundlepath)){
            Debug.Log("Encontrado archivo en "+bundlepath);
             // The template is filled first and then cloned, so each clone keeps the values set on
@@ -101,6 +102,7 @@ public class MAS_Despliegue : MonoBehaviour
       // The file is rewritten on every load, even when nothing was removed.
       SaveData(wrapper);
       Buscador.GetComponent<BuscadorController>().ListaObjetos=recuadros;
+      EjesCurriculares.GetComponent<EjesCurricularesController>().ListaObjetos=recuadros;
       EjesCurriculares.GetComponent<EjesCurricularesController>().UpdateEjes();
     }  
 

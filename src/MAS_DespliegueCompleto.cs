@@ -137,9 +137,10 @@ public class MAS_DespliegueCompleto : MonoBehaviour
             RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GESTORChangeScene>().MasSelect=actividades[i];
             RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().principal=bundlepath;
             // Extra bundle names come from position, not from the extras strings. Two extras give
-            // Extras/codigo_extra0.unity3d and Extras/codigo_extra1.unity3d.
+            // Extras/codigo_extra1.unity3d and Extras/codigo_extra2.unity3d, as the download saves them.
+            RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Clear();
             if(actividades[i].extras.Count()>0){
-              int ierror=0;
+              int ierror=1;
               foreach (string extra in actividades[i].extras){
                 RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+ierror+".unity3d");
                 ierror++;

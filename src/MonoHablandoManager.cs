@@ -35,6 +35,6 @@ public class MonoHablandoManager : MonoBehaviour
     }
     public void PlayClipAudipUno()
     {
-        
+        PlayClipAudio(clipsParaUsar[0]);
     }
 }

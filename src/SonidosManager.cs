@@ -32,8 +32,9 @@ public class SonidosManager : MonoBehaviour
         timerSonidosMonos -= Time.deltaTime;
 
         // hacer sonido1 entre la decima y segunda
-        if (timerSonidosMonos < 10.0f && !yaSeHizoPlayAAlgo)
+        if (timerSonidosMonos < 10.0f && timerSonidosMonos >= 3.0f && !yaSeHizoPlayAAlgo)
         {
+            yaSeHizoPlayAAlgo = true;
 
 
             if (primeroElEcho)
@@ -51,6 +52,7 @@ public class SonidosManager : MonoBehaviour
         // hacer sonido 2 entre el tercero y el final
         if (timerSonidosMonos < 3.0f && yaSeHizoPlayAAlgo)
         {
+            yaSeHizoPlayAAlgo = false;
 
             if (!primeroElEcho)
             {

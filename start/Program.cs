@@ -25,12 +25,15 @@ Console.SetOut(TextWriter.Null);
 server.Start();
 screen.WriteLine("Catalog server stand-in: " + server.BaseUrl + "catalog.json");
 screen.WriteLine("Data folder: " + data);
-const string help = "Commands: install N, update N, delete N, confirm, cancel, search TEXT, wait SECONDS, quit";
+const string help = "Commands: install N, update N, delete N, library, catalog, run N, open N, axis NAME, play, next, prev, confirm, cancel, search TEXT, wait SECONDS, quit";
 screen.WriteLine(help);
 
 Host.Reset();
 Host.SetDataPath(data);
 Scenes.Register(server.BaseUrl + "catalog.json", 3);
+// Each activity's first scene comes with its bundle; the host stands in for it.
+foreach (MAS mas in JsonUtility.FromJson<JsonWrapper>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "catalog.json"))).MAS)
+    Scenes.RegisterActivity(mas.scene, mas.resources.Count(r => Path.GetFileName(r).StartsWith("Clip_")));
 Host.LoadScene("sc_Splash");
 Host.Run(2f);
 Show();
@@ -42,17 +45,23 @@ while ((line = Console.In.ReadLine()) != null)
     if (words.Length == 0) continue;
     if (Console.IsInputRedirected) screen.WriteLine("> " + line.Trim());
     string rest = words.Length > 1 ? words[1] : "";
-    var reader = UnityEngine.Object.FindObjectOfType<JsonWebReader>();
-    var box = reader.Message.GetComponent<GestorMessageController>();
+    var box = UnityEngine.Object.FindObjectOfType<GestorMessageController>();
     bool done = true;
     switch (words[0])
     {
         case "install": done = Press(Card(rest)?.btnInstalar); break;
-        case "update": done = Press(Card(rest)?.btnActualizar); break;
+        case "update": case "run": done = Press(Card(rest)?.btnActualizar); break;
         case "delete": done = Press(Card(rest)?.btnBorrar); break;
-        case "confirm": done = Host.Click(box.ButtonConf); break;
-        case "cancel": done = Host.Click(box.ButtonCancel); break;
-        case "search": Host.Type(reader.Buscador.GetComponentInChildren<TMP_InputField>(), rest); break;
+        case "library": done = Press(GameObject.Find("BtnBiblioteca")); break;
+        case "catalog": done = Press(GameObject.Find("BtnCatalogo")); break;
+        case "open": done = Press(Mini(rest)?.pantalla); break;
+        case "axis": done = Press(GameObject.Find("Eje_" + (rest == "todos" ? "" : rest))); break;
+        case "play": done = Press(GameObject.Find("BtnPlay")); break;
+        case "next": done = Press(GameObject.Find("BtnSiguiente")); break;
+        case "prev": done = Press(GameObject.Find("BtnAnterior")); break;
+        case "confirm": done = box != null && Host.Click(box.ButtonConf); break;
+        case "cancel": done = box != null && Host.Click(box.ButtonCancel); break;
+        case "search": Host.Type(GameObject.Find("InputBuscar").GetComponent<TMP_InputField>(), rest); break;
         case "wait": Host.Run(float.TryParse(rest, out float s) ? s : 1f); break;
         case "quit": return;
         default: screen.WriteLine(help); continue;
@@ -64,34 +73,47 @@ while ((line = Console.In.ReadLine()) != null)
 
 bool Press(GameObject button) => button != null && Host.Click(button);
 
-// Card N (from 1) of the catalog list, in the list's order.
-RecuadroMASController Card(string n)
-{
-    var reader = UnityEngine.Object.FindObjectOfType<JsonWebReader>();
-    return int.TryParse(n, out int i) && i >= 1 && i <= reader.recuadros.Count ? reader.recuadros[i - 1].GetComponent<RecuadroMASController>() : null;
-}
+// Card N (from 1) of the catalog's or the library's list, in the list's order.
+RecuadroMASController Card(string n) => Nth<RecuadroMASController>(Cards(), n);
+RecuadroMASMiniController Mini(string n) => Nth<RecuadroMASMiniController>(UnityEngine.Object.FindObjectOfType<MAS_Despliegue>()?.recuadros, n);
+T Nth<T>(System.Collections.Generic.List<GameObject> list, string n) =>
+    list != null && int.TryParse(n, out int i) && i >= 1 && i <= list.Count ? list[i - 1].GetComponent<T>() : default;
+System.Collections.Generic.List<GameObject> Cards() =>
+    UnityEngine.Object.FindObjectOfType<JsonWebReader>()?.recuadros ?? UnityEngine.Object.FindObjectOfType<MAS_DespliegueCompleto>()?.recuadros;
 
 void Show()
 {
+    screen.WriteLine("---------------- screen: " + string.Join(" + ", Host.LoadedScenes) + " ----------------");
     var reader = UnityEngine.Object.FindObjectOfType<JsonWebReader>();
-    screen.WriteLine("---------------- screen ----------------");
-    if (reader.txtNoInternet.gameObject.activeInHierarchy) screen.WriteLine(reader.txtNoInternet.text);
-    for (int i = 0; i < reader.recuadros.Count; i++)
+    if (reader != null && reader.txtNoInternet.gameObject.activeInHierarchy) screen.WriteLine(reader.txtNoInternet.text);
+    var cards = Cards() ?? new System.Collections.Generic.List<GameObject>();
+    for (int i = 0; i < cards.Count; i++)
     {
-        var card = reader.recuadros[i].GetComponent<RecuadroMASController>();
+        var card = cards[i].GetComponent<RecuadroMASController>();
         if (!card.gameObject.activeInHierarchy) continue;
         string buttons = string.Join(", ", new[]
         {
             card.btnInstalar.activeInHierarchy ? "[install]" : null,
-            card.btnActualizar.activeInHierarchy ? "[update: " + card.txtBtnActaulizar.text + "]" : null,
+            card.btnActualizar.activeInHierarchy ? "[update/run: " + card.txtBtnActaulizar.text + "]" : null,
             card.btnBorrar.activeInHierarchy ? "[delete]" : null,
             card.iconoDescargando.activeInHierarchy ? "downloading " + Mathf.RoundToInt(card.barracarga.transform.localScale.x * 100) + "%" : null,
             card.actualizacionTxt.activeInHierarchy ? "(" + card.actualizacionTxt.GetComponent<TMP_Text>().text + ")" : null,
         }.Where(b => b != null));
         screen.WriteLine($"{i + 1}. {card.titulo.text} | {card.especificacion.text} | {buttons}");
     }
-    var box = reader.Message.GetComponent<GestorMessageController>();
-    if (reader.Message.activeInHierarchy)
+    var minis = UnityEngine.Object.FindObjectOfType<MAS_Despliegue>()?.recuadros ?? new System.Collections.Generic.List<GameObject>();
+    for (int i = 0; i < minis.Count; i++)
+        if (minis[i].activeInHierarchy) screen.WriteLine($"small list {i + 1}. {minis[i].GetComponent<RecuadroMASMiniController>().titulo.text}");
+    var manager = GameObject.Find("ManagerGestor").GetComponent<GestorManagerController>();
+    if (Host.LoadedScenes.Contains("sc_MAS"))
+        screen.WriteLine("Open activity: " + manager.MAS_Select?.nombre + " (" + manager.MASScene + "), bundles loaded: " + string.Join(", ", manager.LoadedBundles.Where(b => b).Select(b => b.name)));
+    var video = UnityEngine.Object.FindObjectOfType<VideoController>();
+    if (video != null)
+    {
+        var player = video.GetComponent<UnityEngine.Video.VideoPlayer>();
+        screen.WriteLine("Clip " + GameObject.Find("txt_contador_clipActual")?.GetComponent<TMP_Text>().text + ": " + player.url + (player.isPlaying ? " playing" : " paused") + $" at {player.time:0.0}s");
+    }
+    foreach (var box in UnityEngine.Object.FindObjectsOfType<GestorMessageController>())
         screen.WriteLine("Message: " + box.textoMessage.text + "  [confirm" + (box.ButtonConf.GetComponent<Button>().interactable ? "]" : " (disabled)]")
             + "  [cancel" + (box.ButtonCancel.GetComponent<Button>().interactable ? "]" : " (disabled)]"));
     foreach (string error in Debug.Messages.Where(m => m.StartsWith("Error: ") || m.StartsWith("Exception: "))) screen.WriteLine(error);

@@ -19,6 +19,8 @@ public static partial class Scenes
     {
         Host.AddScene("sc_Splash", () => sc_Splash(catalogUrl, gestorVersion));
         Host.AddScene("sc_Gestor", sc_Gestor);
+        Host.AddScene("sc_Biblioteca", sc_Biblioteca);
+        Host.AddScene("sc_MAS", sc_MAS);
         Host.SetBuildOrder("sc_Splash", "sc_Gestor");
     }
 
@@ -35,39 +37,14 @@ public static partial class Scenes
     // box and the offline reminder.
     static void sc_Gestor()
     {
-        var message = new GameObject("Message");
-        var box = message.AddComponent<GestorMessageController>();
-        Host.Set(box, "textoMessage", Child(message, "TextoMessage", typeof(TextMeshProUGUI)));
-        Host.Set(box, "ButtonConf", Child(message, "ButtonConf", typeof(Button)));
-        Host.Set(box, "ButtonCancel", Child(message, "ButtonCancel", typeof(Button)));
-        Host.OnClick(box.ButtonConf.GetComponent<Button>(), box, "confirmar");
-        Host.OnClick(box.ButtonCancel.GetComponent<Button>(), box, "cancelar");
-        message.SetActive(false);
-
-        var recuadro = new GameObject("RecuadroMas");
-        var card = recuadro.AddComponent<RecuadroMASController>();
-        Host.Set(card, "pantalla", Child(recuadro, "Pantalla", typeof(Image)));
-        Host.Set(card, "titulo", Child(recuadro, "Titulo", typeof(TextMeshProUGUI)));
-        Host.Set(card, "especificacion", Child(recuadro, "Especificacion", typeof(TextMeshProUGUI)));
-        Host.Set(card, "descripcion", Child(recuadro, "Descripcion", typeof(TextMeshProUGUI)));
-        Host.Set(card, "actualizacionTxt", Child(recuadro, "ActualizacionTxt", typeof(TextMeshProUGUI)));
-        card.actualizacionTxt.GetComponent<TextMeshProUGUI>().text = "Actualización disponible";
-        Host.Set(card, "btnInstalar", CardButton(recuadro, "BtnInstalar", "instalar"));
-        Host.Set(card, "btnActualizar", CardButton(recuadro, "BtnActualizar", "actualizar"));
-        Host.Set(card, "txtBtnActaulizar", Child(card.btnActualizar, "TxtBtnActualizar", typeof(TextMeshProUGUI)));
-        // Delete sits on the update button, so it shows only for an installed activity.
-        Host.Set(card, "btnBorrar", CardButton(card.btnActualizar, "BtnBorrar", "borrar"));
-        Host.Set(card, "iconoDescargando", Child(recuadro, "IconoDescargando"));
-        Host.Set(card, "barracarga", Child(card.iconoDescargando, "BarraCarga", typeof(Image)));
-        recuadro.SetActive(false);
+        var message = Mensaje("");
+        var recuadro = Recuadro(CardButton);
 
         var contenido = new GameObject("Contenido");
         var sinInternet = new GameObject("TxtNoInternet").AddComponent<TextMeshProUGUI>();
         sinInternet.text = "Sin conexión a internet: conéctate para ver el catálogo de recursos.";
 
-        var buscador = new GameObject("Buscador").AddComponent<BuscadorController>();
-        Child(buscador.gameObject, "InputBuscar", typeof(TMP_InputField)).GetComponent<TMP_InputField>()
-            .onValueChanged.AddPersistentListener(buscador, "buscar");
+        var buscador = Buscador();
 
         var lector = new GameObject("JsonWebReader").AddComponent<JsonWebReader>();
         Host.Set(lector, "RecuadroMas", recuadro);
@@ -77,6 +54,60 @@ public static partial class Scenes
         Host.Set(lector, "txtNoInternet", sinInternet);
 
         Host.Set(new GameObject("PreguntarSiActualice").AddComponent<PreguntarSiActualice>(), "Message", message);
+        Navegar("BtnBiblioteca", "sc_Biblioteca");
+    }
+
+    // The message box, closed, with its text as the scene holds it.
+    static GameObject Mensaje(string texto)
+    {
+        var message = new GameObject("Message");
+        var box = message.AddComponent<GestorMessageController>();
+        Host.Set(box, "textoMessage", Child(message, "TextoMessage", typeof(TextMeshProUGUI)));
+        box.textoMessage.text = texto;
+        Host.Set(box, "ButtonConf", Child(message, "ButtonConf", typeof(Button)));
+        Host.Set(box, "ButtonCancel", Child(message, "ButtonCancel", typeof(Button)));
+        Host.OnClick(box.ButtonConf.GetComponent<Button>(), box, "confirmar");
+        Host.OnClick(box.ButtonCancel.GetComponent<Button>(), box, "cancelar");
+        message.SetActive(false);
+        return message;
+    }
+
+    // A card template (inactive); boton makes each of its buttons with the handler the card wires.
+    static GameObject Recuadro(Func<GameObject, string, string, GameObject> boton)
+    {
+        var recuadro = new GameObject("RecuadroMas");
+        var card = recuadro.AddComponent<RecuadroMASController>();
+        Host.Set(card, "pantalla", Child(recuadro, "Pantalla", typeof(Image)));
+        Host.Set(card, "titulo", Child(recuadro, "Titulo", typeof(TextMeshProUGUI)));
+        Host.Set(card, "especificacion", Child(recuadro, "Especificacion", typeof(TextMeshProUGUI)));
+        Host.Set(card, "descripcion", Child(recuadro, "Descripcion", typeof(TextMeshProUGUI)));
+        Host.Set(card, "actualizacionTxt", Child(recuadro, "ActualizacionTxt", typeof(TextMeshProUGUI)));
+        card.actualizacionTxt.GetComponent<TextMeshProUGUI>().text = "Actualización disponible";
+        Host.Set(card, "btnInstalar", boton(recuadro, "BtnInstalar", "instalar"));
+        Host.Set(card, "btnActualizar", boton(recuadro, "BtnActualizar", "actualizar"));
+        Host.Set(card, "txtBtnActaulizar", Child(card.btnActualizar, "TxtBtnActualizar", typeof(TextMeshProUGUI)));
+        // Delete sits on the update button, so it shows only for an installed activity.
+        Host.Set(card, "btnBorrar", boton(card.btnActualizar, "BtnBorrar", "borrar"));
+        Host.Set(card, "iconoDescargando", Child(recuadro, "IconoDescargando"));
+        Host.Set(card, "barracarga", Child(card.iconoDescargando, "BarraCarga", typeof(Image)));
+        recuadro.SetActive(false);
+        return recuadro;
+    }
+
+    // The search box: typing runs buscar.
+    static BuscadorController Buscador()
+    {
+        var buscador = new GameObject("Buscador").AddComponent<BuscadorController>();
+        Child(buscador.gameObject, "InputBuscar", typeof(TMP_InputField)).GetComponent<TMP_InputField>()
+            .onValueChanged.AddPersistentListener(buscador, "buscar");
+        return buscador;
+    }
+
+    // A button that opens another of the launcher's scenes through ChangeScene.
+    static void Navegar(string name, string scene)
+    {
+        var button = new GameObject(name, typeof(Button));
+        Host.OnClick(button.GetComponent<Button>(), button.AddComponent<ChangeScene>(), "changeSceneString", scene);
     }
 
     static GameObject Child(GameObject parent, string name, params Type[] components)

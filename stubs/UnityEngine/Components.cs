@@ -158,8 +158,11 @@ namespace UnityEngine.Video
 
     public class VideoPlayer : MonoBehaviour
     {
-        public string url;
-        public VideoClip clip;
+        string source;
+        VideoClip videoClip;
+        // A new url or clip has to be prepared again.
+        public string url { get => source; set { if (value != source) isPrepared = false; source = value; } }
+        public VideoClip clip { get => videoClip; set { if (value != videoClip) isPrepared = false; videoClip = value; } }
         public float playbackSpeed = 1f;
         public double time;
         [NonSerialized] bool preparing;

@@ -1,0 +1,90 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+/// <summary>
+/// The library of installed activities, the host scene sc_MAS where an activity opens, and the
+/// activities' first scenes.
+/// </summary>
+public static partial class Scenes
+{
+    // The library: installed activities as cards that run or delete them, search and axis filter.
+    static void sc_Biblioteca()
+    {
+        var recuadro = Recuadro((parent, name, method) =>
+        {
+            var button = Child(parent, name, typeof(Button)).GetComponent<Button>();
+            if (name == "BtnActualizar")
+            {
+                Host.OnClick(button, button.gameObject.AddComponent<GestorLoadBundle>(), "cargar");
+                Host.OnClick(button, button.gameObject.AddComponent<GESTORChangeScene>(), "cambiarEscena");
+            }
+            if (name == "BtnBorrar")
+            {
+                Host.OnClick(button, button.gameObject.AddComponent<RecursosBtnDelete>(), "delete");
+            }
+            return button.gameObject;
+        });
+        recuadro.GetComponent<RecuadroMASController>().actualizacionTxt.SetActive(false);
+        var biblioteca = new GameObject("Biblioteca").AddComponent<MAS_DespliegueCompleto>();
+        Host.Set(biblioteca, "RecuadroMas", recuadro);
+        Host.Set(biblioteca, "rootContainer", new GameObject("Contenido"));
+        Host.Set(biblioteca, "Message", Mensaje(""));
+        Host.Set(biblioteca, "Buscador", Buscador());
+        Host.Set(biblioteca, "EjesCurriculares", Ejes());
+        Host.Set(biblioteca, "checkUpdates", true);
+        Navegar("BtnCatalogo", "sc_Gestor");
+    }
+
+    // The host scene of an open activity: the launcher's camera, the loader with its video notice,
+    // and the small list of installed activities.
+    static void sc_MAS()
+    {
+        new GameObject("Main Camera", typeof(Camera), typeof(SetearCamaraAspectRatio), typeof(GestorCameraMASController));
+        Host.Set(new GameObject("LoadMASScene").AddComponent<LoadMASScene>(), "Message", Mensaje("Este recurso incluye animaciones en video."));
+
+        var mini = new GameObject("RecuadroMasMini").AddComponent<RecuadroMASMiniController>();
+        var pantalla = Child(mini.gameObject, "Pantalla", typeof(Image), typeof(Button));
+        Host.OnClick(pantalla.GetComponent<Button>(), pantalla.AddComponent<GESTORChangeScene>(), "cambiarEscena");
+        Host.Set(mini, "pantalla", pantalla);
+        Host.Set(mini, "titulo", Child(mini.gameObject, "Titulo", typeof(TextMeshProUGUI)));
+        Host.Set(mini, "especificacion", Child(mini.gameObject, "Especificacion", typeof(TextMeshProUGUI)));
+        mini.gameObject.SetActive(false);
+        var lista = new GameObject("ListaMAS").AddComponent<MAS_Despliegue>();
+        Host.Set(lista, "RecuadroMasMini", mini);
+        Host.Set(lista, "rootContainer", new GameObject("ContenidoMini"));
+        Host.Set(lista, "Buscador", Buscador());
+        Host.Set(lista, "EjesCurriculares", Ejes());
+    }
+
+    // The axis filter: a button an axis, and one for every axis.
+    static EjesCurricularesController Ejes()
+    {
+        var ejes = new GameObject("EjesCurriculares").AddComponent<EjesCurricularesController>();
+        foreach (string eje in new[] { "", "numeros", "geometria", "numeración", "probabilidad", "algebra" })
+        {
+            Host.OnClick(Child(ejes.gameObject, "Eje_" + eje, typeof(Button)).GetComponent<Button>(), ejes, "seleccionarEje", eje);
+        }
+        return ejes;
+    }
+
+    /// <summary>
+    /// Registers a stand-in for an activity's first scene, which comes with its bundle: its
+    /// camera, VerificadorNivel and ScenesCleaner, and the clip viewer when it has clips. The
+    /// activity's own objects come with the activity's part.
+    /// </summary>
+    public static void RegisterActivity(string scene, int clips)
+    {
+        Host.AddScene(scene, () =>
+        {
+            Host.Set(new GameObject("VerificadorNivel").AddComponent<VerificarNivel>(), "lvlActual", scene);
+            new GameObject("Cleaner").AddComponent<ScenesCleaner>();
+            new GameObject("MAS_camera", typeof(Camera)).AddComponent<MASCameraController>();
+            if (clips > 0)
+            {
+                BuildClipViewer(clips);
+            }
+        });
+    }
+}
