@@ -168,7 +168,6 @@ namespace UnityEngine.Video
         [NonSerialized] bool preparing;
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
-        public bool isPaused => isPrepared && !isPlaying;
         public double length => clip != null ? clip.length : isPrepared ? StandIn.Host.VideoLength : 0;
         public void Prepare() => preparing = true;
         public void Play() { if (!isPrepared) preparing = true; isPlaying = true; }

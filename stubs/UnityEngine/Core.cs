@@ -27,23 +27,19 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name + " (" + GetType().FullName + ")";
-        public int GetInstanceID() => GetHashCode();
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) World.Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) World.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) => World.DontDestroyOnLoad(target);
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => World.FindAll(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => World.FindAll(type).ToArray();
 
         public static T Instantiate<T>(T original) where T : Object => (T)World.Instantiate(original, null, false, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)World.Instantiate(original, parent, false, null);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)World.Instantiate(original, parent, worldPositionStays, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.Instantiate(original, null, false, (position, rotation));
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)World.Instantiate(original, parent, false, (position, rotation));
-        public static Object Instantiate(Object original) => World.Instantiate(original, null, false, null);
     }
 
     public sealed class GameObject : Object
@@ -56,7 +52,6 @@ namespace UnityEngine
         [NonSerialized] internal bool ddol;
         string objectTag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -67,10 +62,8 @@ namespace UnityEngine
         public Transform transform => trans;
         public GameObject gameObject => this;
         public string tag { get => objectTag; set => objectTag = value; }
-        public int layer { get; set; }
         public bool activeSelf => active;
         public bool activeInHierarchy => !destroyed && !isAsset && active && (trans.parent == null || trans.parent.gameObject.activeInHierarchy);
-        public UnityEngine.SceneManagement.Scene scene_ => new UnityEngine.SceneManagement.Scene(World.SceneOf(this));
         public bool CompareTag(string t) => objectTag == t;
 
         public void SetActive(bool value)
@@ -170,11 +163,7 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => World.StopCoroutines(this, c => c == routine);
         public void StopAllCoroutines() => World.StopCoroutines(this, c => true);
 
-        public void Invoke(string methodName, float time) => World.Invoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => World.Invoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => World.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => World.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => World.IsInvoking(this, methodName);
+        public void Invoke(string methodName, float time) => World.Invoke(this, methodName, time);
     }
 
     public class Transform : Component, IEnumerable
@@ -235,14 +224,11 @@ namespace UnityEngine
         public Transform root => parentT == null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentT != null ? parentT.children.IndexOf(this) : World.Siblings(this).IndexOf(go);
         public void SetSiblingIndex(int index)
         {
             if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(Math.Min(Math.Max(index, 0), parentT.children.Count), this); }
             else { var list = World.Siblings(this); list.Remove(go); list.Insert(Math.Min(Math.Max(index, 0), list.Count), go); }
         }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public Transform Find(string n)
         {
             Transform t = this;
@@ -258,7 +244,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
     }
 
     public class YieldInstruction { }
@@ -278,7 +263,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public class ScriptableObject : Object
@@ -321,9 +305,7 @@ namespace UnityEngine
         internal static double now, real;
         public static float time => (float)now;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float realtimeSinceStartup => (float)real;
         public static int frameCount { get; internal set; }
     }
 

@@ -17,8 +17,6 @@ namespace UnityEngine.Events
         [NonSerialized] internal List<Delegate> runtime = new List<Delegate>();
 
         public void AddPersistentListener(Object target, string method, object arg = null) => persistent.Add((target, method, arg));
-        public void RemoveAllListeners() => runtime.Clear();
-        public int GetPersistentEventCount() => persistent.Count;
 
         internal UnityEventBase CloneFor(Dictionary<Object, Object> map)
         {
@@ -92,10 +90,8 @@ namespace UnityEngine.UI
 
     public struct SpriteState
     {
-        public Sprite highlightedSprite { get; set; }
         public Sprite pressedSprite { get; set; }
         public Sprite selectedSprite { get; set; }
-        public Sprite disabledSprite { get; set; }
     }
 
     public class Selectable : UIBehaviour
@@ -117,7 +113,6 @@ namespace UnityEngine.UI
         public class SliderEvent : UnityEvent<float> { }
         public SliderEvent onValueChanged = new SliderEvent();
         public float minValue = 0f, maxValue = 1f;
-        public bool wholeNumbers;
         float current;
         public float value
         {
@@ -125,7 +120,6 @@ namespace UnityEngine.UI
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);
@@ -151,7 +145,6 @@ namespace UnityEngine.UI
     public abstract class LayoutGroup : UIBehaviour { }
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing; }
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 }
 
 namespace TMPro
@@ -165,7 +158,6 @@ namespace TMPro
         public float fontSize = 36f;
     }
     public class TextMeshProUGUI : TMP_Text { }
-    public class TextMeshPro : TMP_Text { }
 
     public class TMP_InputField : Selectable
     {

@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         public string name;
         public int buildIndex = -1;
-        public bool loaded = true;
         public readonly List<GameObject> roots = new List<GameObject>();
     }
 
@@ -27,7 +26,7 @@ namespace UnityEngine
         internal static readonly List<string> buildOrder = new List<string>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, double at, float repeat)> invokes = new List<(MonoBehaviour, string, double, float)>();
+        static readonly List<(MonoBehaviour owner, string method, double at)> invokes = new List<(MonoBehaviour, string, double)>();
         static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
         static readonly List<Action> sceneOps = new List<Action>();
         static readonly HashSet<(Component, Component)> touching = new HashSet<(Component, Component)>();
@@ -235,7 +234,6 @@ namespace UnityEngine
                 case WaitForSecondsRealtime _: return Time.real >= c.until - 1e-6;
                 case Coroutine child: return child.done;
                 case AsyncOperation op: return op.isDone && Time.frameCount > c.waitFrame;
-                case CustomYieldInstruction cy: return !cy.keepWaiting;
                 default: return Time.frameCount > c.waitFrame;
             }
         }
@@ -243,9 +241,7 @@ namespace UnityEngine
         {
             foreach (var c in coroutines.Where(c => c.owner == (object)owner && which(c)).ToList()) Finish(c);
         }
-        internal static void Invoke(MonoBehaviour b, string method, float time, float repeat) => invokes.Add((b, method, Time.now + time, repeat));
-        internal static void CancelInvoke(MonoBehaviour b, string method) => invokes.RemoveAll(i => i.owner == (object)b && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour b, string method) => invokes.Any(i => i.owner == (object)b && i.method == method);
+        internal static void Invoke(MonoBehaviour b, string method, float time) => invokes.Add((b, method, Time.now + time));
 
         // ---- frames ----
         internal static void Step(float dt)
@@ -253,7 +249,6 @@ namespace UnityEngine
             Time.frameCount++;
             Time.real += dt;
             Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledDeltaTime = dt;
             Time.now += Time.deltaTime;
 
             Triggers();
@@ -265,7 +260,6 @@ namespace UnityEngine
             {
                 invokes.Remove(inv);
                 if (inv.owner.destroyed) continue;
-                if (inv.repeat >= 0) invokes.Add((inv.owner, inv.method, inv.at + Math.Max(inv.repeat, 1e-3), inv.repeat));
                 Message(inv.owner, inv.method);
             }
             foreach (var c in coroutines.ToList()) if (Ready(c)) Advance(c);
@@ -360,7 +354,6 @@ namespace UnityEngine
         static void Unload(SceneData s)
         {
             foreach (var g in s.roots.ToList()) DestroyNow(g);
-            s.loaded = false;
             scenes.Remove(s);
             if (active == s) active = scenes.FirstOrDefault();
         }
@@ -395,7 +388,7 @@ namespace UnityEngine
         }
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name) { tag = src.tag };
             g.active = src.active;
             map[src] = g; map[src.trans] = g.trans;
             foreach (var c in src.components.Where(c => !c.destroyed))
@@ -462,13 +455,6 @@ namespace UnityEngine
         }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
 }
 
 namespace UnityEngine.SceneManagement
@@ -480,17 +466,10 @@ namespace UnityEngine.SceneManagement
         internal readonly SceneData data;
         internal Scene(SceneData data) { this.data = data; }
         public string name => data?.name;
-        public int buildIndex => data?.buildIndex ?? -1;
-        public bool isLoaded => data != null && data.loaded;
-        public bool IsValid() => data != null;
-        public GameObject[] GetRootGameObjects() => data?.roots.ToArray() ?? new GameObject[0];
     }
 
     public static class SceneManager
     {
-        public static int sceneCount => World.scenes.Count;
-        public static Scene GetActiveScene() => new Scene(World.active);
-        public static Scene GetSceneAt(int index) => new Scene(World.scenes[index]);
         public static Scene[] GetAllScenes() => World.scenes.Select(s => new Scene(s)).ToArray();
         static string NameOf(int index) => index >= 0 && index < World.buildOrder.Count ? World.buildOrder[index] : "#" + index;
 
