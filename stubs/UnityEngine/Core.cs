@@ -49,7 +49,6 @@ namespace UnityEngine
         [NonSerialized] internal bool active = true;
         [NonSerialized] internal bool isAsset;
         [NonSerialized] internal SceneData scene;
-        [NonSerialized] internal bool ddol;
         string objectTag = "Untagged";
 
         public GameObject(string name, params Type[] components)

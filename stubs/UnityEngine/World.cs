@@ -52,7 +52,6 @@ namespace UnityEngine
             if (s == null) { s = new SceneData { name = "" }; scenes.Add(s); active = s; }
             g.scene = s; s.roots.Add(g);
         }
-        internal static SceneData SceneOf(GameObject g) => g.trans.root.gameObject.scene;
         internal static List<GameObject> Siblings(Transform t) => t.gameObject.scene?.roots ?? new List<GameObject>();
 
         internal static void Reparent(Transform t, Transform p)
@@ -100,7 +99,7 @@ namespace UnityEngine
             if (g == null || g.isAsset) return;
             if (g.trans.parent != null) { Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
             g.scene?.roots.Remove(g);
-            g.scene = dontDestroy; g.ddol = true;
+            g.scene = dontDestroy;
             if (!dontDestroy.roots.Contains(g)) dontDestroy.roots.Add(g);
         }
 
