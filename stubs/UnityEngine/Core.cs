@@ -116,7 +116,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => World.Hierarchy().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 
-        public void SendMessage(string method) => World.SendToAll(this, method);
         public void SendMessage(string method, object value) => World.SendToAll(this, method, value);
     }
 
@@ -136,7 +135,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string method) => go.SendMessage(method);
     }
 
     public class Behaviour : Component

@@ -24,9 +24,8 @@ namespace UnityEngine.StandIn
             Input.mousePosition = Vector3.zero; Array.Clear(Input.held, 0, 3);
             Random.Seed(1);
             Debug.Messages.Clear();
-            Selectable_Clear();
+            Selectable.selected = null;
         }
-        static void Selectable_Clear() => typeof(Selectable).GetProperty("selected").SetValue(null, null);
 
         // Scenes are not files here: a builder makes each scene's objects when it loads.
         public static void AddScene(string name, Action build) => World.builders[name] = build;

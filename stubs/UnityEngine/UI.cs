@@ -98,7 +98,7 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public SpriteState spriteState;
-        public static Selectable selected { get; private set; }
+        public static Selectable selected { get; internal set; }
         public void Select() => selected = this;
     }
 
