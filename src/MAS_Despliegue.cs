@@ -61,6 +61,14 @@ public class MAS_Despliegue : MonoBehaviour
             RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GESTORChangeScene>().sceneName=actividades[i].nombre;
             RecuadroMasMini.GetComponent<RecuadroMASMiniController>().ejecurricular=actividades[i].ejecurricular;
             RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GESTORChangeScene>().MasSelect=actividades[i];
+            // The picture loads the activity's bundles before it opens it, as the library card does.
+            RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GestorLoadBundle>().principal=bundlepath;
+            RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GestorLoadBundle>().extras.Clear();
+            int ierror=1;
+            foreach (string extra in actividades[i].extras){
+              RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+ierror+".unity3d");
+              ierror++;
+            }
             // previa is true only for tipo "MAS".
             if(actividades[i].tipo=="MAS"){
             RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GESTORChangeScene>().previa=true;

@@ -1,6 +1,6 @@
 // The start: does Unity's part for the launcher and no more. It serves the catalog stand-in on
-// 127.0.0.1, builds the launcher's scenes with the stand-in's host, runs frames, delivers the
-// user's clicks typed on stdin and prints what the screen shows after each.
+// 127.0.0.1, builds the launcher's and the activities' scenes with the stand-in's host, runs
+// frames, delivers the user's commands typed on stdin and prints what the screen shows after each.
 using System;
 using System.IO;
 using System.Linq;
@@ -10,6 +10,8 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 
 string port = Environment.GetEnvironmentVariable("CATALOG_PORT");
+// CATALOG_OFFLINE=1 starts without the server stand-in, as a user offline meets the launcher.
+bool offline = Environment.GetEnvironmentVariable("CATALOG_OFFLINE") == "1";
 string data = Path.GetFullPath(Environment.GetEnvironmentVariable("GESTOR_DATA") is string d && d != "" ? d : "GestorData");
 string json = Path.Combine(data, "Json", "file.json");
 if (!File.Exists(json))
@@ -22,10 +24,11 @@ using var server = new CatalogServer.Server(Path.Combine(AppContext.BaseDirector
 // The server stand-in logs every request to the console; the screen alone goes to stdout.
 var screen = Console.Out;
 Console.SetOut(TextWriter.Null);
-server.Start();
-screen.WriteLine("Catalog server stand-in: " + server.BaseUrl + "catalog.json");
+if (!offline) server.Start();
+screen.WriteLine(offline ? "Offline: the catalog server stand-in is not started" : "Catalog server stand-in: " + server.BaseUrl + "catalog.json");
 screen.WriteLine("Data folder: " + data);
-const string help = "Commands: install N, update N, delete N, library, catalog, run N, open N, axis NAME, play, next, prev, confirm, cancel, search TEXT, wait SECONDS, quit";
+const string help = "Commands: install N, update N, delete N, library, catalog, run N, open N, axis NAME, play, next, prev, confirm, cancel, search TEXT, "
+    + "click NAME, drag NAME TARGET, type NAME TEXT, set NAME VALUE, key NAME, testvideo, wait SECONDS, quit";
 screen.WriteLine(help);
 
 Host.Reset();
@@ -34,6 +37,7 @@ Scenes.Register(server.BaseUrl + "catalog.json", 3);
 // Each activity's first scene comes with its bundle; the host stands in for it.
 foreach (MAS mas in JsonUtility.FromJson<JsonWrapper>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "catalog.json"))).MAS)
     Scenes.RegisterActivity(mas.scene, mas.resources.Count(r => Path.GetFileName(r).StartsWith("Clip_")));
+Host.AddScene("sc_TestVideo", () => Scenes.BuildTestVideo());
 Host.LoadScene("sc_Splash");
 Host.Run(2f);
 Show();
@@ -62,6 +66,12 @@ while ((line = Console.In.ReadLine()) != null)
         case "confirm": done = box != null && Host.Click(box.ButtonConf); break;
         case "cancel": done = box != null && Host.Click(box.ButtonCancel); break;
         case "search": Host.Type(GameObject.Find("InputBuscar").GetComponent<TMP_InputField>(), rest); break;
+        case "click": done = Commands.Click(rest); break;
+        case "drag": done = Commands.Drag(Word(rest, 0), Word(rest, 1)); break;
+        case "type": done = Commands.Type(Word(rest, 0), Word(rest, 1)); break;
+        case "set": done = Commands.Set(Word(rest, 0), Word(rest, 1)); break;
+        case "key": done = Commands.Key(rest); break;
+        case "testvideo": Host.LoadScene("sc_TestVideo"); break;
         case "wait": Host.Run(float.TryParse(rest, out float s) ? s : 1f); break;
         case "quit": return;
         default: screen.WriteLine(help); continue;
@@ -72,6 +82,7 @@ while ((line = Console.In.ReadLine()) != null)
 }
 
 bool Press(GameObject button) => button != null && Host.Click(button);
+string Word(string text, int i) => text.Split(' ', 2).ElementAtOrDefault(i) ?? "";
 
 // Card N (from 1) of the catalog's or the library's list, in the list's order.
 RecuadroMASController Card(string n) => Nth<RecuadroMASController>(Cards(), n);
@@ -107,12 +118,16 @@ void Show()
     var manager = GameObject.Find("ManagerGestor").GetComponent<GestorManagerController>();
     if (Host.LoadedScenes.Contains("sc_MAS"))
         screen.WriteLine("Open activity: " + manager.MAS_Select?.nombre + " (" + manager.MASScene + "), bundles loaded: " + string.Join(", ", manager.LoadedBundles.Where(b => b).Select(b => b.name)));
+    var activity = Commands.Screen();
+    if (activity.Count > 0) screen.WriteLine("Activity screen:\n  " + string.Join("\n  ", activity));
     var video = UnityEngine.Object.FindObjectOfType<VideoController>();
     if (video != null)
     {
         var player = video.GetComponent<UnityEngine.Video.VideoPlayer>();
         screen.WriteLine("Clip " + GameObject.Find("txt_contador_clipActual")?.GetComponent<TMP_Text>().text + ": " + player.url + (player.isPlaying ? " playing" : " paused") + $" at {player.time:0.0}s");
     }
+    if (UnityEngine.Object.FindObjectOfType<TestVideoController>()?.GetComponent<UnityEngine.Video.VideoPlayer>() is UnityEngine.Video.VideoPlayer test)
+        screen.WriteLine("Test video " + test.clip?.name + (test.isPrepared ? "" : " preparing") + (test.isPlaying ? " playing" : " paused") + $" at {test.time:0.0}s");
     foreach (var box in UnityEngine.Object.FindObjectsOfType<GestorMessageController>())
         screen.WriteLine("Message: " + box.textoMessage.text + "  [confirm" + (box.ButtonConf.GetComponent<Button>().interactable ? "]" : " (disabled)]")
             + "  [cancel" + (box.ButtonCancel.GetComponent<Button>().interactable ? "]" : " (disabled)]"));

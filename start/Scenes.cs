@@ -110,6 +110,23 @@ public static partial class Scenes
         Host.OnClick(button.GetComponent<Button>(), button.AddComponent<ChangeScene>(), "changeSceneString", scene);
     }
 
+    // A button under parent (at the root when parent is null), wired to target's method as a scene
+    // file wires it.
+    static Button Boton(GameObject parent, string name, UnityEngine.Object target, string method, object arg = null)
+    {
+        var button = (parent ? Child(parent, name, typeof(Image), typeof(Button)) : new GameObject(name, typeof(Image), typeof(Button))).GetComponent<Button>();
+        Host.OnClick(button, target, method, arg);
+        return button;
+    }
+
+    // A text under parent.
+    static TextMeshProUGUI Texto(GameObject parent, string name, string text = "")
+    {
+        var texto = Child(parent, name, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        texto.text = text;
+        return texto;
+    }
+
     static GameObject Child(GameObject parent, string name, params Type[] components)
     {
         var child = new GameObject(name, components);

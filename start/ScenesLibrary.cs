@@ -46,6 +46,7 @@ public static partial class Scenes
 
         var mini = new GameObject("RecuadroMasMini").AddComponent<RecuadroMASMiniController>();
         var pantalla = Child(mini.gameObject, "Pantalla", typeof(Image), typeof(Button));
+        Host.OnClick(pantalla.GetComponent<Button>(), pantalla.AddComponent<GestorLoadBundle>(), "cargar");
         Host.OnClick(pantalla.GetComponent<Button>(), pantalla.AddComponent<GESTORChangeScene>(), "cambiarEscena");
         Host.Set(mini, "pantalla", pantalla);
         Host.Set(mini, "titulo", Child(mini.gameObject, "Titulo", typeof(TextMeshProUGUI)));
@@ -70,21 +71,40 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// Registers a stand-in for an activity's first scene, which comes with its bundle: its
-    /// camera, VerificadorNivel and ScenesCleaner, and the clip viewer when it has clips. The
-    /// activity's own objects come with the activity's part.
+    /// Registers an activity's scenes under its first scene's name. An activity whose scenes are not
+    /// built here yet gets a stand-in first scene, which comes with its bundle: what every scene of
+    /// an activity has (ActivityScene) and the clip viewer when it has clips.
     /// </summary>
     public static void RegisterActivity(string scene, int clips)
     {
+        switch (scene)
+        {
+            case "RTA_MEDIA2_Menu": RTA_MEDIA2(clips); return;
+        }
         Host.AddScene(scene, () =>
         {
-            Host.Set(new GameObject("VerificadorNivel").AddComponent<VerificarNivel>(), "lvlActual", scene);
-            new GameObject("Cleaner").AddComponent<ScenesCleaner>();
-            new GameObject("MAS_camera", typeof(Camera)).AddComponent<MASCameraController>();
+            ActivityScene(scene);
             if (clips > 0)
             {
                 BuildClipViewer(clips);
             }
         });
+    }
+
+    // What each scene of an activity has for the launcher: VerificadorNivel (its lvlActual),
+    // ScenesCleaner and the camera with MASCameraController.
+    static void ActivityScene(string scene)
+    {
+        Host.Set(new GameObject("VerificadorNivel").AddComponent<VerificarNivel>(), "lvlActual", scene);
+        new GameObject("Cleaner").AddComponent<ScenesCleaner>();
+        new GameObject("MAS_camera", typeof(Camera)).AddComponent<MASCameraController>();
+    }
+
+    // A blank placeholder picture under the name of what it shows.
+    static Sprite Imagen(string name)
+    {
+        var sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        sprite.name = name;
+        return sprite;
     }
 }

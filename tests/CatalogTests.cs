@@ -18,9 +18,10 @@ public class CatalogTests : LauncherFixture
         var reader = Launch(url);
 
         var cards = reader.recuadros.Select(r => r.GetComponent<RecuadroMASController>()).ToList();
-        Assert.Equal(new[] { "MEDIA_MAS1", "EVRARIA_MAS2" }, cards.Select(c => c.codigo));
-        Assert.Equal(new[] { "Figuras en el parque", "La feria de los números" }, cards.Select(c => c.titulo.text));
-        Assert.Equal(new[] { "Geometría", "Números" }, cards.Select(c => c.especificacion.text));
+        var sample = JsonUtility.FromJson<JsonWrapper>(File.ReadAllText(Path.Combine(Sample, "catalog.json")));
+        Assert.Equal(sample.MAS.Select(m => m.codigo).Except(sample.funados), cards.Select(c => c.codigo));
+        Assert.Equal(new[] { "Figuras en el parque", "La feria de los números" }, cards.Take(2).Select(c => c.titulo.text));
+        Assert.Equal(new[] { "Geometría", "Números" }, cards.Take(2).Select(c => c.especificacion.text));
         Assert.All(cards, c => Assert.True(c.gameObject.activeInHierarchy && c.transform.parent == reader.rootContainer));
         Assert.All(cards, c => Assert.NotNull(c.pantalla.GetComponent<Image>().sprite));
         Assert.Equal(reader.recuadros, reader.Buscador.GetComponent<BuscadorController>().ListaObjetos);

@@ -125,6 +125,7 @@ public class LibraryTests : LauncherFixture
 
         var manager = GameObject.Find("ManagerGestor").GetComponent<GestorManagerController>();
         Assert.Equal("EVRARIA_MAS2", manager.MAS_Select.codigo);
+        Assert.Contains(Path.GetFileName(BundleFile("EVRARIA_MAS2")), manager.LoadedBundles.Select(b => b.name));
         Assert.Equal(new[] { "sc_MAS", "EVRARIA_MAS2_MainMenu" }, Host.LoadedScenes);
         Assert.False(GameObject.Find("Message"));
         NoFaults();

@@ -116,5 +116,7 @@ namespace UnityEngine.StandIn
 
         // What is on screen: every active object, scene by scene, in hierarchy order.
         public static IEnumerable<GameObject> Active() => World.Hierarchy().Where(g => g.activeInHierarchy);
+        // The name of the scene an object belongs to ("DontDestroyOnLoad" for the objects kept across loads).
+        public static string SceneOf(GameObject g) => g.transform.root.gameObject.scene?.name;
     }
 }

@@ -132,7 +132,22 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
+            if (building != null || c.gameObject.isAsset) SceneDefaults(c);
             if (c is MonoBehaviour b) { behaviours.Add(b); Refresh(c.gameObject); }
+        }
+
+        // A script read from a scene file has no null string, list or array among its serialized
+        // fields: the ones its code leaves null are empty.
+        static void SceneDefaults(Component c)
+        {
+            foreach (var f in Fields(c.GetType()))
+            {
+                if (f.DeclaringType.Assembly == typeof(World).Assembly || f.GetValue(c) != null) continue;
+                var t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(c, "");
+                else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
+            }
         }
 
         // Brings every behaviour under g in line with its object's active state and its own enabled flag.

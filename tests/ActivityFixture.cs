@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// An activity's scenes as the start registers them (Scenes.RegisterActivity), opened at its first
+// scene and played through the start's commands (Commands), with frames between.
+public abstract class ActivityFixture : IDisposable
+{
+    protected ActivityFixture() => Host.Reset();
+    public void Dispose() => Host.Reset();
+
+    protected static void Open(string scene)
+    {
+        Scenes.RegisterActivity(scene, 0);
+        Host.LoadScene(scene);
+        Host.Run(1f);
+    }
+
+    protected static void Click(string name, float seconds = 0.1f)
+    {
+        Assert.True(Commands.Click(name), name);
+        Host.Run(seconds);
+    }
+
+    protected static T Get<T>(string name) => Commands.Find(name).GetComponent<T>();
+    protected static bool Shown(string name) => Commands.Find(name) != null;
+    protected static void NoFaults() => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception: ") || m.StartsWith("Error: "));
+}
