@@ -35,7 +35,7 @@ public static class Commands
     // Where the object is on screen, through the activity's camera.
     static Vector3 ScreenPoint(GameObject g)
     {
-        Camera camera = GameObject.Find("MAS_camera")?.GetComponent<Camera>() ?? Camera.main;
+        Camera camera = UnityEngine.Object.FindObjectOfType<MASCameraController>()?.GetComponent<Camera>() ?? Camera.main;
         Vector3 p = camera != null ? camera.WorldToScreenPoint(g.transform.position) : g.transform.position;
         return new Vector3(p.x, p.y, 0);
     }
@@ -109,8 +109,10 @@ public static class Commands
         {
             if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text);
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text);
-            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.sprite != null && image.sprite.name != "") lines.Add(Label(g) + " shows " + image.sprite.name);
-            if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null) lines.Add(Label(g) + " plays " + animator.currentState);
+            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
+            if (g.GetComponent<Image>() is Image fill && fill.isActiveAndEnabled && fill.fillAmount < 1) lines.Add(Label(g) + " filled " + Mathf.RoundToInt(fill.fillAmount * 100) + "%");
+            if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null)
+                lines.Add(Label(g) + " plays " + animator.currentState + " at " + animator.GetCurrentAnimatorStateInfo(0).normalizedTime.ToString("0.00", CultureInfo.InvariantCulture));
             if (g.GetComponent<InputField>() is InputField field && field.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + field.text);
             if (g.GetComponent<TMP_InputField>() is TMP_InputField input && input.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + input.text);
             if (g.GetComponent<Slider>() is Slider slider && slider.isActiveAndEnabled) lines.Add("slider " + Label(g) + ": " + slider.value + " (" + slider.minValue + " to " + slider.maxValue + ")");

@@ -80,6 +80,7 @@ public static partial class Scenes
         switch (scene)
         {
             case "RTA_MEDIA2_Menu": RTA_MEDIA2(clips); return;
+            case "EVRARIA_RTA2_MainMenu": EVRARIA_RTA2(clips); return;
         }
         Host.AddScene(scene, () =>
         {
@@ -92,12 +93,12 @@ public static partial class Scenes
     }
 
     // What each scene of an activity has for the launcher: VerificadorNivel (its lvlActual),
-    // ScenesCleaner and the camera with MASCameraController.
-    static void ActivityScene(string scene)
+    // ScenesCleaner and the camera with MASCameraController, under the name its scripts look up.
+    static Camera ActivityScene(string scene, string camera = "MAS_camera")
     {
         Host.Set(new GameObject("VerificadorNivel").AddComponent<VerificarNivel>(), "lvlActual", scene);
         new GameObject("Cleaner").AddComponent<ScenesCleaner>();
-        new GameObject("MAS_camera", typeof(Camera)).AddComponent<MASCameraController>();
+        return new GameObject(camera, typeof(Camera), typeof(MASCameraController)).GetComponent<Camera>();
     }
 
     // A blank placeholder picture under the name of what it shows.

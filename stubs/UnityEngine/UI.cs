@@ -32,6 +32,8 @@ namespace UnityEngine.Events
                 var call = arg != null ? new[] { arg } : args;
                 var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                     .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == call.Length);
+                // A call set up without an argument runs a method that takes none.
+                if (m == null && arg == null) { call = new object[0]; m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null); }
                 if (m == null) { Debug.LogError("Missing method " + method + " on " + target); continue; }
                 try { m.Invoke(target, call); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
