@@ -82,8 +82,8 @@ public class MEDIA_MAS4_Nodo : MonoBehaviour
             GameObject[] ramaAInstanciar = new GameObject[2];
             for (int i = 0; i < numeroAAgregar; i++)
             {
-                // The y comes from the node at index nodoSeleccionado in nodosTotales, not from
-                // this node, so a node must be selected before calling this.
+                // The y comes from the node whose identifier is nodoSeleccionado, not from this
+                // node, so a node must be selected before calling this.
                 var posDondeSpawnearNodo = PosicionDondeSpawnerElNodo(numeroAAgregar, profundidad+1);
                 MEDIA_MAS4_Nodo nodoInstanciado;
                 if (numeroDeRamas == 1) //si es que se spawnea con 1 rama
@@ -156,8 +156,9 @@ public class MEDIA_MAS4_Nodo : MonoBehaviour
                     }
                 }
                 MEDIA_MAS4_GameController.nodosTotales.Add(nodoInstanciado);
-                // The identifier is the node's index in nodosTotales at the moment it is appended.
-                nodoInstanciado.identificadorNodo = MEDIA_MAS4_GameController.nodosTotales.Count-1;
+                // The identifier counts the nodes placed, so it stays unique after deletions shift
+                // the indices of nodosTotales.
+                nodoInstanciado.identificadorNodo = ++nodosColocados;
                 nodosDelNodo.Add(nodoInstanciado);
                 nodoInstanciado.profundidad = profundidad + 1;
             }
@@ -240,7 +241,7 @@ public class MEDIA_MAS4_Nodo : MonoBehaviour
 
         // The y of the selected node is the baseline. One branch keeps it, and two branches start
         // 1 unit above it so the second child can sit 1 below it.
-        float posAuxY = MEDIA_MAS4_GameController.nodosTotales[nodoSeleccionado].gameObject.transform.position.y;
+        float posAuxY = MEDIA_MAS4_GameController.nodosTotales.Find(x => x.identificadorNodo == nodoSeleccionado).gameObject.transform.position.y;
 
         switch (profundidadUsada)
         {
@@ -278,7 +279,7 @@ public class MEDIA_MAS4_Nodo : MonoBehaviour
     private void OnMouseDown()
     {
         // Selection is blocked while a label is being chosen. The identifier stored here is what
-        // PosicionDondeSpawnerElNodo uses to index nodosTotales.
+        // PosicionDondeSpawnerElNodo looks the node up by in nodosTotales.
         if (!eligiendoEtiqueta)
         {
             nodoSeleccionado = identificadorNodo;

@@ -110,6 +110,11 @@ public static class Commands
             if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text);
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text);
             if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
+            if (g.GetComponent<SpriteRenderer>() is SpriteRenderer renderer && renderer.enabled)
+            {
+                if (renderer.sprite != null && renderer.sprite.name != "") lines.Add(Label(g) + " shows " + renderer.sprite.name);
+                if (renderer.color != Color.white) lines.Add(Label(g) + " colored " + renderer.color);
+            }
             if (g.GetComponent<Image>() is Image fill && fill.isActiveAndEnabled && fill.fillAmount < 1) lines.Add(Label(g) + " filled " + Mathf.RoundToInt(fill.fillAmount * 100) + "%");
             if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null)
                 lines.Add(Label(g) + " plays " + animator.currentState + " at " + animator.GetCurrentAnimatorStateInfo(0).normalizedTime.ToString("0.00", CultureInfo.InvariantCulture));
@@ -121,7 +126,8 @@ public static class Commands
         }
         var buttons = shown.Where(g => g.GetComponent<Button>() is Button b && b.isActiveAndEnabled && b.interactable).Select(Label).ToList();
         if (buttons.Count > 0) lines.Add("buttons: " + string.Join(", ", buttons));
-        var mouse = shown.Where(g => g.GetComponent<Collider>() is Collider c3 && c3.enabled || g.GetComponent<Collider2D>() is Collider2D c2 && c2.enabled).Select(Label).ToList();
+        var mouse = shown.Where(g => g.GetComponent<Collider>() is Collider c3 && c3.enabled || g.GetComponent<Collider2D>() is Collider2D c2 && c2.enabled)
+            .Select(g => Label(g) + string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##})", g.transform.position.x, g.transform.position.y)).ToList();
         if (mouse.Count > 0) lines.Add("objects: " + string.Join(", ", mouse));
         return lines;
     }
