@@ -107,8 +107,8 @@ public static class Commands
         var lines = new List<string>();
         foreach (var g in shown)
         {
-            if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text);
-            if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text);
+            if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text.Replace("\n", " "));
+            if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text.Replace("\n", " "));
             if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
             if (g.GetComponent<SpriteRenderer>() is SpriteRenderer renderer && renderer.enabled)
             {
