@@ -666,7 +666,7 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Each object must carry both OBRATOR_RTA1_Tachable and OBRATOR_RTA1_DragController. Pinicial is the
+    /// Each object must carry both OBRATOR_RTA1_Tachable and OBRATOR_RTA1_DragSprite. Pinicial is the
     /// position the object returns to.
     /// </summary>
     public void resetLista(List<GameObject> Lista)
@@ -675,7 +675,7 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
         {
             objeto.GetComponent<OBRATOR_RTA1_Tachable>().tachado = false;
             objeto.GetComponent<OBRATOR_RTA1_Tachable>().checktachado();
-            objeto.GetComponent<OBRATOR_RTA1_DragController>().enCofre = false;
+            objeto.GetComponent<OBRATOR_RTA1_DragSprite>().enCofre = false;
             objeto.transform.position = objeto.GetComponent<OBRATOR_RTA1_Tachable>().Pinicial;
         }
     }
@@ -689,7 +689,7 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
         foreach (GameObject objeto in Lista)
         {
             objeto.GetComponent<Button>().enabled = false;
-            objeto.GetComponent<OBRATOR_RTA1_DragController>().enabled = false;
+            objeto.GetComponent<OBRATOR_RTA1_DragSprite>().enabled = false;
         }
     }
 

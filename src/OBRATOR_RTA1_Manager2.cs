@@ -473,7 +473,7 @@ public class OBRATOR_RTA1_Manager2 : MonoBehaviour
         foreach (GameObject Objeto in Lista)
         {
             Objeto.GetComponent<Button>().enabled = false;
-            Objeto.GetComponent<OBRATOR_RTA1_DragController>().enabled = false;
+            Objeto.GetComponent<OBRATOR_RTA1_DragSprite>().enabled = false;
         }
     }
     public void setVisible(List<GameObject> lista, bool estado)

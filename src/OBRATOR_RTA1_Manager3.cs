@@ -575,7 +575,7 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         foreach (GameObject Go in Lista)
         {
             Go.GetComponent<Button>().enabled = false;
-            Go.GetComponent<OBRATOR_RTA1_DragController>().enabled = false;
+            Go.GetComponent<OBRATOR_RTA1_DragSprite>().enabled = false;
         }
     }
     public void setVisible(List<GameObject> lista, bool estado)
