@@ -336,7 +336,7 @@ public class EVRARIA_MAS2_LevelGM : MonoBehaviour
                 {
                     G_buttonResponder.SetActive(false);
                     G_AnimMal.SetActive(true);
-                    G_AnimCorrect.GetComponent<Animator>().Play("WrongAnim");
+                    G_AnimMal.GetComponent<Animator>().Play("WrongAnim");
                     yield return new WaitForSeconds(2);
 
                     //Codigo Responder.
@@ -398,7 +398,7 @@ public class EVRARIA_MAS2_LevelGM : MonoBehaviour
                     G_buttonResponder.SetActive(false);
                     Debug.Log("AHHHHH");
                     G_AnimMal.SetActive(true);
-                    G_AnimCorrect.GetComponent<Animator>().Play("WrongAnim");
+                    G_AnimMal.GetComponent<Animator>().Play("WrongAnim");
                     yield return new WaitForSeconds(2);
 
                     //Codigo Responder.
