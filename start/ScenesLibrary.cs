@@ -84,6 +84,7 @@ public static partial class Scenes
             case "MEDIA_MAS3_Menu": MEDIA_MAS3(clips); return;
             case "MEDIA_MAS4_Nivel1": MEDIA_MAS4(clips); return;
             case "OBRATOR_RTA1_MainMenu": OBRATOR_RTA1(clips); return;
+            case "EVRARIA_MAS2_MainMenu": EVRARIA_MAS2(clips); return;
         }
         Host.AddScene(scene, () =>
         {
