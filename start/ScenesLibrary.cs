@@ -80,6 +80,7 @@ public static partial class Scenes
         switch (scene)
         {
             case "RTA_MEDIA2_Menu": RTA_MEDIA2(clips); return;
+            case "MEDIA_MAS2_Juego": MEDIA_MAS2(clips); return;
         }
         Host.AddScene(scene, () =>
         {
