@@ -109,7 +109,7 @@ public static class Commands
         {
             if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text);
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text);
-            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.sprite != null && image.sprite.name != "") lines.Add(Label(g) + " shows " + image.sprite.name);
+            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
             if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null) lines.Add(Label(g) + " plays " + animator.currentState);
             if (g.GetComponent<InputField>() is InputField field && field.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + field.text);
             if (g.GetComponent<TMP_InputField>() is TMP_InputField input && input.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + input.text);

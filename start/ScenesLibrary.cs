@@ -80,6 +80,7 @@ public static partial class Scenes
         switch (scene)
         {
             case "RTA_MEDIA2_Menu": RTA_MEDIA2(clips); return;
+            case "OBRATOR_MAS1_Juego": OBRATOR_MAS1(clips); return;
         }
         Host.AddScene(scene, () =>
         {

@@ -697,6 +697,7 @@ namespace MAS1 {
         /// the fifth is generated, so the answer to that fifth situation ends the level here.
         /// </summary>
         private void SiguienteSituacion() {
+            fuePresionadaAlgunaDeLasRespuestas = false;
             if (contadorSituacionActual < situacionesCompletadasMaximo) {
                 switch (nivelActual) {
                     case Niveles.Nivel1:

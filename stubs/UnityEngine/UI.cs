@@ -30,8 +30,10 @@ namespace UnityEngine.Events
             {
                 if (target == null) continue;
                 var call = arg != null ? new[] { arg } : args;
-                var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == call.Length);
+                var named = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(x => x.Name == method).ToList();
+                var m = named.FirstOrDefault(x => x.GetParameters().Length == call.Length);
+                // A call set up with no argument runs on an event that passes one (Unity's void calls).
+                if (m == null && arg == null && (m = named.FirstOrDefault(x => x.GetParameters().Length == 0)) != null) call = new object[0];
                 if (m == null) { Debug.LogError("Missing method " + method + " on " + target); continue; }
                 try { m.Invoke(target, call); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
