@@ -86,6 +86,7 @@ public static partial class Scenes
             case "OBRATOR_RTA1_MainMenu": OBRATOR_RTA1(clips); return;
             case "EVRARIA_MAS2_MainMenu": EVRARIA_MAS2(clips); return;
             case "MEDIA_MAS2_Juego": MEDIA_MAS2(clips); return;
+            case "OBRATOR_MAS1_Juego": OBRATOR_MAS1(clips); return;
         }
         Host.AddScene(scene, () =>
         {
