@@ -32,6 +32,9 @@ public static class Commands
         return i > 0 ? g.name + "#" + (i + 1) : g.name;
     }
 
+    // A point of the world as the screen prints it.
+    static string At(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", p.x, p.y);
+
     // Where the object is on screen, through the activity's camera.
     static Vector3 ScreenPoint(GameObject g)
     {
@@ -112,9 +115,11 @@ public static class Commands
             if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
             if (g.GetComponent<SpriteRenderer>() is SpriteRenderer renderer && renderer.enabled)
             {
-                if (renderer.sprite != null && renderer.sprite.name != "") lines.Add(Label(g) + " shows " + renderer.sprite.name);
+                if (renderer.sprite != null && renderer.sprite.name != "") lines.Add(Label(g) + " shows " + renderer.sprite.name + " at " + At(g.transform.position));
                 if (renderer.color != Color.white) lines.Add(Label(g) + " colored " + renderer.color);
             }
+            if (g.GetComponent<LineRenderer>() is LineRenderer line && line.enabled && line.positionCount > 0)
+                lines.Add(Label(g) + " draws " + string.Join(" ", Enumerable.Range(0, line.positionCount).Select(i => At(line.GetPosition(i)))));
             if (g.GetComponent<Image>() is Image fill && fill.isActiveAndEnabled && fill.fillAmount < 1) lines.Add(Label(g) + " filled " + Mathf.RoundToInt(fill.fillAmount * 100) + "%");
             if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null)
                 lines.Add(Label(g) + " plays " + animator.currentState + " at " + animator.GetCurrentAnimatorStateInfo(0).normalizedTime.ToString("0.00", CultureInfo.InvariantCulture));
