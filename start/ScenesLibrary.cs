@@ -87,6 +87,7 @@ public static partial class Scenes
             case "EVRARIA_MAS2_MainMenu": EVRARIA_MAS2(clips); return;
             case "MEDIA_MAS2_Juego": MEDIA_MAS2(clips); return;
             case "OBRATOR_MAS1_Juego": OBRATOR_MAS1(clips); return;
+            case "EVRARIA_MAS3_MainMenu": EVRARIA_MAS3(clips); return;
         }
         Host.AddScene(scene, () =>
         {
