@@ -39,7 +39,7 @@ public class EVRARIA_MAS1_GameManager : MonoBehaviour
     private const float timeDebug = 0.001f;
     private float timerDebug = timeDebug;
     private int iteracionesDebug = 0;
-    public EVRARIA_MAS1_MainMenuBtnsManager managerBotones;
+    public MEDIA_MAS1_MainMenuBtnsManager managerBotones;
     private int vistaAnterior = 0;
     private int nivelDebug = 0;
     private int figuraDebug = 0;

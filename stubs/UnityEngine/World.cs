@@ -353,14 +353,15 @@ namespace UnityEngine
             finally { building = before; deferring--; }
             foreach (var g in scene.roots.ToList()) Refresh(g);
         }
+        // The scene is the first of that name when the call is made, as Unity resolves it.
         internal static AsyncOperation QueueUnload(string name)
         {
-            if (!scenes.Any(s => s.name == name)) { Debug.LogError("Scene to unload is invalid"); return null; }
+            var s = scenes.FirstOrDefault(x => x.name == name);
+            if (s == null) { Debug.LogError("Scene to unload is invalid"); return null; }
             var op = new AsyncOperation();
             sceneOps.Add(() =>
             {
-                var s = scenes.FirstOrDefault(x => x.name == name);
-                if (s != null) Unload(s);
+                Unload(s);
                 op.isDone = true; op.progress = 1f;
             });
             return op;
