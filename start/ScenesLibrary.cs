@@ -88,6 +88,7 @@ public static partial class Scenes
             case "MEDIA_MAS2_Juego": MEDIA_MAS2(clips); return;
             case "OBRATOR_MAS1_Juego": OBRATOR_MAS1(clips); return;
             case "EVRARIA_MAS3_MainMenu": EVRARIA_MAS3(clips); return;
+            case "EVRARIA_MAS1_MainMenu": EVRARIA_MAS1(clips); return;
         }
         Host.AddScene(scene, () =>
         {
