@@ -104,7 +104,6 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
         G_Continuar.SetActive(false); // Esto se usa para que aparezca en lugar del boton de Responder cuando ese se apriete
 
         G_EndLevel.SetActive(false);
-        SetTimer();
     }
 
     void Update()
@@ -259,6 +258,7 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
         // Question 1 is loaded straight from entry 0, without SelectPregunta, so the count starts
         // at 1, not 0.
         I_NumPreg = 1;
+        I_RespCorr = 0;
         Pr_PreguntasActual.Clear();
         Pr_ActPreg = Pr_PreguntasTotalCubos[0];
 

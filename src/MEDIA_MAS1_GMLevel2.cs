@@ -181,6 +181,7 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
         // Both objects are made under their set parents, so they take those parents' local space.
         G_ActFig = Instantiate(Pr_ActPreg.G_Figura, parent_figura.transform);
         G_ActFill = Instantiate(Pr_ActPreg.G_Fill, parent_fill.transform);
+        G_ActFill.SetActive(false);
         
         Tx_AlturaFig.text = Pr_ActPreg.I_AlturaMax.ToString();
         Tx_AlturaFig.text += " cm";
@@ -193,8 +194,7 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
     void ConfigValSliders()
     {
         Tx_ActAlturaFill.text = "0 cm";
-        // The max is set before the value, so the value of 0 is set within the new range. Setting
-        // it calls AlturaFill, which hides the fill.
+        // The max is set before the value, so the value of 0 is set within the new range.
         Sl_AlturaFill.maxValue = Pr_ActPreg.I_AlturaMax;
         Sl_AlturaFill.value = 0;
     }
@@ -203,6 +203,7 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
     public void ResetLevel()
     {
         I_NumPreg = 1;
+        I_RespCorr = 0;
         Pr_PreguntasActual.Clear();
         Pr_ActPreg = Pr_PreguntasTotal[0];
 

@@ -262,7 +262,7 @@ public class MEDIA_MAS1_RotarObjeto : MonoBehaviour
       // Stops after at most 120 frames, or once the x, y and z quaternion components are each
       // within 0.0005 of the target. With a factor of deltaTime*8, at 60 fps each frame closes
       // about 13% of the remaining gap.
-      while(contador < 120 && (Mathf.Abs(this.transform.rotation.x - Mathf.Abs(angulos.rotation.x)) > 0.0005f ||
+      while(contador < 120 && (Mathf.Abs(Mathf.Abs(this.transform.rotation.x) - Mathf.Abs(angulos.rotation.x)) > 0.0005f ||
       (Mathf.Abs(Mathf.Abs(this.transform.rotation.y) - Mathf.Abs(angulos.rotation.y)) > 0.0005f ||
       Mathf.Abs(Mathf.Abs(this.transform.rotation.z) - Mathf.Abs(angulos.rotation.z)) > 0.0005f)))
       {

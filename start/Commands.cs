@@ -100,7 +100,7 @@ public static class Commands
         return true;
     }
 
-    /// <summary>The open activity's screen: its texts, pictures, animations, fields and what can be clicked.</summary>
+    /// <summary>The open activity's screen: its texts, pictures, animations, fields, what can be clicked and the mouse objects (turned ones with their angles).</summary>
     public static List<string> Screen()
     {
         var shown = Host.Active().Where(g => !Launcher(g)).ToList();
@@ -110,6 +110,7 @@ public static class Commands
             if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text);
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text);
             if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.sprite != null && image.sprite.name != "") lines.Add(Label(g) + " shows " + image.sprite.name);
+            if (g.GetComponent<RawImage>() is RawImage raw && raw.isActiveAndEnabled && raw.texture != null && raw.texture.name != "") lines.Add(Label(g) + " shows " + raw.texture.name);
             if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null) lines.Add(Label(g) + " plays " + animator.currentState);
             if (g.GetComponent<InputField>() is InputField field && field.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + field.text);
             if (g.GetComponent<TMP_InputField>() is TMP_InputField input && input.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + input.text);
@@ -119,7 +120,8 @@ public static class Commands
         }
         var buttons = shown.Where(g => g.GetComponent<Button>() is Button b && b.isActiveAndEnabled && b.interactable).Select(Label).ToList();
         if (buttons.Count > 0) lines.Add("buttons: " + string.Join(", ", buttons));
-        var mouse = shown.Where(g => g.GetComponent<Collider>() is Collider c3 && c3.enabled || g.GetComponent<Collider2D>() is Collider2D c2 && c2.enabled).Select(Label).ToList();
+        var mouse = shown.Where(g => g.GetComponent<Collider>() is Collider c3 && c3.enabled || g.GetComponent<Collider2D>() is Collider2D c2 && c2.enabled)
+            .Select(g => Label(g) + (g.transform.rotation == Quaternion.identity ? "" : " turned " + g.transform.eulerAngles)).ToList();
         if (mouse.Count > 0) lines.Add("objects: " + string.Join(", ", mouse));
         return lines;
     }

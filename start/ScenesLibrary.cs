@@ -80,6 +80,7 @@ public static partial class Scenes
         switch (scene)
         {
             case "RTA_MEDIA2_Menu": RTA_MEDIA2(clips); return;
+            case "MEDIA_MAS1_MainMenu": MEDIA_MAS1(clips); return;
         }
         Host.AddScene(scene, () =>
         {
