@@ -89,6 +89,7 @@ public static partial class Scenes
             case "OBRATOR_MAS1_Juego": OBRATOR_MAS1(clips); return;
             case "EVRARIA_MAS3_MainMenu": EVRARIA_MAS3(clips); return;
             case "EVRARIA_MAS1_MainMenu": EVRARIA_MAS1(clips); return;
+            case "MEDIA_MAS1_MainMenu": MEDIA_MAS1(clips); return;
         }
         Host.AddScene(scene, () =>
         {
