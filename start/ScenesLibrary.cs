@@ -83,6 +83,7 @@ public static partial class Scenes
             case "EVRARIA_RTA2_MainMenu": EVRARIA_RTA2(clips); return;
             case "MEDIA_MAS3_Menu": MEDIA_MAS3(clips); return;
             case "MEDIA_MAS4_Nivel1": MEDIA_MAS4(clips); return;
+            case "MEDIA_MAS5_MainMenu": MEDIA_MAS5(clips); return;
         }
         Host.AddScene(scene, () =>
         {
