@@ -90,6 +90,7 @@ public static partial class Scenes
             case "EVRARIA_MAS3_MainMenu": EVRARIA_MAS3(clips); return;
             case "EVRARIA_MAS1_MainMenu": EVRARIA_MAS1(clips); return;
             case "MEDIA_MAS1_MainMenu": MEDIA_MAS1(clips); return;
+            case "MEDIA_MAS5_MainMenu": MEDIA_MAS5(clips); return;
         }
         Host.AddScene(scene, () =>
         {
