@@ -13,9 +13,10 @@ using UnityEngine.UI;
 /// </summary>
 public static class Commands
 {
-    // The open activity's objects are those of every scene but the launcher's own.
+    // The open activity's objects are those of every scene but the launcher's own, and those its
+    // scripts make at run time in the launcher's active scene sc_MAS.
     static readonly string[] LauncherScenes = { "sc_Splash", "sc_Gestor", "sc_Biblioteca", "sc_MAS" };
-    static bool Launcher(GameObject g) => LauncherScenes.Contains(Host.SceneOf(g));
+    static bool Launcher(GameObject g) => LauncherScenes.Contains(Host.SceneOf(g)) && Host.Built(g);
 
     /// <summary>An active object by name (NAME#2 for the second of that name, or a path with /), the activity's first.</summary>
     public static GameObject Find(string name)
@@ -113,6 +114,7 @@ public static class Commands
             if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text.Replace("\n", " "));
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text.Replace("\n", " "));
             if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
+            if (g.GetComponent<RawImage>() is RawImage raw && raw.isActiveAndEnabled && raw.texture != null && raw.texture.name != "") lines.Add(Label(g) + " shows " + raw.texture.name);
             if (g.GetComponent<SpriteRenderer>() is SpriteRenderer renderer && renderer.enabled)
             {
                 if (renderer.sprite != null && renderer.sprite.name != "") lines.Add(Label(g) + " shows " + renderer.sprite.name + " at " + At(g.transform.position));
@@ -132,7 +134,7 @@ public static class Commands
         var buttons = shown.Where(g => g.GetComponent<Button>() is Button b && b.isActiveAndEnabled && b.interactable).Select(Label).ToList();
         if (buttons.Count > 0) lines.Add("buttons: " + string.Join(", ", buttons));
         var mouse = shown.Where(g => g.GetComponent<Collider>() is Collider c3 && c3.enabled || g.GetComponent<Collider2D>() is Collider2D c2 && c2.enabled)
-            .Select(g => Label(g) + string.Format(CultureInfo.InvariantCulture, " at ({0:0.##}, {1:0.##})", g.transform.position.x, g.transform.position.y)).ToList();
+            .Select(g => Label(g) + " at " + At(g.transform.position) + (g.transform.rotation == Quaternion.identity ? "" : " turned " + g.transform.eulerAngles)).ToList();
         if (mouse.Count > 0) lines.Add("objects: " + string.Join(", ", mouse));
         return lines;
     }

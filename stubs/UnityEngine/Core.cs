@@ -49,6 +49,7 @@ namespace UnityEngine
         [NonSerialized] internal bool active = true;
         [NonSerialized] internal bool isAsset;
         [NonSerialized] internal SceneData scene;
+        [NonSerialized] internal bool built;
         string objectTag = "Untagged";
 
         public GameObject(string name, params Type[] components)

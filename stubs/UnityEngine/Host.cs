@@ -118,5 +118,7 @@ namespace UnityEngine.StandIn
         public static IEnumerable<GameObject> Active() => World.Hierarchy().Where(g => g.activeInHierarchy);
         // The name of the scene an object belongs to ("DontDestroyOnLoad" for the objects kept across loads).
         public static string SceneOf(GameObject g) => g.transform.root.gameObject.scene?.name;
+        // Whether the object's root was made by its scene's builder rather than by a script at run time.
+        public static bool Built(GameObject g) => g.transform.root.gameObject.built;
     }
 }

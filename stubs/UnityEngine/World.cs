@@ -49,6 +49,7 @@ namespace UnityEngine
             g.Attach(new RectTransform());
             if (makingAssets) { g.isAsset = true; return; }
             var s = building ?? active;
+            g.built = building != null;
             if (s == null) { s = new SceneData { name = "" }; scenes.Add(s); active = s; }
             g.scene = s; s.roots.Add(g);
         }
