@@ -161,7 +161,7 @@ public class OBRATOR_RTA2_Etiquetas : MonoBehaviour
 
                     LGM.I_OrdenRespuestasFase1[int.Parse((transform.parent.name))] = I_respuesta;
 
-                    DelayBool(OtraEtiqueta.B_EnroqueEtiqueta, false, 1f);
+                    StartCoroutine(DelayBool(OtraEtiqueta, false, 1f));
                 }
 
                 else if(G_LastSpace == null)
@@ -176,7 +176,7 @@ public class OBRATOR_RTA2_Etiquetas : MonoBehaviour
                 }
 
                 Debug.Log("AllCorrect");
-                DelayBool(B_EnroqueEtiqueta, false, 1f);
+                StartCoroutine(DelayBool(this, false, 1f));
             }
         }
         else
@@ -192,11 +192,11 @@ public class OBRATOR_RTA2_Etiquetas : MonoBehaviour
 
     }
 
-    IEnumerator DelayBool(bool B, bool State, float T)
+    IEnumerator DelayBool(OBRATOR_RTA2_Etiquetas E, bool State, float T)
     {
         yield return new WaitForSeconds(T);
 
-        B = State;
+        E.B_EnroqueEtiqueta = State;
     }
 
     /// <summary>

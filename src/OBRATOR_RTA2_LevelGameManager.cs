@@ -340,6 +340,7 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
                             CResp.S_RespuestaS[i].text = Pr_PreguntaAct.Pregunta[I_SubPreAct].Respuestas0[i].S_Respuesta;
                             CResp.Im_RespuestaIm[i].gameObject.SetActive(false);
                             CResp.S_RespuestaS[i].gameObject.SetActive(true);
+                            CResp.Im_RespuestaIm[i + 3].gameObject.SetActive(false);
                         }
                         else if(Pr_PreguntaAct.Pregunta[I_SubPreAct].Respuestas0[i].B_Imagen == true)
                         {
@@ -741,7 +742,8 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
             if(B_TimerDown == true && ActSubPre == I_SubPreAct)
             {
                 B_TimerDown = false; //Go idle
-                StartCoroutine(RespuestaCheck(10));
+                I_RespuestaAct = 10;
+                StartCoroutine(RespuestaCheck(I_RespuestaAct));
             }
             else
             {
@@ -835,7 +837,7 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
 
             case 2:
                 // I_RespuestaAct is tested again here rather than any stored result. It must not
-                // change between answering and pressing continue, or the wrong branch will run.
+                // change between answering and pressing continue; a timeout sets it to 10.
                 if (Pr_PreguntaAct.Pregunta[I_SubPreAct].I_RCorr == I_RespuestaAct)
                 {
                     if (I_JugadaAct < 5)
@@ -953,9 +955,9 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
                     Debug.Log("Imagen " + i.ToString() + " añadida");
 
 
-                    if (CResp.Im_Preguntas.Contains(G_ObjectsIm[i].GetComponent<Image>()) == false)
+                    if (CResp.Im_Preguntas.Contains(G.GetComponent<Image>()) == false)
                     {
-                        CResp.Im_Preguntas.Add(G_ObjectsIm[i].GetComponent<Image>());
+                        CResp.Im_Preguntas.Add(G.GetComponent<Image>());
                     }
                 }
             }

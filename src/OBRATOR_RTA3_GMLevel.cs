@@ -719,6 +719,6 @@ public class OBRATOR_RTA3_GMLevel : MonoBehaviour
     public void BackToMenu()//llamada despues de acabar un nivel
     {
         Destroy(GGM.gameObject);
-        SceneManager.LoadScene("OBRATOR_RTA3_Menu");
+        Scene.changeSceneString("OBRATOR_RTA3_Menu");
     }
 }

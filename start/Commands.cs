@@ -53,7 +53,8 @@ public static class Commands
         return true;
     }
 
-    /// <summary>A mouse press on the object, a drag to the target's screen point and a release.</summary>
+    /// <summary>A mouse press on the object, a drag to the target's screen point, a short rest there
+    /// with the button held (0.2 s, as a hand pauses) and a release.</summary>
     public static bool Drag(string name, string target)
     {
         GameObject g = Find(name), to = Find(target);
@@ -61,7 +62,7 @@ public static class Commands
         Vector3 from = ScreenPoint(g), end = ScreenPoint(to);
         Host.MouseDown(g, from);
         Host.Step();
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= 16; i++)
         {
             Host.MouseDrag(g, Vector3.Lerp(from, end, i / 10f));
             Host.Step();
@@ -109,7 +110,7 @@ public static class Commands
         {
             if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text);
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text);
-            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.sprite != null && image.sprite.name != "") lines.Add(Label(g) + " shows " + image.sprite.name);
+            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
             if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null) lines.Add(Label(g) + " plays " + animator.currentState);
             if (g.GetComponent<InputField>() is InputField field && field.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + field.text);
             if (g.GetComponent<TMP_InputField>() is TMP_InputField input && input.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + input.text);

@@ -80,6 +80,8 @@ public static partial class Scenes
         switch (scene)
         {
             case "RTA_MEDIA2_Menu": RTA_MEDIA2(clips); return;
+            case "OBRATOR_RTA2_Intro": OBRATOR_RTA2(clips); return;
+            case "OBRATOR_RTA3_Menu": OBRATOR_RTA3(clips); return;
         }
         Host.AddScene(scene, () =>
         {
@@ -92,12 +94,12 @@ public static partial class Scenes
     }
 
     // What each scene of an activity has for the launcher: VerificadorNivel (its lvlActual),
-    // ScenesCleaner and the camera with MASCameraController.
-    static void ActivityScene(string scene)
+    // ScenesCleaner and the camera with MASCameraController, which it returns.
+    static Camera ActivityScene(string scene)
     {
         Host.Set(new GameObject("VerificadorNivel").AddComponent<VerificarNivel>(), "lvlActual", scene);
         new GameObject("Cleaner").AddComponent<ScenesCleaner>();
-        new GameObject("MAS_camera", typeof(Camera)).AddComponent<MASCameraController>();
+        return new GameObject("MAS_camera", typeof(Camera)).AddComponent<MASCameraController>().GetComponent<Camera>();
     }
 
     // A blank placeholder picture under the name of what it shows.

@@ -144,7 +144,26 @@ namespace UnityEngine.UI
 
     public abstract class LayoutGroup : UIBehaviour { }
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing; }
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
+    {
+        // Lays its active children out in a row centred on it, each as wide as its rect, once they
+        // or the spacing change (Unity rebuilds a layout marked dirty before drawing).
+        [NonSerialized] List<Transform> laid = new List<Transform>();
+        [NonSerialized] float laidSpacing;
+        void LateUpdate()
+        {
+            var row = transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+            if (row.SequenceEqual(laid) && spacing == laidSpacing) return;
+            laid = row;
+            laidSpacing = spacing;
+            float x = -(row.Sum(t => ((RectTransform)t).sizeDelta.x) + spacing * (row.Count - 1)) / 2;
+            foreach (RectTransform t in row)
+            {
+                t.localPosition = new Vector3(x + t.sizeDelta.x / 2, 0, t.localPosition.z);
+                x += t.sizeDelta.x + spacing;
+            }
+        }
+    }
 }
 
 namespace TMPro
