@@ -57,7 +57,8 @@ public static class Commands
         return true;
     }
 
-    /// <summary>A mouse press on the object, a drag to the target's screen point and a release.</summary>
+    /// <summary>A mouse press on the object, a drag to the target's screen point, a short rest there
+    /// with the button held (0.2 s, as a hand pauses) and a release.</summary>
     public static bool Drag(string name, string target)
     {
         GameObject g = Find(name), to = Find(target);
@@ -65,7 +66,7 @@ public static class Commands
         Vector3 from = ScreenPoint(g), end = ScreenPoint(to);
         Host.MouseDown(g, from);
         Host.Step();
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= 16; i++)
         {
             Host.MouseDrag(g, Vector3.Lerp(from, end, i / 10f));
             Host.Step();

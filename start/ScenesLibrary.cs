@@ -91,6 +91,8 @@ public static partial class Scenes
             case "EVRARIA_MAS1_MainMenu": EVRARIA_MAS1(clips); return;
             case "MEDIA_MAS1_MainMenu": MEDIA_MAS1(clips); return;
             case "MEDIA_MAS5_MainMenu": MEDIA_MAS5(clips); return;
+            case "OBRATOR_RTA2_Intro": OBRATOR_RTA2(clips); return;
+            case "OBRATOR_RTA3_Menu": OBRATOR_RTA3(clips); return;
         }
         Host.AddScene(scene, () =>
         {
