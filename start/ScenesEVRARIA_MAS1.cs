@@ -40,11 +40,7 @@ public static partial class Scenes
     // sistematización, and the instructions panel.
     static void EVRARIA_MAS1_MainMenu(int clips)
     {
-        ActivityScene("EVRARIA_MAS1_MainMenu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("EVRARIA_MAS1_MainMenu", clips);
         var botones = new GameObject("MainMenuBtnsManager").AddComponent<MEDIA_MAS1_MainMenuBtnsManager>();
         var escenas = new GameObject("SceneManager").AddComponent<ChangeScene>();
         var canvas = new GameObject("Canvas_Menu");

@@ -39,11 +39,7 @@ public static partial class Scenes
     // The menu: main menu, level buttons, the sistematización slides and the general object.
     static void EVRARIA_MAS2_MainMenu(int clips)
     {
-        ActivityScene("EVRARIA_MAS2_MainMenu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("EVRARIA_MAS2_MainMenu", clips);
         new GameObject("GeneralGM", typeof(EVRARIA_MAS2_GeneralGM)).tag = "Level/GGM";
         var gm = new GameObject("MenuGM", typeof(ChangeScene)).AddComponent<EVRARIA_MAS2_MenuGM>();
         var canvas = new GameObject("Canvas_Menu");

@@ -25,11 +25,7 @@ public static partial class Scenes
     // The menu: a button for each scene of the activity.
     static void EVRARIA_MAS3_MainMenu(int clips)
     {
-        ActivityScene("EVRARIA_MAS3_MainMenu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("EVRARIA_MAS3_MainMenu", clips);
         foreach (string escena in new[] { "Contexto", "Nivel1", "Nivel2", "Nivel3", "Sistematizacion" })
         {
             Navegar("btn_" + escena, "EVRARIA_MAS3_" + escena);

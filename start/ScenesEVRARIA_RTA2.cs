@@ -24,11 +24,7 @@ public static partial class Scenes
     // The menu: buttons that open the circle and the sistematización through ChangeScene.
     static void EVRARIA_RTA2_MainMenu(int clips)
     {
-        ActivityScene("EVRARIA_RTA2_MainMenu", "MAS_Camera");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("EVRARIA_RTA2_MainMenu", clips, "MAS_Camera");
         new GameObject("CanvasCarga", typeof(EVRARIA_RTA2_CanvasCarga));
         var escenas = new GameObject("sceneManager").AddComponent<ChangeScene>();
         Boton(null, "BtnCirculo", escenas, "changeSceneString", "EVRARIA_RTA2_Circulo");

@@ -94,14 +94,19 @@ public static partial class Scenes
             case "OBRATOR_RTA2_Intro": OBRATOR_RTA2(clips); return;
             case "OBRATOR_RTA3_Menu": OBRATOR_RTA3(clips); return;
         }
-        Host.AddScene(scene, () =>
+        Host.AddScene(scene, () => FirstScene(scene, clips));
+    }
+
+    // An activity's first scene: what each of its scenes has, and the clip viewer when the activity
+    // has clips.
+    static Camera FirstScene(string scene, int clips, string camera = "MAS_camera")
+    {
+        var camara = ActivityScene(scene, camera);
+        if (clips > 0)
         {
-            ActivityScene(scene);
-            if (clips > 0)
-            {
-                BuildClipViewer(clips);
-            }
-        });
+            BuildClipViewer(clips);
+        }
+        return camara;
     }
 
     // What each scene of an activity has for the launcher: VerificadorNivel (its lvlActual),

@@ -79,11 +79,7 @@ public static partial class Scenes
     // The menu: a button a scene, the loading panel and the instructions panel.
     static void MEDIA_MAS1_MainMenu(int clips)
     {
-        ActivityScene("MEDIA_MAS1_MainMenu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("MEDIA_MAS1_MainMenu", clips);
         var gm = new GameObject("MenuGM", typeof(ChangeScene)).AddComponent<MEDIA_MAS1_GMMenu>();
         Host.Set(gm, "CanvasLoad", new GameObject("PanelCarga"));
         foreach (string escena in new[] { "Exploratorio", "Nivel1", "Nivel2", "Nivel3" })

@@ -43,11 +43,7 @@ public static partial class Scenes
     // results, help and the end panels.
     static void MEDIA_MAS2_Juego(int clips)
     {
-        ActivityScene("MEDIA_MAS2_Juego");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("MEDIA_MAS2_Juego", clips);
         var gm = new GameObject("Manager").AddComponent<MEDIA_MAS2_Manager>();
         var casos = MEDIA_MAS2_Casos;
         Host.Set(gm, "ineValues", casos.Select(c => c.x));

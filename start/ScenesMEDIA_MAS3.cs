@@ -23,11 +23,7 @@ public static partial class Scenes
     // The menu: the context, the race and the concluyamos, through ChangeScene.
     static void MEDIA_MAS3_Menu(int clips)
     {
-        ActivityScene("MEDIA_MAS3_Menu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("MEDIA_MAS3_Menu", clips);
         var escenas = new GameObject("SceneManager").AddComponent<ChangeScene>();
         Boton(null, "BtnContexto", escenas, "changeSceneString", "MEDIA_MAS3_Contexto");
         Boton(null, "BtnJugar", escenas, "changeSceneString", "MEDIA_MAS3_Level");

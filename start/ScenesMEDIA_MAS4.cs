@@ -17,11 +17,7 @@ public static partial class Scenes
     // The tree: its root, the node and branch prefabs the nodes copy, and the player's buttons.
     static void MEDIA_MAS4_Nivel1(int clips)
     {
-        ActivityScene("MEDIA_MAS4_Nivel1");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("MEDIA_MAS4_Nivel1", clips);
         var parent = new GameObject("parent_objetos");
         var raiz = Child(parent, "NodoRaiz", typeof(SpriteRenderer), typeof(BoxCollider2D)).AddComponent<MEDIA_MAS4_Nodo>();
         raiz.transform.position = new Vector3(posicionesProfundidades.posicionesX[1], 0, 0);

@@ -49,11 +49,7 @@ public static partial class Scenes
     // The menu: the two levels and the concluyamos, through ChangeScene.
     static void MEDIA_MAS5_MainMenu(int clips)
     {
-        ActivityScene("MEDIA_MAS5_MainMenu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("MEDIA_MAS5_MainMenu", clips);
         var escenas = new GameObject("SceneManager").AddComponent<ChangeScene>();
         Boton(null, "BtnNivel1", escenas, "changeSceneString", "MEDIA_MAS5_Nivel1");
         Boton(null, "BtnNivel2", escenas, "changeSceneString", "MEDIA_MAS5_Nivel2");

@@ -18,11 +18,7 @@ public static partial class Scenes
 
     static void OBRATOR_MAS1_Juego(int clips)
     {
-        ActivityScene("OBRATOR_MAS1_Juego");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("OBRATOR_MAS1_Juego", clips);
         var gm = new GameObject("GameController").AddComponent<OBRATOR_MAS1_GameController>();
         var click = new GameObject("SonidoClick").AddComponent<SonidoClickController>();
 

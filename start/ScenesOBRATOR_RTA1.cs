@@ -69,11 +69,7 @@ public static partial class Scenes
     // The menu: the levels, the sistematización and the instructions message.
     static void OBRATOR_RTA1_MainMenu(int clips)
     {
-        ActivityScene("OBRATOR_RTA1_MainMenu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("OBRATOR_RTA1_MainMenu", clips);
         var escenas = new GameObject("SceneManager").AddComponent<ChangeScene>();
         foreach (int nivel in new[] { 1, 2, 3 })
         {

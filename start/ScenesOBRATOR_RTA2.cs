@@ -145,11 +145,7 @@ public static partial class Scenes
     // skip and pause.
     static void OBRATOR_RTA2_Intro(int clips)
     {
-        ActivityScene("OBRATOR_RTA2_Intro", "MAS_Camera");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("OBRATOR_RTA2_Intro", clips, "MAS_Camera");
         var gm = new GameObject("AnimInGM", typeof(ChangeScene)).AddComponent<OBRATOR_RTA2_AnimInGameManager>();
         Host.Set(gm, "G_Loadcanvas", new GameObject("PanelCarga"));
         Host.Set(gm, "GloboText", new GameObject("Globo"));

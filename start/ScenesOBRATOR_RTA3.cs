@@ -50,11 +50,7 @@ public static partial class Scenes
     // and the general object tagged Game/GM/General.
     static void OBRATOR_RTA3_Menu(int clips)
     {
-        ActivityScene("OBRATOR_RTA3_Menu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("OBRATOR_RTA3_Menu", clips);
         new GameObject("GeneralGM", typeof(OBRATOR_RTA3_GMGeneral)).tag = "Game/GM/General";
         var gm = new GameObject("MenuGM", typeof(ChangeScene)).AddComponent<OBRATOR_RTA3_GMMenu>();
         Host.Set(gm, "G_LoadCanvas", new GameObject("PanelCarga"));

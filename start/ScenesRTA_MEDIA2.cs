@@ -39,11 +39,7 @@ public static partial class Scenes
     // The menu: the levels, the sistematización panel and the general object tagged GM/General.
     static void RTA_MEDIA2_Menu(int clips)
     {
-        ActivityScene("RTA_MEDIA2_Menu");
-        if (clips > 0)
-        {
-            BuildClipViewer(clips);
-        }
+        FirstScene("RTA_MEDIA2_Menu", clips);
         var general = new GameObject("GeneralGM", typeof(RTA_MEDIA2_GeneralGM));
         Host.Set(general.AddComponent<RTA_MEDIA2_AsignacionTag>(), "Tag", "GM/General");
 
