@@ -127,6 +127,14 @@ public static partial class Scenes
         return texto;
     }
 
+    // A UI text (UnityEngine.UI.Text) under parent.
+    static Text TextoUI(GameObject parent, string name, string text = "")
+    {
+        var texto = Child(parent, name, typeof(Text)).GetComponent<Text>();
+        texto.text = text;
+        return texto;
+    }
+
     static GameObject Child(GameObject parent, string name, params Type[] components)
     {
         var child = new GameObject(name, components);

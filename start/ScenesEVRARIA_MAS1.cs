@@ -54,7 +54,7 @@ public static partial class Scenes
 
         var panel = new GameObject("PanelInstrucciones", typeof(Animator)).AddComponent<EVRARIA_MAS1_BtnsInstrucciones>();
         Host.Set(panel, "anim", panel.gameObject);
-        Host.Set(panel, "txtInstrucciones", EVRARIA_MAS1_Texto(panel.gameObject, "txt_Instrucciones",
+        Host.Set(panel, "txtInstrucciones", TextoUI(panel.gameObject, "txt_Instrucciones",
             "Observa la figura de cubos y elige la imagen que muestra la vista pedida. En el nivel 3 arma con cubos de colores la vista desde arriba de la figura."));
         Boton(canvas, "btn_Instrucciones", panel, "MostrarInformacion");
         Boton(panel.gameObject, "btn_CerrarInstrucciones", panel, "EsconderInformacion");
@@ -69,8 +69,8 @@ public static partial class Scenes
         var gm = new GameObject("GameManagerNiveles").AddComponent<EVRARIA_MAS1_GameManager>();
         Host.Set(gm, "managerBotones", new GameObject("MainMenuBtnsManager", typeof(MEDIA_MAS1_MainMenuBtnsManager)));
         var canvas = new GameObject("Canvas_Juego");
-        EVRARIA_MAS1_Texto(canvas, "txt_NivelActual", "");
-        Host.Set(gm, "textoVista", EVRARIA_MAS1_Texto(canvas, "txt_Vista", ""));
+        TextoUI(canvas, "txt_NivelActual", "");
+        Host.Set(gm, "textoVista", TextoUI(canvas, "txt_Vista", ""));
         Host.Set(gm, "vistas", Enumerable.Range(1, 6).Select(v => new GameObject("FlechaVista" + v)).ToArray());
         EVRARIA_MAS1_Figura();
 
@@ -93,7 +93,7 @@ public static partial class Scenes
         }
         Host.Set(gm, "imagenHolder", alternativas.Select(b => b.GetComponent<EVRARIA_MAS1_CambiarImagenRespuesta>()).ToArray());
         var responder = Boton(canvas, "btn_Responder", gm, "VerificarRespuesta");
-        EVRARIA_MAS1_Texto(responder.gameObject, "txt_Responder", "Responder");
+        TextoUI(responder.gameObject, "txt_Responder", "Responder");
         var continuar = Boton(canvas, "btn_Continuar", gm, "PresionarContinuar");
         continuar.gameObject.SetActive(false);
         Host.Set(gm, "botonesResponderContinuar", new[] { responder.gameObject, continuar.gameObject });
@@ -195,7 +195,7 @@ public static partial class Scenes
         ActivityScene("EVRARIA_MAS1_Nivel3");
         var gm = new GameObject("GameManagerNivel3").AddComponent<EVRARIA_MAS1_GameManagerNivel3>();
         var canvas = new GameObject("Canvas_Juego");
-        EVRARIA_MAS1_Texto(canvas, "txt_Instruccion", "Arma en la grilla la vista desde arriba de la figura: fila 1 atrás, columna A a la izquierda.");
+        TextoUI(canvas, "txt_Instruccion", "Arma en la grilla la vista desde arriba de la figura: fila 1 atrás, columna A a la izquierda.");
 
         var grilla = new GameObject("Grilla", typeof(BoxCollider)) { tag = "Grilla" };
         grilla.GetComponent<BoxCollider>().size = new Vector3(6, 6, 1);
@@ -274,21 +274,13 @@ public static partial class Scenes
         Child(vista, "ImagenVista", typeof(Image)).GetComponent<Image>().sprite = Imagen("Vista elegida de la figura");
         var otros = new[]
         {
-            EVRARIA_MAS1_Texto(canvas, "txt_ElegirVista", "Elige una vista para ver qué caras se ven desde ella.").gameObject, vista,
-            EVRARIA_MAS1_Texto(canvas, "txt_LadoOriginal", "Figura desde adelante").gameObject, EVRARIA_MAS1_Texto(canvas, "txt_LadoGirado", "Figura girada, desde atrás").gameObject,
+            TextoUI(canvas, "txt_ElegirVista", "Elige una vista para ver qué caras se ven desde ella.").gameObject, vista,
+            TextoUI(canvas, "txt_LadoOriginal", "Figura desde adelante").gameObject, TextoUI(canvas, "txt_LadoGirado", "Figura girada, desde atrás").gameObject,
             new GameObject("FlechasLadoOriginal"), new GameObject("FlechasLadoGirado"),
         };
         otros[3].SetActive(false);
         otros[5].SetActive(false);
         Host.Set(controller, "otrosObjetos", otros);
         Navegar("btn_Menu", "EVRARIA_MAS1_MainMenu");
-    }
-
-    // A UI text under parent.
-    static Text EVRARIA_MAS1_Texto(GameObject parent, string name, string text)
-    {
-        var texto = Child(parent, name, typeof(Text)).GetComponent<Text>();
-        texto.text = text;
-        return texto;
     }
 }

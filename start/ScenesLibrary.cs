@@ -118,6 +118,16 @@ public static partial class Scenes
         return new GameObject(camera, typeof(Camera), typeof(MASCameraController)).GetComponent<Camera>();
     }
 
+    // An object showing a placeholder picture, under parent (at the root when parent is null),
+    // shown or hidden as the scene has it.
+    static GameObject Cuadro(GameObject parent, string name, string shows, bool active = true)
+    {
+        var cuadro = parent ? Child(parent, name, typeof(Image)) : new GameObject(name, typeof(Image));
+        cuadro.GetComponent<Image>().sprite = Imagen(shows);
+        cuadro.SetActive(active);
+        return cuadro;
+    }
+
     // A blank placeholder picture under the name of what it shows.
     static Sprite Imagen(string name)
     {

@@ -138,14 +138,14 @@ public static partial class Scenes
         }
         var fade = new GameObject("Fade", typeof(Image), typeof(CanvasRenderer), typeof(FadeController));
         Host.Set(gm, "Fade", fade);
-        Host.Set(gm, "imagenCelebracionConfetti", MEDIA_MAS2_Panel(null, "Confeti", "Confeti"));
-        Host.Set(gm, "imagenIntentaloDeNuevo", MEDIA_MAS2_Panel(null, "IntentaloDeNuevo", "Inténtalo de nuevo"));
-        Host.Set(gm, "Message", MEDIA_MAS2_Panel(null, "Ayuda", "Cómo jugar con la balanza"));
+        Host.Set(gm, "imagenCelebracionConfetti", Cuadro(null, "Confeti", "Confeti", false));
+        Host.Set(gm, "imagenIntentaloDeNuevo", Cuadro(null, "IntentaloDeNuevo", "Inténtalo de nuevo", false));
+        Host.Set(gm, "Message", Cuadro(null, "Ayuda", "Cómo jugar con la balanza", false));
         Boton(null, "BtnAyuda", gm, "message");
         var fin = new GameObject("FinJuego");
         Host.Set(gm, "canvasFinJuego", fin);
-        Host.Set(gm, "panelGanaste", MEDIA_MAS2_Panel(fin, "PanelGanaste", "Ganaste"));
-        Host.Set(gm, "panelPerdiste", MEDIA_MAS2_Panel(fin, "PanelPerdiste", "Perdiste"));
+        Host.Set(gm, "panelGanaste", Cuadro(fin, "PanelGanaste", "Ganaste", false));
+        Host.Set(gm, "panelPerdiste", Cuadro(fin, "PanelPerdiste", "Perdiste", false));
         gm.panelGanaste.SetActive(true);
         gm.panelPerdiste.SetActive(true);
         fin.SetActive(false);
@@ -159,14 +159,5 @@ public static partial class Scenes
         {
             Host.OnClick(boton, plato, metodo);
         }
-    }
-
-    // A picture (a placeholder) that starts hidden.
-    static GameObject MEDIA_MAS2_Panel(GameObject parent, string name, string picture)
-    {
-        var panel = parent ? Child(parent, name, typeof(Image)) : new GameObject(name, typeof(Image));
-        panel.GetComponent<Image>().sprite = Imagen(picture);
-        panel.SetActive(false);
-        return panel;
     }
 }

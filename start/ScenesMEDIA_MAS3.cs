@@ -84,8 +84,8 @@ public static partial class Scenes
             Texto(barra, "TxtBarra" + i);
             return barra;
         }).ToArray());
-        Host.Set(dice, "G_Dice1", Enumerable.Range(1, 6).Select(i => Cara("Dado1Cara" + i, i)).ToList());
-        Host.Set(dice, "G_Dice2", Enumerable.Range(1, 6).Select(i => Cara("Dado2Cara" + i, i)).ToList());
+        Host.Set(dice, "G_Dice1", Enumerable.Range(1, 6).Select(i => Cuadro(null, "Dado1Cara" + i, "Dado con " + i)).ToList());
+        Host.Set(dice, "G_Dice2", Enumerable.Range(1, 6).Select(i => Cuadro(null, "Dado2Cara" + i, "Dado con " + i)).ToList());
 
         // The tracks: row s-2 for the horse of sum s, slot 0 its start.
         dice.cuadroCaballos01 = new GameObject("CuadroCaballos");
@@ -145,13 +145,5 @@ public static partial class Scenes
         dice.btnGestionClase02.SetActive(false);
         Host.Set(dice, "txtFrecuencia1", Texto(dice.cuadroCaballos01, "TxtFrecuencia").gameObject);
         Host.Set(dice, "txtFrecuencia2", Texto(dice.cuadroCaballos02, "TxtFrecuenciaClase").gameObject);
-    }
-
-    // A die's face showing its points.
-    static GameObject Cara(string name, int puntos)
-    {
-        var cara = new GameObject(name, typeof(Image));
-        cara.GetComponent<Image>().sprite = Imagen("Dado con " + puntos);
-        return cara;
     }
 }

@@ -27,26 +27,26 @@ public static partial class Scenes
         var juego = new GameObject("Canvas_Juego");
         var mono = Child(juego, "mono_con_bocas_bocaController", typeof(Animator));
         Child(juego, "mono_2", typeof(Animator));
-        Host.Set(gm, "atentosGameObject", MAS1Imagen(juego, "Atentos", "¡Atentos!", false));
+        Host.Set(gm, "atentosGameObject", Cuadro(juego, "Atentos", "¡Atentos!", false));
         Child(juego, "Imagen_GruposDePlatanos_ElementosPlatanos", typeof(Image));
         var frutas = Child(juego, "Frutas");
         Host.Set(gm, "btn_ClickMono", Boton(mono, "btn_ClickMono", gm, "MostrarFruta", frutas));
-        Host.Set(gm, "txtGrupos", MAS1Texto(frutas, "txt_Grupos"));
-        Host.Set(gm, "txtElementosSueltos", MAS1Texto(frutas, "txt_ElementosSueltos"));
+        Host.Set(gm, "txtGrupos", TextoUI(frutas, "txt_Grupos"));
+        Host.Set(gm, "txtElementosSueltos", TextoUI(frutas, "txt_ElementosSueltos"));
         Host.Set(gm, "imagenReferente", Child(frutas, "Imagen_Referente", typeof(Image)));
-        Host.Set(gm, "txtReferenteFrutas", MAS1Texto(frutas, "txt_ReferenteFrutas"));
+        Host.Set(gm, "txtReferenteFrutas", TextoUI(frutas, "txt_ReferenteFrutas"));
         frutas.SetActive(false);
         Host.Set(gm, "sprPlatanos", new[] { 2, 5, 10 }.Select(n => Imagen(n + " plátanos")).ToArray());
         Host.Set(gm, "sprManzanas", new[] { 2, 5, 10 }.Select(n => Imagen(n + " manzanas")).ToArray());
         Host.Set(gm, "sprFrutillas", new[] { 2, 5, 10 }.Select(n => Imagen(n + " frutillas")).ToArray());
-        Host.Set(gm, "txtNivelActual", MAS1Texto(juego, "txt_NivelActual"));
+        Host.Set(gm, "txtNivelActual", TextoUI(juego, "txt_NivelActual"));
 
         // Each alternative's text serves as "más de / menos de" in level 1 and "entre" in levels 2-3.
         var alternativas = new[] { true, false }.Select((masDe, i) =>
         {
             var boton = Boton(juego, "btn_Alternativa" + (i + 1), gm, "Nivel1SetearRespuesta", masDe);
             Host.OnClick(boton, click, "PlaySonidoActual");
-            MAS1Texto(boton.gameObject, "txt_Alternativa" + (i + 1));
+            TextoUI(boton.gameObject, "txt_Alternativa" + (i + 1));
             boton.gameObject.SetActive(false);
             return boton.gameObject;
         }).ToArray();
@@ -75,18 +75,18 @@ public static partial class Scenes
         Host.Set(gm, "spriteEstrellaNeutra", Imagen("Estrella"));
         Host.Set(gm, "spriteEstrellaConseguida", Imagen("Estrella conseguida"));
         Host.Set(gm, "spriteEstrellaNoConseguida", Imagen("Estrella no conseguida"));
-        Host.Set(gm, "estrellasGFX", Enumerable.Range(1, 5).Select(i => MAS1Imagen(estrellas, "Estrella" + i, "Estrella", true)).ToArray());
+        Host.Set(gm, "estrellasGFX", Enumerable.Range(1, 5).Select(i => Cuadro(estrellas, "Estrella" + i, "Estrella", true)).ToArray());
 
         Boton(juego, "btn_Pista", gm, "MostrarPistaSegunNivel");
         Child(juego, "Canvas_Pista", typeof(Animator));
 
-        Host.Set(gm, "placeholderTextoYes", MAS1Imagen(juego, "Texto_Si", "¡Muy bien!", false));
-        Host.Set(gm, "placeholderTextoNo", MAS1Imagen(juego, "Texto_No", "No", false));
-        var confeti = MAS1Imagen(juego, "Confeti", "Confeti", false);
+        Host.Set(gm, "placeholderTextoYes", Cuadro(juego, "Texto_Si", "¡Muy bien!", false));
+        Host.Set(gm, "placeholderTextoNo", Cuadro(juego, "Texto_No", "No", false));
+        var confeti = Cuadro(juego, "Confeti", "Confeti", false);
         confeti.AddComponent<ParticleSystem>();
         confeti.AddComponent<OBRATOR_MAS1_Test_particulas>();
         Host.Set(gm, "imagenCelebracionConfetti", confeti);
-        Host.Set(gm, "imagenIntentaloDeNuevo", MAS1Imagen(juego, "IntentaloDeNuevo", "Inténtalo de nuevo", false));
+        Host.Set(gm, "imagenIntentaloDeNuevo", Cuadro(juego, "IntentaloDeNuevo", "Inténtalo de nuevo", false));
 
         // The level choice, the instructions and the sistematización.
         var menu = new GameObject("MainMenu");
@@ -103,9 +103,9 @@ public static partial class Scenes
 
         // The end of a level: won (child 0) and lost (child 1).
         var fin = new GameObject("Canvas_FinJuego");
-        var ganaste = MAS1Imagen(fin, "Panel_Ganaste", "¡Ganaste!", true);
+        var ganaste = Cuadro(fin, "Panel_Ganaste", "¡Ganaste!", true);
         Host.Set(gm, "btnSigueinteNivel", Boton(ganaste, "btn_SiguienteNivel", gm, "SiguienteNivel"));
-        var perdiste = MAS1Imagen(fin, "Panel_Perdiste", "¡Sigue intentando!", true);
+        var perdiste = Cuadro(fin, "Panel_Perdiste", "¡Sigue intentando!", true);
         foreach (var panel in new[] { ganaste, perdiste })
         {
             Boton(panel, "btn_Reintentar", gm, "ReiniciarNivelActual");
@@ -115,14 +115,14 @@ public static partial class Scenes
 
         // The monkey's dialogue, the loading canvas after it and the instructions panel.
         var contexto = new GameObject("Canvas_Animacion_Contexto");
-        MAS1Texto(contexto, "txt_dialogoMono");
+        TextoUI(contexto, "txt_dialogoMono");
         Boton(contexto, "btn_siguienteParteAnimacionContexto", dialogo, "ActivarAnimacionContexto");
         Boton(contexto, "btn_siguienteParteAnimSistematizacion", dialogo, "ActivarAnimacionSistematizacion");
         var parlante = new GameObject("mono_parlante_animaciones", typeof(Animator), typeof(AudioSource)).AddComponent<MonoHablandoManager>();
         Host.Set(parlante, "clipsParaUsar", new[] { new AudioClip { name = "Voz del mono" } });
-        Host.Set(instrucciones, "canvasCarga", MAS1Imagen(null, "Canvas_Carga", "Cargando", true));
+        Host.Set(instrucciones, "canvasCarga", Cuadro(null, "Canvas_Carga", "Cargando", true));
         var panelInstrucciones = new GameObject("Panel_Instrucciones");
-        Host.Set(instrucciones, "textosInformacion", MAS1Texto(panelInstrucciones, "txt_Instrucciones"));
+        Host.Set(instrucciones, "textosInformacion", TextoUI(panelInstrucciones, "txt_Instrucciones"));
         Host.Set(instrucciones, "animImagenInstruccion", Child(panelInstrucciones, "Imagen_Instruccion", typeof(Animator)));
         Boton(panelInstrucciones, "btn_CerrarInstrucciones", instrucciones, "EsconderInstruccion");
         panelInstrucciones.SetActive(false);
@@ -132,20 +132,5 @@ public static partial class Scenes
         var sonidos = new GameObject("SonidosManager").AddComponent<SonidosManager>();
         Host.Set(sonidos, "sonidoMonoEcho", Child(sonidos.gameObject, "SonidoMonoEcho", typeof(AudioSource)));
         Host.Set(sonidos, "sonidoMonoEcho2", Child(sonidos.gameObject, "SonidoMonoEcho2", typeof(AudioSource)));
-    }
-
-    // A UI text (the activity's texts are UnityEngine.UI.Text) under parent.
-    static Text MAS1Texto(GameObject parent, string name)
-    {
-        return Child(parent, name, typeof(Text)).GetComponent<Text>();
-    }
-
-    // A picture under parent (at the root when parent is null), shown or hidden as the scene has it.
-    static GameObject MAS1Imagen(GameObject parent, string name, string shows, bool active)
-    {
-        var imagen = parent ? Child(parent, name, typeof(Image)) : new GameObject(name, typeof(Image));
-        imagen.GetComponent<Image>().sprite = Imagen(shows);
-        imagen.SetActive(active);
-        return imagen;
     }
 }

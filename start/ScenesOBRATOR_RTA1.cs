@@ -90,7 +90,7 @@ public static partial class Scenes
     {
         var camara = ActivityScene("OBRATOR_RTA1_Nivel1");
         var gm = new GameObject("ManagerLvl1").AddComponent<OBRATOR_RTA1_Manager1>();
-        Host.Set(gm, "fondos", new List<GameObject> { OBRATOR_RTA1_Imagen("FondoEstantes", "Estantería de juguetes", true), OBRATOR_RTA1_Imagen("FondoEstante", "Estante de cerca", false) });
+        Host.Set(gm, "fondos", new List<GameObject> { Cuadro(null, "FondoEstantes", "Estantería de juguetes", true), Cuadro(null, "FondoEstante", "Estante de cerca", false) });
         OBRATOR_RTA1_Comun(gm, OBRATOR_RTA1_Nivel1.Select(e => e.estacion), "OBRATOR_RTA1_Nivel2", true);
         foreach (var e in OBRATOR_RTA1_Nivel1)
         {
@@ -122,7 +122,7 @@ public static partial class Scenes
         Host.Set(gm, "Background", fondo);
         Host.Set(gm, "fondo", fondo.sprite);
         Host.Set(gm, "fondoAdentro", Imagen("Cancha"));
-        Host.Set(gm, "fondoGym", OBRATOR_RTA1_Imagen("FondoGimnasio", "Estantes del gimnasio", true));
+        Host.Set(gm, "fondoGym", Cuadro(null, "FondoGimnasio", "Estantes del gimnasio", true));
         OBRATOR_RTA1_Comun(gm, OBRATOR_RTA1_Nivel2.Select(e => e.estacion), "OBRATOR_RTA1_Nivel3", false);
         var pelotas = new GameObject("ContenedorPelotas");
         Host.Set(gm, "Contenedores", new List<GameObject> { pelotas });
@@ -146,7 +146,7 @@ public static partial class Scenes
     {
         var camara = ActivityScene("OBRATOR_RTA1_Nivel3");
         var gm = new GameObject("ManagerLvl3").AddComponent<OBRATOR_RTA1_Manager3>();
-        Host.Set(gm, "fondos", new[] { "Parque", "Arbustos", "Caja", "Cielo", "Flores", "Juegos" }.Select((f, i) => OBRATOR_RTA1_Imagen("Fondo" + f, f, i == 0)).ToList());
+        Host.Set(gm, "fondos", new[] { "Parque", "Arbustos", "Caja", "Cielo", "Flores", "Juegos" }.Select((f, i) => Cuadro(null, "Fondo" + f, f, i == 0)).ToList());
         Host.Set(gm, "textoCasoKids", new GameObject("TxtCasoNinos", typeof(TextMeshProUGUI)));
         OBRATOR_RTA1_Comun(gm, OBRATOR_RTA1_Nivel3.Select(e => e.estacion), "OBRATOR_RTA1_Sistematizacion", false);
         var contenedores = new List<GameObject>();
@@ -205,9 +205,9 @@ public static partial class Scenes
         Host.Set(gm, "SpriteNoPresionado", Imagen("Botón sin presionar"));
         Host.Set(gm, "BotonContinuar", Boton(null, "BtnContinuar", gm, "btnContinuar"));
 
-        Host.Set(gm, "imagenCelebracionConfetti", OBRATOR_RTA1_Imagen("Confeti", "Confeti de celebración", false));
-        Host.Set(gm, "imagenIntentaloDeNuevo", OBRATOR_RTA1_Imagen("IntentaloDeNuevo", "¡Inténtalo de nuevo!", false));
-        var incorrecto = OBRATOR_RTA1_Imagen("Incorrecto", "Respuesta incorrecta", false);
+        Host.Set(gm, "imagenCelebracionConfetti", Cuadro(null, "Confeti", "Confeti de celebración", false));
+        Host.Set(gm, "imagenIntentaloDeNuevo", Cuadro(null, "IntentaloDeNuevo", "¡Inténtalo de nuevo!", false));
+        var incorrecto = Cuadro(null, "Incorrecto", "Respuesta incorrecta", false);
         Host.Set(gm, "imagenIncorrecto", incorrecto);
         Host.Set(gm, "textoIncorrecta", Texto(incorrecto, "TxtIncorrecta"));
 
@@ -255,14 +255,6 @@ public static partial class Scenes
         return item;
     }
 
-    // A picture at the root, shown or hidden.
-    static GameObject OBRATOR_RTA1_Imagen(string name, string imagen, bool activo)
-    {
-        var fondo = new GameObject(name, typeof(Image));
-        fondo.GetComponent<Image>().sprite = Imagen(imagen);
-        fondo.SetActive(activo);
-        return fondo;
-    }
 
     static string OBRATOR_RTA1_Mayuscula(string s) => char.ToUpper(s[0]) + s.Substring(1);
 
@@ -293,7 +285,7 @@ public static partial class Scenes
         Host.Set(s, "Tachas1", OBRATOR_RTA1_Marcas(slides[1], "TachaAutito", 5));
         Host.Set(s, "Tachas2", OBRATOR_RTA1_Marcas(slides[5], "TachaMariquita", 4));
         Host.Set(s, "textos", OBRATOR_RTA1_Conteo.ToList());
-        var dialogo = OBRATOR_RTA1_Imagen("DialogoNino", "Niño contando", true);
+        var dialogo = Cuadro(null, "DialogoNino", "Niño contando", true);
         Host.Set(s, "dialogoKid", dialogo);
         Host.Set(s, "TextoConteo", Texto(dialogo, "TxtConteo"));
         dialogo.SetActive(false);
