@@ -25,5 +25,7 @@ public abstract class ActivityFixture : IDisposable
 
     protected static T Get<T>(string name) => Commands.Find(name).GetComponent<T>();
     protected static bool Shown(string name) => Commands.Find(name) != null;
-    protected static void NoFaults() => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception: ") || m.StartsWith("Error: "));
+    protected static void NoFaults() => NoFaults(m => false);
+    // No exception and no error but those the activity's own code logs in ordinary play.
+    protected static void NoFaults(Func<string, bool> logged) => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception: ") || m.StartsWith("Error: ") && !logged(m));
 }

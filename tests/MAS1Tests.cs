@@ -61,8 +61,7 @@ public class MAS1Tests : ActivityFixture
     static string[] Stars() => Enumerable.Range(1, 5).Select(i => Get<Image>("Estrella" + i).overrideSprite.name).ToArray();
 
     // The controller logs its answer count and each lost star as errors; any other error is a fault.
-    static new void NoFaults() => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception: ")
-        || m.StartsWith("Error: ") && !m.StartsWith("Error: CONTADOR") && m != "Error: Estrella No Conseguida");
+    static new void NoFaults() => NoFaults(m => m.StartsWith("Error: CONTADOR") || m == "Error: Estrella No Conseguida");
 
     [Fact]
     public void MA1a_ChoosingALevelDrawsFiveSituations()

@@ -46,7 +46,7 @@ public class MEDIA_MAS2Tests : ActivityFixture
     }
 
     // The manager logs a lost star as an error; nothing else may fail.
-    static void OnlyLostStarsLogged() => Assert.All(Debug.Messages.Where(m => m.StartsWith("Exception: ") || m.StartsWith("Error: ")), m => Assert.Equal("Error: Estrella No Conseguida", m));
+    static void OnlyLostStarsLogged() => NoFaults(m => m == "Error: Estrella No Conseguida");
 
     static void Estrella(int i, string sprite) => Assert.Equal(sprite, Get<Image>("Estrella" + i).overrideSprite.name);
 

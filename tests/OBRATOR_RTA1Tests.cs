@@ -44,7 +44,7 @@ public class OBRATOR_RTA1Tests : ActivityFixture
     static string Sprite(string name) => Get<Image>(name).overrideSprite?.name;
 
     // The managers log a star not earned as an error; nothing else may fail.
-    static void NoFaultsButTheStar() => Assert.DoesNotContain(Debug.Messages, m => m.StartsWith("Exception: ") || m.StartsWith("Error: ") && m != "Error: Estrella No Conseguida");
+    static void NoFaultsButTheStar() => NoFaults(m => m == "Error: Estrella No Conseguida");
 
     [Fact]
     public void OR1a_MenuMessageShowsAndHides()
