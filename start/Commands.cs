@@ -27,11 +27,6 @@ public static class Commands
         return Named(parts[0]).ElementAtOrDefault(n - 1);
     }
     static IEnumerable<GameObject> Named(string name) => Host.Active().Where(g => g.name == name).OrderBy(g => Launcher(g) ? 1 : 0);
-    static string Label(GameObject g)
-    {
-        int i = Named(g.name).ToList().IndexOf(g);
-        return i > 0 ? g.name + "#" + (i + 1) : g.name;
-    }
 
     // A point of the world as the screen prints it.
     static string At(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##})", p.x, p.y);
@@ -109,6 +104,14 @@ public static class Commands
     public static List<string> Screen()
     {
         var shown = Host.Active().Where(g => !Launcher(g)).ToList();
+        // Each object as Find takes it: its name, with #N for the N-th of that name.
+        var labels = new Dictionary<GameObject, string>();
+        foreach (var same in Host.Active().OrderBy(g => Launcher(g) ? 1 : 0).GroupBy(g => g.name))
+        {
+            int i = 0;
+            foreach (var g in same) labels[g] = ++i == 1 ? g.name : g.name + "#" + i;
+        }
+        string Label(GameObject g) => labels[g];
         var lines = new List<string>();
         foreach (var g in shown)
         {
