@@ -32,6 +32,8 @@ const string help = "Commands: install N, update N, delete N, library, catalog, 
 screen.WriteLine(help);
 
 Host.Reset();
+// Each start draws anew, as Unity seeds its random numbers on each start.
+Host.Seed(Environment.TickCount);
 Host.SetDataPath(data);
 Scenes.Register(server.BaseUrl + "catalog.json", 3);
 // Each activity's first scene comes with its bundle; the host stands in for it.

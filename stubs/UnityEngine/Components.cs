@@ -91,10 +91,13 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1f;
-        public bool isPlaying { get; private set; }
+        [NonSerialized] bool playing;
+        [NonSerialized] double started;
+        // A clip sounds for its length unless it loops.
+        public bool isPlaying => playing && (loop || clip == null || Time.now - started < clip.length);
         public int timesPlayed { get; private set; }
-        public void Play() { isPlaying = true; timesPlayed++; }
-        public void Stop() => isPlaying = false;
+        public void Play() { playing = true; started = Time.now; timesPlayed++; }
+        public void Stop() => playing = false;
     }
 
     public class AnimationClip : Object { }
@@ -113,9 +116,18 @@ namespace UnityEngine
         public string currentState => state;
         public void Play(string stateName) => Play(stateName, -1, 0f);
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; stateTime = normalizedTime; }
-        public void SetTrigger(string name) => triggers.Add(name);
+        // A trigger moves to the state of its name, its clip from the start.
+        public void SetTrigger(string name) { triggers.Add(name); Play(name); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = stateTime };
-        void Update() => stateTime += Time.deltaTime * speed;
+        // Clip events, as a clip holds them: a method sent to the object when its state passes a point of the clip.
+        [NonSerialized] internal readonly List<(string state, float time, string method)> events = new List<(string, float, string)>();
+        void Update()
+        {
+            float before = stateTime;
+            stateTime += Time.deltaTime * speed;
+            foreach (var e in events.ToList())
+                if (e.state == state && before <= e.time && e.time < stateTime) World.SendToAll(gameObject, e.method);
+        }
     }
 
     public class Collider : Component { public bool enabled = true; }
