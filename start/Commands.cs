@@ -129,6 +129,7 @@ public static class Commands
             if (g.GetComponent<Image>() is Image fill && fill.isActiveAndEnabled && fill.fillAmount < 1) lines.Add(Label(g) + " filled " + Mathf.RoundToInt(fill.fillAmount * 100) + "%");
             if (g.GetComponent<Animator>() is Animator animator && animator.isActiveAndEnabled && animator.currentState != null)
                 lines.Add(Label(g) + " plays " + animator.currentState + " at " + animator.GetCurrentAnimatorStateInfo(0).normalizedTime.ToString("0.00", CultureInfo.InvariantCulture));
+            if (g.GetComponent<AudioSource>() is AudioSource sound && sound.isActiveAndEnabled && sound.isPlaying && sound.clip != null) lines.Add(Label(g) + " sounds " + sound.clip.name);
             if (g.GetComponent<InputField>() is InputField field && field.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + field.text);
             if (g.GetComponent<TMP_InputField>() is TMP_InputField input && input.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + input.text);
             if (g.GetComponent<Slider>() is Slider slider && slider.isActiveAndEnabled) lines.Add("slider " + Label(g) + ": " + slider.value + " (" + slider.minValue + " to " + slider.maxValue + ")");

@@ -21,6 +21,7 @@ public static partial class Scenes
         FirstScene("OBRATOR_MAS1_Juego", clips);
         var gm = new GameObject("GameController").AddComponent<OBRATOR_MAS1_GameController>();
         var click = new GameObject("SonidoClick").AddComponent<SonidoClickController>();
+        click.GetComponent<AudioSource>().clip = new AudioClip { name = "Click" };
 
         // The game: the monkey that shows the fruit, the fruit with its referent, the two
         // alternatives, the level 3 number, the stars, the hint and the answer's feedback.
@@ -119,7 +120,9 @@ public static partial class Scenes
         Boton(contexto, "btn_siguienteParteAnimacionContexto", dialogo, "ActivarAnimacionContexto");
         Boton(contexto, "btn_siguienteParteAnimSistematizacion", dialogo, "ActivarAnimacionSistematizacion");
         var parlante = new GameObject("mono_parlante_animaciones", typeof(Animator), typeof(AudioSource)).AddComponent<MonoHablandoManager>();
-        Host.Set(parlante, "clipsParaUsar", new[] { new AudioClip { name = "Voz del mono" } });
+        Host.Set(parlante, "clipsParaUsar", new[] { new AudioClip { name = "Voz del mono", length = 5f } });
+        // The talking clip's event: the monkey's voice as each line starts.
+        Host.ClipEvent(parlante.GetComponent<Animator>(), "hablar", 0f, "PlayClipAudipUno");
         Host.Set(instrucciones, "canvasCarga", Cuadro(null, "Canvas_Carga", "Cargando", true));
         var panelInstrucciones = new GameObject("Panel_Instrucciones");
         Host.Set(instrucciones, "textosInformacion", TextoUI(panelInstrucciones, "txt_Instrucciones"));

@@ -69,8 +69,15 @@ public static partial class Scenes
         Host.Set(gm, "An_Concluyamos", gm.G_Concluyamos);
         gm.An_Concluyamos.Play("Concluyamos");
         gm.An_Concluyamos.enabled = false;
-        Boton(gm.G_Concluyamos, "BtnReproducir", gm, "PlayAnim");
-        Boton(gm.G_Concluyamos, "BtnPausar", gm, "PauseAnim");
+        // Its clip lasts 20 s; its events show the pause button as it starts and hide both at its end.
+        gm.An_Concluyamos.speed = 0.05f;
+        var fin = gm.G_Concluyamos.AddComponent<OBRATOR_RTA3_FinConcluyamos>();
+        var reproducir = Boton(gm.G_Concluyamos, "BtnReproducir", gm, "PlayAnim");
+        var pausar = Boton(gm.G_Concluyamos, "BtnPausar", gm, "PauseAnim");
+        pausar.gameObject.SetActive(false);
+        fin.btnsConcluyamos = new[] { pausar.gameObject, reproducir.gameObject };
+        Host.ClipEvent(gm.An_Concluyamos, "Concluyamos", 0f, "PrenderBotonesInicioAnimacion");
+        Host.ClipEvent(gm.An_Concluyamos, "Concluyamos", 1f, "FinAnimacionConcluyamos");
         Boton(gm.G_Concluyamos, "BtnVolver", gm, "BackToMenu");
     }
 

@@ -105,6 +105,8 @@ public class EVRARIA_RTATests : ActivityFixture
         Click("BtnSistematizacion", 1f);
         var anim = Get<Animator>("Sistematizacion");
         Assert.Equal(0f, anim.speed);
+        Click("BtnIniciar");
+        Assert.Equal("IniciarAnimacion", anim.currentState);
 
         Click("BtnPlay", 0.5f);
         float jugado = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;

@@ -191,7 +191,7 @@ public class MAS1Tests : ActivityFixture
         {
             OpenLevel(level);
             Click("btn_Pista");
-            Assert.Equal(new[] { "mostrarPistaNivel" + level }, Get<Animator>("Canvas_Pista").triggers);
+            Assert.Equal("mostrarPistaNivel" + level, Get<Animator>("Canvas_Pista").currentState);
         }
         NoFaults();
     }
@@ -203,10 +203,10 @@ public class MAS1Tests : ActivityFixture
         const string linea = "¡Hola amigos!\nSoy Doroteo y vivo en la selva...";
         Host.Run(1.5f);
         Assert.InRange(Get<Text>("txt_dialogoMono").text.Length, 1, 10);
+        Assert.True(Get<AudioSource>("mono_parlante_animaciones").isPlaying);
         Assert.StartsWith(Get<Text>("txt_dialogoMono").text, linea);
         Host.Run(6f);
         Assert.Equal(linea, Get<Text>("txt_dialogoMono").text);
-        Assert.Contains("hablar", Get<Animator>("mono_parlante_animaciones").triggers);
         foreach (int i in Enumerable.Range(0, 3)) Click("btn_siguienteParteAnimacionContexto", 11f);
         Assert.Equal("Acompáñame a la selva y ayúdame a saber, cómo cuantas frutas logro esconder...", Get<Text>("txt_dialogoMono").text);
         Click("btn_siguienteParteAnimacionContexto");
@@ -225,6 +225,12 @@ public class MAS1Tests : ActivityFixture
         Assert.False(Shown("btn_siguienteParteAnimacionContexto"));
         foreach (int i in Enumerable.Range(0, 7)) Click("btn_siguienteParteAnimSistematizacion", 10f);
         Assert.False(Shown("Canvas_Animacion_Contexto"));
+
+        // A choice sounds the click.
+        Click("btn_Nivel1");
+        Count();
+        Click("btn_Alternativa1");
+        Assert.True(Get<AudioSource>("SonidoClick").isPlaying);
         NoFaults();
     }
 }

@@ -148,17 +148,18 @@ public class OBRATOR_RTA3Tests : ActivityFixture
         Click("BtnConcluyamos");
         Assert.False(Shown("BtnNivel1"));
         var concluyamos = Get<Animator>("Concluyamos");
-        Assert.False(concluyamos.enabled);
+        Assert.False(concluyamos.enabled || Shown("BtnPausar"));
 
+        // The pause button shows as the animation starts; both buttons hide at its end.
         Click("BtnReproducir", 1f);
-        float t = concluyamos.GetCurrentAnimatorStateInfo(0).normalizedTime;
-        Assert.True(t >= 1f);
         Click("BtnPausar", 1f);
-        t = concluyamos.GetCurrentAnimatorStateInfo(0).normalizedTime;
+        float t = concluyamos.GetCurrentAnimatorStateInfo(0).normalizedTime;
         Host.Run(1f);
         Assert.Equal(t, concluyamos.GetCurrentAnimatorStateInfo(0).normalizedTime);
-        Click("BtnReproducir", 1f);
-        Assert.True(concluyamos.GetCurrentAnimatorStateInfo(0).normalizedTime > t);
+        Click("BtnReproducir", 10f);
+        Assert.True(concluyamos.GetCurrentAnimatorStateInfo(0).normalizedTime > t && Shown("BtnPausar"));
+        Host.Run(10f);
+        Assert.False(Shown("BtnPausar") || Shown("BtnReproducir"));
 
         Click("BtnVolver");
         Assert.True(Shown("BtnNivel1"));
