@@ -955,9 +955,9 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
                     Debug.Log("Imagen " + i.ToString() + " añadida");
 
 
-                    if (CResp.Im_Preguntas.Contains(G.GetComponent<Image>()) == false)
+                    if (CResp.Im_Preguntas.Contains(G_ObjectsIm[i].GetComponent<Image>()) == false)
                     {
-                        CResp.Im_Preguntas.Add(G.GetComponent<Image>());
+                        CResp.Im_Preguntas.Add(G_ObjectsIm[i].GetComponent<Image>());
                     }
                 }
             }

@@ -132,8 +132,10 @@ public static class Commands
             if (g.GetComponent<InputField>() is InputField field && field.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + field.text);
             if (g.GetComponent<TMP_InputField>() is TMP_InputField input && input.isActiveAndEnabled) lines.Add("input " + Label(g) + ": " + input.text);
             if (g.GetComponent<Slider>() is Slider slider && slider.isActiveAndEnabled) lines.Add("slider " + Label(g) + ": " + slider.value + " (" + slider.minValue + " to " + slider.maxValue + ")");
-            if (g.GetComponent<Dropdown>() is Dropdown dropdown && dropdown.isActiveAndEnabled) lines.Add("dropdown " + Label(g) + ": " + dropdown.value);
-            if (g.GetComponent<TMP_Dropdown>() is TMP_Dropdown options && options.isActiveAndEnabled) lines.Add("dropdown " + Label(g) + ": " + options.value);
+            if (g.GetComponent<Dropdown>() is Dropdown dropdown && dropdown.isActiveAndEnabled)
+                lines.Add("dropdown " + Label(g) + ": " + (dropdown.options.ElementAtOrDefault(dropdown.value)?.text ?? dropdown.value.ToString()));
+            if (g.GetComponent<TMP_Dropdown>() is TMP_Dropdown tmpDropdown && tmpDropdown.isActiveAndEnabled)
+                lines.Add("dropdown " + Label(g) + ": " + (tmpDropdown.options.ElementAtOrDefault(tmpDropdown.value)?.text ?? tmpDropdown.value.ToString()));
         }
         var buttons = shown.Where(g => g.GetComponent<Button>() is Button b && b.isActiveAndEnabled && b.interactable).Select(Label).ToList();
         if (buttons.Count > 0) lines.Add("buttons: " + string.Join(", ", buttons));

@@ -59,7 +59,8 @@ public static partial class Scenes
         ("Cilindro", 9, 2.5f, 22.5f),
     };
 
-    const string MEDIA_MAS1_Unidades = "Unidades: 0 = elige, 1 = cm, 2 = cm², 3 = cm³";
+    // The units of the answers' dropdowns, by the index the questions' I_Medida* hold.
+    static readonly string[] MEDIA_MAS1_Unidades = { "Elige la unidad", "cm", "cm²", "cm³" };
     const string MEDIA_MAS1_Instrucciones = "En el Exploratorio mueve los deslizadores para armar un prisma de cubos y gíralo con el mouse o con las vistas. "
         + "Nivel 1: cuenta los cubos de la figura y escribe su volumen y su unidad; desde la pregunta 2 tienes 60 segundos. "
         + "Nivel 2: llena la figura hasta su altura y escribe el área de su base y su volumen. "
@@ -168,7 +169,7 @@ public static partial class Scenes
         }
         Host.Set(gm, "If_Cubos", new GameObject("InputCubos", typeof(TMP_InputField)));
         Host.Set(gm, "If_Volumen", new GameObject("InputVolumen", typeof(TMP_InputField)));
-        Host.Set(gm, "Dd_Medida", new GameObject("DropdownMedida", typeof(TMP_Dropdown)));
+        Host.Set(gm, "Dd_Medida", MEDIA_MAS1_Unidad("DropdownMedida"));
 
         var timer = new GameObject("Temporizador");
         Host.Set(gm, "G_Timer", timer);
@@ -207,7 +208,7 @@ public static partial class Scenes
         MEDIA_MAS1_Figura(gm, primera.G_Figura, primera.G_Fill, primera.Rt_CamImage, primera.I_AlturaMax,
             primera.I_AlturaMax + " cm", ("TxtCubosBase", primera.F_CubosBase.ToString()));
         Host.Set(gm, "If_Area", new GameObject("InputArea", typeof(TMP_InputField)));
-        Host.Set(gm, "Dd_AreaMedida", new GameObject("DropdownArea", typeof(TMP_Dropdown)));
+        Host.Set(gm, "Dd_AreaMedida", MEDIA_MAS1_Unidad("DropdownArea"));
         Host.Set(gm, "Pr_ActPreg", primera);
         Host.Set(gm, "I_NumPreg", 1);
     }
@@ -264,8 +265,8 @@ public static partial class Scenes
     }
 
     // What the three levels share: the loading panel, Responder and Continuar, the answer and
-    // level-end animations, five stars, the units of the dropdowns, the menu button and the
-    // level-end panel (returned) with repeat and next level.
+    // level-end animations, five stars, the menu button and the level-end panel (returned) with
+    // repeat and next level.
     static GameObject MEDIA_MAS1_Nivel(MonoBehaviour gm)
     {
         Host.Set(gm, "G_CanvasLevel", new GameObject("PanelCarga"));
@@ -286,7 +287,6 @@ public static partial class Scenes
             estrella.sprite = vacia;
             return estrella;
         }).ToList());
-        Texto(estrellas, "TxtUnidades", MEDIA_MAS1_Unidades);
         Boton(null, "BtnMenu", gm, "BackToMenu");
         var fin = new GameObject("FinNivel");
         Host.Set(gm, "G_EndLevel", fin);
@@ -317,7 +317,15 @@ public static partial class Scenes
         Host.Set(gm, "Tx_AlturaFig", Texto(info, "TxtAltura", altura));
         Host.Set(gm, "Tx_CubosBaseFig", Texto(info, baseFigura.nombre, baseFigura.texto));
         Host.Set(gm, "If_Volumen", new GameObject("InputVolumen", typeof(TMP_InputField)));
-        Host.Set(gm, "Dd_VolumenMedida", new GameObject("DropdownVolumen", typeof(TMP_Dropdown)));
+        Host.Set(gm, "Dd_VolumenMedida", MEDIA_MAS1_Unidad("DropdownVolumen"));
+    }
+
+    // A unit dropdown with its units as options.
+    static TMP_Dropdown MEDIA_MAS1_Unidad(string name)
+    {
+        var dropdown = new GameObject(name, typeof(TMP_Dropdown)).GetComponent<TMP_Dropdown>();
+        dropdown.options.AddRange(MEDIA_MAS1_Unidades.Select(unidad => new TMP_Dropdown.OptionData(unidad)));
+        return dropdown;
     }
 
     static Slider MEDIA_MAS1_Slider(string name, float min, float max, float value)

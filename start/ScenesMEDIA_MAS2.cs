@@ -33,6 +33,10 @@ public static partial class Scenes
         ("Bloque2XTercios", 2, 3, true), ("Bloque2X", 2, 1, true),
     };
 
+    // The operations of part 2's dropdowns, by their index in rCombo: the first two take the value
+    // typed beside them, the other two none (the manager empties and locks it).
+    static readonly string[] MEDIA_MAS2_Operaciones = { "Sumar", "Restar", "Reducir términos semejantes", "Transponer términos" };
+
     static void MEDIA_MAS2(int clips)
     {
         Host.AddScene("MEDIA_MAS2_Juego", () => MEDIA_MAS2_Juego(clips));
@@ -122,7 +126,12 @@ public static partial class Scenes
         var filas = Enumerable.Range(1, 4).Select(i => Child(parte2, "Fila" + i)).ToList();
         Host.Set(gm, "P2Preguntas", filas);
         Host.Set(gm, "ecuacionesP2", filas.Select((f, i) => Child(f, "Paso" + (i + 1), typeof(Image))));
-        Host.Set(gm, "Combos", filas.Select((f, i) => Child(f, "Operacion" + (i + 1), typeof(Dropdown))));
+        Host.Set(gm, "Combos", filas.Select((f, i) =>
+        {
+            var operacion = Child(f, "Operacion" + (i + 1), typeof(Dropdown));
+            operacion.GetComponent<Dropdown>().options.AddRange(MEDIA_MAS2_Operaciones.Select(o => new Dropdown.OptionData(o)));
+            return operacion;
+        }));
         Host.Set(gm, "Imputs", filas.Select((f, i) => Child(f, "Valor" + (i + 1), typeof(TMP_InputField))));
         Host.Set(gm, "imagenesCorrectasIncorrectarParte2", filas.Select((f, i) => Child(f, "Marca" + (i + 1), typeof(Image))));
         Host.Set(gm, "spritesCorrectaIncorrectaParte2", new[] { Imagen("Incorrecta"), Imagen("Correcta") });

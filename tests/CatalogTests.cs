@@ -20,8 +20,9 @@ public class CatalogTests : LauncherFixture
         var cards = reader.recuadros.Select(r => r.GetComponent<RecuadroMASController>()).ToList();
         var sample = JsonUtility.FromJson<JsonWrapper>(File.ReadAllText(Path.Combine(Sample, "catalog.json")));
         Assert.Equal(sample.MAS.Select(m => m.codigo).Except(sample.funados), cards.Select(c => c.codigo));
-        Assert.Equal(new[] { "Figuras en el parque", "La feria de los números" }, cards.Take(2).Select(c => c.titulo.text));
-        Assert.Equal(new[] { "Geometría", "Números" }, cards.Take(2).Select(c => c.especificacion.text));
+        Assert.DoesNotContain("EVRARIA_RTA1", cards.Select(c => c.codigo));
+        Assert.Equal(new[] { "Volumen de prismas y cilindros", "Figuras planas" }, cards.Take(2).Select(c => c.titulo.text));
+        Assert.Equal(new[] { "Geometría", "Geometría", "Números" }, cards.Take(3).Select(c => c.especificacion.text));
         Assert.All(cards, c => Assert.True(c.gameObject.activeInHierarchy && c.transform.parent == reader.rootContainer));
         Assert.All(cards, c => Assert.NotNull(c.pantalla.GetComponent<Image>().sprite));
         Assert.Equal(reader.recuadros, reader.Buscador.GetComponent<BuscadorController>().ListaObjetos);
@@ -75,8 +76,8 @@ public class CatalogTests : LauncherFixture
             (Path.Combine(res, "MEDIA_MAS1_icon.png"), "icon.png"),
             (Path.Combine(res, "capturas", "MEDIA_MAS1_cap1.png"), "cap1.png"),
             (Path.Combine(res, "capturas", "MEDIA_MAS1_cap2.png"), "cap2.png"),
-            (Path.Combine(res, "documentos", "GuiaDocente_Figuras en el parque.pdf"), "guia_docente.pdf"),
-            (Path.Combine(res, "documentos", "FichaEstudiante_Figuras en el parque.pdf"), "ficha_estudiante.pdf"),
+            (Path.Combine(res, "documentos", "GuiaDocente_Volumen de prismas y cilindros.pdf"), "guia_docente.pdf"),
+            (Path.Combine(res, "documentos", "FichaEstudiante_Volumen de prismas y cilindros.pdf"), "ficha_estudiante.pdf"),
         })
             Assert.Equal(File.ReadAllBytes(Path.Combine(served, from)), File.ReadAllBytes(file));
 

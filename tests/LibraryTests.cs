@@ -42,7 +42,7 @@ public class LibraryTests : LauncherFixture
         var library = Object.FindObjectOfType<MAS_DespliegueCompleto>();
 
         var card = Assert.Single(library.recuadros).GetComponent<RecuadroMASController>();
-        Assert.Equal(("MEDIA_MAS1", "Figuras en el parque", "Ejecutar"), (card.codigo, card.titulo.text, card.txtBtnActaulizar.text));
+        Assert.Equal(("MEDIA_MAS1", "Volumen de prismas y cilindros", "Ejecutar"), (card.codigo, card.titulo.text, card.txtBtnActaulizar.text));
         Assert.NotNull(card.pantalla.GetComponent<Image>().sprite);
         Assert.True(card.actualizacionTxt.activeInHierarchy);
         Assert.Equal(new[] { "MEDIA_MAS1" }, Local.MAS.Select(m => m.codigo));
@@ -74,13 +74,15 @@ public class LibraryTests : LauncherFixture
     {
         var library = Library(Serve(Sample));
 
-        Host.Type(GameObject.Find("InputBuscar").GetComponent<TMPro.TMP_InputField>(), "FERIA");
+        Host.Type(GameObject.Find("InputBuscar").GetComponent<TMPro.TMP_InputField>(), "PLANAS");
         Assert.Equal(new[] { "EVRARIA_MAS2" }, Shown(library));
         Host.Type(GameObject.Find("InputBuscar").GetComponent<TMPro.TMP_InputField>(), "");
         Assert.Equal(new[] { "MEDIA_MAS1", "EVRARIA_MAS2" }, Shown(library));
 
         Assert.True(Host.Click(GameObject.Find("EjesCurriculares/Eje_geometria")));
-        Assert.Equal(new[] { "MEDIA_MAS1" }, Shown(library));
+        Assert.Equal(new[] { "MEDIA_MAS1", "EVRARIA_MAS2" }, Shown(library));
+        Assert.True(Host.Click(GameObject.Find("EjesCurriculares/Eje_numeros")));
+        Assert.Empty(Shown(library));
         Assert.True(Host.Click(GameObject.Find("EjesCurriculares/Eje_")));
         Assert.Equal(new[] { "MEDIA_MAS1", "EVRARIA_MAS2" }, Shown(library));
     }
@@ -118,7 +120,7 @@ public class LibraryTests : LauncherFixture
         Host.Run(2f);
 
         var list = Object.FindObjectOfType<MAS_Despliegue>();
-        Assert.Equal(new[] { "Figuras en el parque", "La feria de los números" }, list.recuadros.Select(r => r.GetComponent<RecuadroMASMiniController>().titulo.text));
+        Assert.Equal(new[] { "Volumen de prismas y cilindros", "Figuras planas" }, list.recuadros.Select(r => r.GetComponent<RecuadroMASMiniController>().titulo.text));
         Assert.Equal(2, Local.MAS.Count);
         Assert.True(Host.Click(list.recuadros[1].GetComponent<RecuadroMASMiniController>().pantalla));
         Host.Run(2f);

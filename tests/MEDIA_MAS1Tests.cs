@@ -105,6 +105,7 @@ public class MEDIA_MAS1Tests : ActivityFixture
 
         Answer(gm.Pr_ActPreg, true);
         Assert.Equal("Estrella buena", Star(1));
+        Assert.Contains("dropdown DropdownMedida: cm³", Commands.Screen());
         Click("BtnContinuar");
         Assert.Equal("60", Text("TxtTiempo"));
         Answer(gm.Pr_ActPreg, false);

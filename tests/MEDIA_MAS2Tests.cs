@@ -94,6 +94,7 @@ public class MEDIA_MAS2Tests : ActivityFixture
         Assert.True(Commands.Type("Valor1", "3"));
         Assert.True(Commands.Set("Operacion1", "2"));
         Host.Step();
+        Assert.Contains("dropdown Operacion1: Reducir términos semejantes", Commands.Screen());
         Assert.Equal("", Get<TMPro.TMP_InputField>("Valor1").text);
         Assert.False(Get<TMPro.TMP_InputField>("Valor1").interactable);
         Assert.True(Commands.Set("Operacion1", "1"));

@@ -18,7 +18,12 @@ public class MEDIA_MAS5Tests : ActivityFixture
         Click("BtnSacarCarta");
         Click("BtnSacarCarta", 0.4f);
         Assert.Single(Fichas);
-        for (int i = 0; i < 30; i++) Click("BtnSacarCarta", 0.4f);
+        for (int i = 0; i < 30; i++)
+        {
+            int antes = Puntaje("Text_Resultados_Alicia");
+            Click("BtnSacarCarta", 0.4f);
+            Assert.Equal(Puntaje("Text_Resultados_Alicia") > antes, new[] { "CartaIzquierda", "CartaDerecha" }.All(c => Get<SpriteRenderer>(c).sprite.name == "Carta roja"));
+        }
 
         int alicia = Puntaje("Text_Resultados_Alicia"), sombrerero = Puntaje("Text_Resultados_Sombrerero");
         Assert.Equal(30, alicia + sombrerero);
@@ -27,7 +32,6 @@ public class MEDIA_MAS5Tests : ActivityFixture
         Assert.Equal(sombrerero, Fichas.Count(f => f.position.x == 5.15f));
         Assert.Equal(-2.5f + (alicia - 1) * 0.136f, Fichas.Where(f => f.position.x < 0).Max(f => f.position.y), 3);
         Assert.Equal("AnimSacarCarta", Get<Animator>("AnimCartas").currentState);
-        Assert.Contains("Carta roja", new[] { "CartaIzquierda", "CartaDerecha" }.Select(c => Get<SpriteRenderer>(c).sprite.name));
 
         Click("BtnNuevaSecuencia");
         Assert.Empty(Fichas);

@@ -133,6 +133,8 @@ namespace UnityEngine.UI
     {
         public class DropdownEvent : UnityEvent<int> { }
         public DropdownEvent onValueChanged = new DropdownEvent();
+        public class OptionData { public string text; public OptionData(string text) => this.text = text; }
+        public List<OptionData> options = new List<OptionData>();
         int current;
         public int value { get => current; set { if (value == current) return; current = value; onValueChanged.Invoke(value); } }
     }
@@ -194,6 +196,8 @@ namespace TMPro
     {
         public class DropdownEvent : UnityEvent<int> { }
         public DropdownEvent onValueChanged = new DropdownEvent();
+        public class OptionData { public string text; public OptionData(string text) => this.text = text; }
+        public List<OptionData> options = new List<OptionData>();
         int current;
         public int value { get => current; set { if (value == current) return; current = value; onValueChanged.Invoke(value); } }
     }
