@@ -112,16 +112,18 @@ public static class Commands
             foreach (var g in same) labels[g] = ++i == 1 ? g.name : g.name + "#" + i;
         }
         string Label(GameObject g) => labels[g];
+        // A picture by its sprite's name, or its texture's when the sprite has none.
+        string Picture(Sprite s) => s == null ? "" : s.name != "" ? s.name : s.texture?.name ?? "";
         var lines = new List<string>();
         foreach (var g in shown)
         {
             if (g.GetComponent<Text>() is Text text && text.isActiveAndEnabled && text.text != "") lines.Add(Label(g) + ": " + text.text.Replace("\n", " "));
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp.isActiveAndEnabled && tmp.text != "") lines.Add(Label(g) + ": " + tmp.text.Replace("\n", " "));
-            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && image.overrideSprite != null && image.overrideSprite.name != "") lines.Add(Label(g) + " shows " + image.overrideSprite.name);
+            if (g.GetComponent<Image>() is Image image && image.isActiveAndEnabled && Picture(image.overrideSprite) != "") lines.Add(Label(g) + " shows " + Picture(image.overrideSprite));
             if (g.GetComponent<RawImage>() is RawImage raw && raw.isActiveAndEnabled && raw.texture != null && raw.texture.name != "") lines.Add(Label(g) + " shows " + raw.texture.name);
             if (g.GetComponent<SpriteRenderer>() is SpriteRenderer renderer && renderer.enabled)
             {
-                if (renderer.sprite != null && renderer.sprite.name != "") lines.Add(Label(g) + " shows " + renderer.sprite.name + " at " + At(g.transform.position));
+                if (Picture(renderer.sprite) != "") lines.Add(Label(g) + " shows " + Picture(renderer.sprite) + " at " + At(g.transform.position));
                 if (renderer.color != Color.white) lines.Add(Label(g) + " colored " + renderer.color);
             }
             if (g.GetComponent<LineRenderer>() is LineRenderer line && line.enabled && line.positionCount > 0)

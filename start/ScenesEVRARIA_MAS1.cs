@@ -98,9 +98,19 @@ public static partial class Scenes
         continuar.gameObject.SetActive(false);
         Host.Set(gm, "botonesResponderContinuar", new[] { responder.gameObject, continuar.gameObject });
         EVRARIA_MAS1_Resultados(gm);
+        // The level end: its panel, hidden until the FinBueno or FinMalo clip shows it.
         var fin = new GameObject("Canvas_FinNivel", typeof(Animator));
         Host.Set(gm, "animCanvasFinNivel", fin);
-        Boton(fin, "btn_SiguienteNivel", gm, "SiguienteNivel");
+        var panel = Child(fin, "Panel_FinNivel", typeof(Text));
+        Boton(panel, "btn_SiguienteNivel", gm, "SiguienteNivel");
+        panel.SetActive(false);
+        var mostrar = fin.AddComponent<EVRARIA_RTA2_MostrarEsconder>();
+        Host.Set(mostrar, "objeto", panel);
+        Host.Set(mostrar, "texto2", "Nivel terminado");
+        foreach (string estado in new[] { "FinBueno", "FinMalo" })
+        {
+            Host.ClipEvent(fin.GetComponent<Animator>(), estado, 0f, "MostarEsconderGameObject");
+        }
         Navegar("btn_Menu", "EVRARIA_MAS1_MainMenu");
 
         // GameManager puts the sprites of level 1, figure 1, view 1 on the answer buttons at its start.
@@ -114,7 +124,13 @@ public static partial class Scenes
             for (int f = 1; f <= figuras; f++)
             {
                 string nombre = "Prefab_N" + nivel + "_F" + f;
-                Host.AddResource("EVRARIA_MAS1_Prefabs/" + nombre, Host.Prefab(() => new GameObject(nombre) { tag = "FiguraActual" }));
+                string figura = "Nivel " + nivel + ", figura " + f;
+                Host.AddResource("EVRARIA_MAS1_Prefabs/" + nombre, Host.Prefab(() =>
+                {
+                    var prefab = new GameObject(nombre, typeof(SpriteRenderer)) { tag = "FiguraActual" };
+                    prefab.GetComponent<SpriteRenderer>().sprite = Imagen(figura);
+                    return prefab;
+                }));
             }
         }
         EVRARIA_MAS1_Imagenes();
@@ -258,7 +274,15 @@ public static partial class Scenes
 
         var canvas = new GameObject("Canvas_Sistematizacion");
         Boton(canvas, "btn_Rotar", controller, "RotarObjeto");
-        var vistas = new (string boton, int cara)[] { ("btn_VistaFrente", 1), ("btn_VistaDerecha", 2), ("btn_VistaArriba", 3), ("btn_VistaAtras", 4), ("btn_VistaIzquierda", 5), ("btn_VistaArribaGirada", 3) };
+        var vista = new GameObject("PanelVista");
+        var imagen = Child(vista, "ImagenVista", typeof(Image)).GetComponent<Image>();
+        imagen.sprite = Imagen("Vista elegida de la figura");
+        var vistas = new (string boton, int cara, string imagen)[]
+        {
+            ("btn_VistaFrente", 1, "Vista desde el frente"), ("btn_VistaDerecha", 2, "Vista desde el lado derecho"), ("btn_VistaArriba", 3, "Vista desde arriba"),
+            ("btn_VistaAtras", 4, "Vista desde atrás"), ("btn_VistaIzquierda", 5, "Vista desde el lado izquierdo"), ("btn_VistaArribaGirada", 3, "Vista desde arriba, figura girada"),
+        };
+        // Each view paints its faces blue and shows its picture.
         Host.Set(controller, "botonesVistas", vistas.Select((v, i) =>
         {
             var boton = Boton(canvas, v.boton, controller, "LimpiarCaras", v.cara);
@@ -266,12 +290,11 @@ public static partial class Scenes
             {
                 Host.OnClick(boton, cara, "set_material", azul);
             }
+            Host.OnClick(boton, imagen, "set_overrideSprite", Imagen(v.imagen));
             boton.gameObject.SetActive(i < 3);
             return boton.gameObject;
         }).ToArray());
 
-        var vista = new GameObject("PanelVista");
-        Child(vista, "ImagenVista", typeof(Image)).GetComponent<Image>().sprite = Imagen("Vista elegida de la figura");
         var otros = new[]
         {
             TextoUI(canvas, "txt_ElegirVista", "Elige una vista para ver qué caras se ven desde ella.").gameObject, vista,

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
@@ -35,6 +36,17 @@ public class EVRARIA_MAS1Tests : ActivityFixture
         Click("btn_Responder", 0.5f);
     }
 
+    // Answers rounds, with Continuar after a wrong one.
+    static void Play(params bool[] answers)
+    {
+        foreach (bool right in answers)
+        {
+            Answer(right);
+            if (!right) Click("btn_Continuar");
+            Host.Run(2.5f);
+        }
+    }
+
     [Fact]
     public void EM1a_LevelRoundsEndAndTheNextLevelIsLevel2()
     {
@@ -43,6 +55,11 @@ public class EVRARIA_MAS1Tests : ActivityFixture
         var figura = GameObject.FindWithTag("FiguraActual");
         Assert.StartsWith("Prefab_N1_F", figura.name);
         Assert.StartsWith("VISTA DESDE", Get<Text>("txt_Vista").text);
+        string f = figura.name.Substring(11, 1);
+        var screen = Commands.Screen();
+        Assert.Contains(figura.name + " shows Nivel 1, figura " + f + " at (1, 0)", screen);
+        Assert.All("ABC", l => Assert.Contains(screen, s => Regex.IsMatch(s, "^btn_Alternativa" + l + " shows Image_N1_F" + f + "_V[1-3]_" + l + "$")));
+        Assert.False(Shown("btn_SiguienteNivel"));
         Assert.All("ABC", l => Assert.Same(Get<EVRARIA_MAS1_CambiarImagenRespuesta>("btn_Alternativa" + l).sprAUsar, Get<Image>("btn_Alternativa" + l).overrideSprite));
         Assert.NotNull(Get<EVRARIA_MAS1_CambiarImagenRespuesta>("btn_AlternativaA").sprAUsar);
 
@@ -60,12 +77,9 @@ public class EVRARIA_MAS1Tests : ActivityFixture
         Assert.False(Shown("btn_Responder"));
         Click("btn_Continuar", 2.5f);
         Assert.Null(Get<Image>("Image_Respuesta").overrideSprite);
-        foreach (bool right in new[] { false, true, false })
-        {
-            Answer(right);
-            if (!right) Click("btn_Continuar");
-            Host.Run(2.5f);
-        }
+        Play(false, true);
+        Assert.False(Shown("btn_SiguienteNivel"));
+        Play(false);
         Assert.Equal(new[] { "FinMalo" }, Triggers("Canvas_FinNivel"));
 
         Click("btn_SiguienteNivel", 1f);
@@ -80,6 +94,7 @@ public class EVRARIA_MAS1Tests : ActivityFixture
     public void EM1b_TransitionPausesResumesAndGoesToLevel3()
     {
         OpenFrom("btn_Nivel2");
+        Play(true, true, true, true, true);
         Click("btn_SiguienteNivel", 1f);
         Assert.Equal(new[] { "sc_MAS", "EVRARIA_MAS1_Transitorio" }, Host.LoadedScenes);
         var animacion = Get<Animator>("AnimacionTransitoria");
@@ -139,6 +154,8 @@ public class EVRARIA_MAS1Tests : ActivityFixture
         Assert.All(caras, c => Assert.Equal("Blanco borde negro", c.material.name));
         Assert.Null(Get<Image>("ImagenVista").sprite);
         Assert.Equal((false, true, false, true), (Shown("btn_VistaFrente"), Shown("btn_VistaAtras"), Shown("txt_LadoOriginal"), Shown("txt_LadoGirado")));
+        Click("btn_VistaAtras");
+        Assert.Equal("Vista desde atrás", Get<Image>("ImagenVista").overrideSprite.name);
 
         Click("btn_Rotar", 4f);
         Assert.Equal(1f, (GameObject.Find("GrupoCubos").transform.eulerAngles.y + 1) % 360, 2);

@@ -44,8 +44,10 @@ namespace UnityEngine.Networking
         {
             if (sent) throw new InvalidOperationException("UnityWebRequest has already been sent; its field cannot be altered");
             sent = true;
-            byte[] body = LocalPath(url) is string path ? ReadFile(path) : ReadHttp();
+            string path = LocalPath(url);
+            byte[] body = path != null ? ReadFile(path) : ReadHttp();
             isDone = true;
+            if (downloadHandler is DownloadHandlerTexture texture) texture.file = path;
             downloadHandler?.Deliver(body ?? Array.Empty<byte>(), !isNetworkError && !isHttpError);
             return new UnityWebRequestAsyncOperation { webRequest = this, isDone = true, progress = 1f };
         }
@@ -193,11 +195,13 @@ namespace UnityEngine.Networking
     public class DownloadHandlerTexture : DownloadHandler
     {
         Texture2D content;
+        // The local file it was loaded from, whose name the texture keeps.
+        internal string file;
 
         public DownloadHandlerTexture() { }
         public DownloadHandlerTexture(bool readable) { }
 
-        public Texture2D texture => content ??= Decode(data);
+        public Texture2D texture => content ??= Decode(data, file);
 
         public static Texture2D GetContent(UnityWebRequest www)
         {
@@ -207,7 +211,7 @@ namespace UnityEngine.Networking
 
         // Only the size is read: PNG from its IHDR chunk, JPEG from its SOF marker. Anything else
         // gives an 8x8 texture, the size of Unity's placeholder for an image it cannot decode.
-        static Texture2D Decode(byte[] b)
+        static Texture2D Decode(byte[] b, string file)
         {
             int width = 8, height = 8;
             if (b != null && b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G'
@@ -237,7 +241,7 @@ namespace UnityEngine.Networking
                     i += 2 + length;
                 }
             }
-            return new Texture2D(width, height) { bytes = b };
+            return new Texture2D(width, height) { bytes = b, name = file == null ? "" : Path.GetFileNameWithoutExtension(file) };
         }
 
         static int BigEndian(byte[] b, int offset, int count)
