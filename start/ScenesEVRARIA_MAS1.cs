@@ -101,15 +101,12 @@ public static partial class Scenes
         // The level end: its panel, hidden until the FinBueno or FinMalo clip shows it.
         var fin = new GameObject("Canvas_FinNivel", typeof(Animator));
         Host.Set(gm, "animCanvasFinNivel", fin);
-        var panel = Child(fin, "Panel_FinNivel", typeof(Text));
+        var panel = Child(fin, "Panel_FinNivel");
         Boton(panel, "btn_SiguienteNivel", gm, "SiguienteNivel");
         panel.SetActive(false);
-        var mostrar = fin.AddComponent<EVRARIA_RTA2_MostrarEsconder>();
-        Host.Set(mostrar, "objeto", panel);
-        Host.Set(mostrar, "texto2", "Nivel terminado");
         foreach (string estado in new[] { "FinBueno", "FinMalo" })
         {
-            Host.ClipEvent(fin.GetComponent<Animator>(), estado, 0f, "MostarEsconderGameObject");
+            Host.ClipEvent(fin.GetComponent<Animator>(), estado, 0f, () => panel.SetActive(true));
         }
         Navegar("btn_Menu", "EVRARIA_MAS1_MainMenu");
 
@@ -290,7 +287,7 @@ public static partial class Scenes
             {
                 Host.OnClick(boton, cara, "set_material", azul);
             }
-            Host.OnClick(boton, imagen, "set_overrideSprite", Imagen(v.imagen));
+            Host.OnClick(boton, imagen, "set_sprite", Imagen(v.imagen));
             boton.gameObject.SetActive(i < 3);
             return boton.gameObject;
         }).ToArray());

@@ -122,7 +122,7 @@ public static partial class Scenes
         var parlante = new GameObject("mono_parlante_animaciones", typeof(Animator), typeof(AudioSource)).AddComponent<MonoHablandoManager>();
         Host.Set(parlante, "clipsParaUsar", new[] { new AudioClip { name = "Voz del mono", length = 5f } });
         // The talking clip's event: the monkey's voice as each line starts.
-        Host.ClipEvent(parlante.GetComponent<Animator>(), "hablar", 0f, "PlayClipAudipUno");
+        Host.ClipEvent(parlante.GetComponent<Animator>(), "hablar", 0f, parlante.PlayClipAudipUno);
         Host.Set(instrucciones, "canvasCarga", Cuadro(null, "Canvas_Carga", "Cargando", true));
         var panelInstrucciones = new GameObject("Panel_Instrucciones");
         Host.Set(instrucciones, "textosInformacion", TextoUI(panelInstrucciones, "txt_Instrucciones"));

@@ -76,8 +76,8 @@ public static partial class Scenes
         var pausar = Boton(gm.G_Concluyamos, "BtnPausar", gm, "PauseAnim");
         pausar.gameObject.SetActive(false);
         fin.btnsConcluyamos = new[] { pausar.gameObject, reproducir.gameObject };
-        Host.ClipEvent(gm.An_Concluyamos, "Concluyamos", 0f, "PrenderBotonesInicioAnimacion");
-        Host.ClipEvent(gm.An_Concluyamos, "Concluyamos", 1f, "FinAnimacionConcluyamos");
+        Host.ClipEvent(gm.An_Concluyamos, "Concluyamos", 0f, fin.PrenderBotonesInicioAnimacion);
+        Host.ClipEvent(gm.An_Concluyamos, "Concluyamos", 1f, fin.FinAnimacionConcluyamos);
         Boton(gm.G_Concluyamos, "BtnVolver", gm, "BackToMenu");
     }
 

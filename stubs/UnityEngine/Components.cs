@@ -119,14 +119,14 @@ namespace UnityEngine
         // A trigger moves to the state of its name, its clip from the start.
         public void SetTrigger(string name) { triggers.Add(name); Play(name); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = stateTime };
-        // Clip events, as a clip holds them: a method sent to the object when its state passes a point of the clip.
-        [NonSerialized] internal readonly List<(string state, float time, string method)> events = new List<(string, float, string)>();
+        // What a clip does at a point of its state (its events, the objects it shows), made when the state passes it.
+        [NonSerialized] internal readonly List<(string state, float time, Action call)> events = new List<(string, float, Action)>();
         void Update()
         {
             float before = stateTime;
             stateTime += Time.deltaTime * speed;
             foreach (var e in events.ToList())
-                if (e.state == state && before <= e.time && e.time < stateTime) World.SendToAll(gameObject, e.method);
+                if (e.state == state && before <= e.time && e.time < stateTime) e.call();
         }
     }
 

@@ -73,9 +73,9 @@ namespace UnityEngine.StandIn
         // Wires a button as a scene file would: the call is kept by target and method name.
         public static void OnClick(Button button, Object target, string method, object arg = null) => button.onClick.AddPersistentListener(target, method, arg);
 
-        // An animation event, as the state's clip holds it: the method runs on the animator's object
-        // when the state passes that point of its clip (0 its start, 1 its end).
-        public static void ClipEvent(Animator animator, string state, float time, string method) => animator.events.Add((state, time, method));
+        // What a state's clip does at a point of it (0 its start, 1 its end), as an animation event or
+        // a curve that shows an object would: the call runs when the state passes that point.
+        public static void ClipEvent(Animator animator, string state, float time, Action call) => animator.events.Add((state, time, call));
 
         // Frames: time moves only here.
         public static void Step(float dt = Frame) => World.Step(dt);

@@ -81,7 +81,9 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public Sprite sprite;
+        // A property, as in Unity, so that a scene's event can set it.
+        Sprite spriteValue;
+        public Sprite sprite { get => spriteValue; set => spriteValue = value; }
         Sprite overrideSpriteValue;
         float fill = 1f;
         public Sprite overrideSprite { get => overrideSpriteValue != null ? overrideSpriteValue : sprite; set => overrideSpriteValue = value; }
