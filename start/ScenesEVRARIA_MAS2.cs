@@ -122,13 +122,14 @@ public static partial class Scenes
         Boton(n12, "BtnResponder", gm, "Responder");
         Boton(n12, "BtnInfo", mensaje, "CambiarMensajeInfo", "Mira la figura, elige «Es» o «No es» y presiona Responder.");
 
-        // Level 3: two figures, a slot under each (named by its place in the answer) and two labels.
+        // Level 3: two figures, a slot under each (named by its place in the answer) and two labels;
+        // the slots and the labels' home lay out the labels they hold.
         var n3 = Child(niveles, "Nivel3");
         Host.Set(gm, "G_Level3", n3);
         var espacios = new[] { "0", "1" }.Select((name, i) =>
         {
             Child(n3, "ImFigura" + (i + 1), typeof(Image)).tag = "Level/Image/Preguntas";
-            var espacio = Child(n3, name, typeof(BoxCollider2D));
+            var espacio = Child(n3, name, typeof(BoxCollider2D), typeof(HorizontalLayoutGroup));
             espacio.tag = "Level/RespuestasN3";
             espacio.transform.localPosition = new Vector3(i * 6 - 3, 0, 0);
             espacio.GetComponent<BoxCollider2D>().size = new Vector2(2, 1);
@@ -138,13 +139,14 @@ public static partial class Scenes
         Host.Set(espacios[1], "OtroEsp", espacios[0]);
         Host.Set(gm, "G_Espacio1", espacios[0]);
         Host.Set(gm, "G_Espacio2", espacios[1]);
-        var etiquetas = Child(n3, "Etiquetas");
+        var etiquetas = Child(n3, "Etiquetas", typeof(HorizontalLayoutGroup));
         etiquetas.transform.localPosition = new Vector3(0, -3, 0);
+        etiquetas.GetComponent<HorizontalLayoutGroup>().spacing = 4;
         for (int i = 1; i <= 2; i++)
         {
             var etiqueta = Child(etiquetas, "Etiqueta" + i, typeof(BoxCollider2D));
             etiqueta.tag = "Level/Etiquetas";
-            etiqueta.transform.localPosition = new Vector3(i * 6 - 9, 0, 0);
+            ((RectTransform)etiqueta.transform).sizeDelta = new Vector2(2, 1);
             etiqueta.GetComponent<BoxCollider2D>().size = new Vector2(2, 1);
             Texto(etiqueta, "TxtEtiqueta" + i);
             Host.Set(etiqueta.AddComponent<EVRARIA_MAS2_Etiquetas>(), "I_respuesta", i);

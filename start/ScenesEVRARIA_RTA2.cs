@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     // The preset angles of the circles, and the fractions of a turn at the eight anchors.
-    static readonly float[] EVRARIA_RTA2_Angulos = { 0, 45, 90, 270 };
+    static readonly float[] EVRARIA_RTA2_Angulos = { 0, 45, 90, 225 };
     static readonly string[] EVRARIA_RTA2_Fracciones = { "0", "1/8", "1/4", "3/8", "1/2", "5/8", "3/4", "7/8" };
 
     static void EVRARIA_RTA2(int clips)

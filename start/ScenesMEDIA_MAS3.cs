@@ -67,7 +67,8 @@ public static partial class Scenes
         Host.Set(dice, "MCC", camara.gameObject);
         dice.numberDice = 2;
         dice.I_MaxSlots = MEDIA_MAS3_Casillas;
-        dice.I_TimeDice = 1;
+        // The dice and their sum stay up 2.5 s, past the 2 s a command lets pass.
+        dice.I_TimeDice = 2.5f;
         dice.I_TotalHeightSprites = dice.I_MaxHeightSprite = dice.I_FullScreenHeight = 346;
         dice.I_NotFullScreenHeight = 250;
         dice.Tx_TotalRoll = Texto(new GameObject("Textos"), "TxtTotalLanzamientos");
@@ -87,7 +88,8 @@ public static partial class Scenes
         Host.Set(dice, "G_Dice1", Enumerable.Range(1, 6).Select(i => Cuadro(null, "Dado1Cara" + i, "Dado con " + i)).ToList());
         Host.Set(dice, "G_Dice2", Enumerable.Range(1, 6).Select(i => Cuadro(null, "Dado2Cara" + i, "Dado con " + i)).ToList());
 
-        // The tracks: row s-2 for the horse of sum s, slot 0 its start.
+        // The tracks: row s-2 for the horse of sum s, slot 0 its start; slot k of sum s stands at
+        // (k, s) and lays out the horse it holds.
         dice.cuadroCaballos01 = new GameObject("CuadroCaballos");
         dice.cuadroCaballos02 = new GameObject("CuadroCaballosClase");
         dice.cuadroCaballos02.SetActive(false);
@@ -95,9 +97,20 @@ public static partial class Scenes
         dice.G_FilasCaballos = Enumerable.Range(2, 11).Select(s =>
         {
             var fila = Child(dice.caballosTablero1.gameObject, "Fila" + s);
-            return new SlotsCaballos { G_Slots = Enumerable.Range(0, MEDIA_MAS3_Casillas + 1).Select(k => Child(fila, "Fila" + s + "Casilla" + k)).ToArray() };
+            fila.transform.localPosition = new Vector3(0, s, 0);
+            return new SlotsCaballos { G_Slots = Enumerable.Range(0, MEDIA_MAS3_Casillas + 1).Select(k =>
+            {
+                var casilla = Child(fila, "Fila" + s + "Casilla" + k, typeof(HorizontalLayoutGroup));
+                casilla.transform.localPosition = new Vector3(k, 0, 0);
+                return casilla;
+            }).ToArray() };
         }).ToArray();
-        Host.Set(dice, "G_Caballos", dice.G_FilasCaballos.Select((f, i) => Child(f.G_Slots[0], "Caballo" + (i + 2), typeof(Image))).ToList());
+        Host.Set(dice, "G_Caballos", dice.G_FilasCaballos.Select((f, i) =>
+        {
+            var caballo = Child(f.G_Slots[0], "Caballo" + (i + 2), typeof(SpriteRenderer));
+            caballo.GetComponent<SpriteRenderer>().sprite = Imagen("Caballo " + (i + 2));
+            return caballo;
+        }).ToList());
 
         var seleccion = new GameObject("SeleccionCaballo");
         Host.Set(dice, "G_SeleccionCaballo", seleccion);
@@ -105,7 +118,7 @@ public static partial class Scenes
         {
             Boton(seleccion, "BtnCaballo" + s, dice, "SelectCaballos", s - 1);
         }
-        Host.Set(dice, "G_FlechasSelec", Enumerable.Range(1, 12).Select(i => Child(dice.cuadroCaballos01, "Flecha" + i)).ToList());
+        Host.Set(dice, "G_FlechasSelec", Enumerable.Range(1, 12).Select(i => Cuadro(dice.cuadroCaballos01, "Flecha" + i, "Flecha sobre el caballo " + i)).ToList());
         var lanzar = Boton(null, "BtnLanzar1", dice, "TimesToRoll", 1);
         Host.OnClick(lanzar, dice, "RollDice");
         Host.Set(dice, "G_ThrowButtons", new[] { 10, 100, 1000 }.Select(n =>
@@ -119,10 +132,11 @@ public static partial class Scenes
         var ganador = new GameObject("Ganador");
         Host.Set(dice, "G_Ganador", ganador);
         dice.txt_mensajeCaballoGanador = Texto(ganador, "TxtGanador");
-        Host.Set(dice, "G_CaballosWinMensaje", Enumerable.Range(1, 12).Select(s => Child(ganador, "CaballoGanador" + s)).ToList());
+        Host.Set(dice, "G_CaballosWinMensaje", Enumerable.Range(1, 12).Select(s => Cuadro(ganador, "CaballoGanador" + s, "Caballo " + s + " ganador")).ToList());
 
         // The class summary: for each of the three games a board whose column j holds the marker
-        // of sum j+1 in the slot of its count.
+        // of sum j+1 in the slot of its count; slot k of column j stands at (j, k) and lays out
+        // the marker it holds.
         var gestion = new GameObject("GestionClase");
         Host.Set(dice, "panelGestionClase", gestion);
         Host.Set(dice, "tablerosTresPartidas", Enumerable.Range(1, 3).Select(p =>
@@ -131,10 +145,12 @@ public static partial class Scenes
             for (int j = 1; j <= 12; j++)
             {
                 var columna = Child(columnas, "Partida" + p + "Suma" + j);
+                columna.transform.localPosition = new Vector3(j, 0, 0);
                 for (int k = 0; k <= MEDIA_MAS3_Casillas; k++)
                 {
-                    var casilla = Child(columna, "Partida" + p + "Suma" + j + "Casilla" + k);
-                    if (k == 0) Child(casilla, "Marca");
+                    var casilla = Child(columna, "Partida" + p + "Suma" + j + "Casilla" + k, typeof(HorizontalLayoutGroup));
+                    casilla.transform.localPosition = new Vector3(0, k, 0);
+                    if (k == 0) Child(casilla, "Marca", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = Imagen("Marca de la partida " + p);
                 }
             }
             return columnas.transform.parent.gameObject;

@@ -26,8 +26,14 @@ public static partial class Scenes
         molde.transform.position = new Vector3(-10, 0, 0);
 
         var gm = new GameObject("MEDIA_MAS4_Obj_GameManager");
-        Host.Set(gm.AddComponent<MEDIA_MAS4_Ramas>(), "ramas", Enumerable.Range(1, 5)
-            .Select(i => Host.Prefab(() => new GameObject("Rama" + i, typeof(SpriteRenderer)))).ToArray());
+        // The branch prefabs, as SpawnRamas picks them by count and depth.
+        Host.Set(gm.AddComponent<MEDIA_MAS4_Ramas>(), "ramas", new[] { "Rama recta desde la raíz", "Rama inclinada desde la raíz",
+            "Rama recta desde el nivel 2", "Rama inclinada desde el nivel 2", "Rama recta desde el nivel 3" }.Select((shows, i) => Host.Prefab(() =>
+        {
+            var rama = new GameObject("Rama" + (i + 1), typeof(SpriteRenderer));
+            rama.GetComponent<SpriteRenderer>().sprite = Imagen(shows);
+            return rama;
+        })).ToArray());
         var controller = gm.AddComponent<MEDIA_MAS4_GameController>();
         Host.Set(controller, "nodoRaiz", raiz);
         Boton(null, "BtnAgregarUnaRama", controller, "AgregarUnaRama");

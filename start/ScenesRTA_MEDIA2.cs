@@ -56,14 +56,12 @@ public static partial class Scenes
         Host.Set(gm, "G_GeneralGM", general);
     }
 
-    // The level: both levels' panels, the hint, the stars, the answer animations, the teacher
+    // The level: both levels' panels, the stars, the answer animations, the teacher
     // correction and the end of level panel.
     static void RTA_MEDIA2_Level()
     {
         ActivityScene("RTA_MEDIA2_Level");
         var gm = new GameObject("LevelGM", typeof(ChangeScene)).AddComponent<RTA_MEDIA2_LevelGM>();
-        Host.Set(gm, "Im_SubDiv", new GameObject("Pista", typeof(Image)));
-        Boton(null, "BtnPista", gm, "SubDiv");
         Host.Set(gm, "G_Load", new GameObject("PanelCarga"));
         Host.Set(gm, "G_SSlots", new GameObject("Estrellas"));
         Host.Set(gm, "G_SBien", Host.Prefab(() => new GameObject("EstrellaBuena", typeof(Image))));
@@ -81,9 +79,11 @@ public static partial class Scenes
         Host.Set(gm, "G_NextLevel", Boton(gm.G_DoneLevel, "BtnSiguienteNivel", gm, "NextLevelB").gameObject);
         Host.Set(gm, "G_RepeatLevel", Boton(gm.G_DoneLevel, "BtnRepetirNivel", gm, "RepeatLevel").gameObject);
 
-        // Level 1: the figure asked about and three text alternatives.
+        // Level 1: the figure asked about, its hint and three text alternatives.
         var n1 = new GameObject("Nivel1");
         Host.Set(gm, "G_N1", n1);
+        Host.Set(gm, "Im_SubDiv", Child(n1, "Pista", typeof(Image)));
+        Boton(n1, "BtnPista", gm, "SubDiv");
         Host.Set(gm, "Im_N1Preg", Child(n1, "ImPregunta", typeof(Image)));
         var alternativas1 = Alternativas(n1, gm);
         Host.Set(gm, "Bt_RespL1", alternativas1);

@@ -17,6 +17,7 @@ public class EVRARIA_MAS2Tests : ActivityFixture
         return Level;
     }
 
+    static Vector2 At(string name) => GameObject.Find(name).transform.position;
     static string[] Stars() => GameObject.Find("Estrellas").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name).ToArray();
     static string[] Row(params string[] shown) => shown.Concat(Enumerable.Repeat("EstrellaVacia(Clone)", 5 - shown.Length)).ToArray();
 
@@ -92,12 +93,14 @@ public class EVRARIA_MAS2Tests : ActivityFixture
         {
             var orden = gm.Pr_ActPregunta.I_OrdenRespuestas;
             int primera = right ? orden[0] : orden[1];
-            Assert.True(Commands.Drag("Etiqueta" + primera, "0"));
+            // The second label dropped on slot 1 pushes the first across to slot 0.
+            Assert.True(Commands.Drag("Etiqueta" + primera, "1"));
             Host.Run(0.1f);
             Assert.True(Commands.Drag("Etiqueta" + (3 - primera), "1"));
             Host.Run(0.1f);
             Assert.Equal(new[] { primera, 3 - primera }, gm.I_OrdenRespuestasLevel3);
-            Assert.Equal("0", GameObject.Find("Etiqueta" + primera).transform.parent.name);
+            Assert.Equal("1", GameObject.Find("Etiqueta" + (3 - primera)).transform.parent.name);
+            Assert.Equal(new[] { At("0"), At("1") }, new[] { At("Etiqueta" + primera), At("Etiqueta" + (3 - primera)) });
             Click("BtnResponder", 0.5f);
             Assert.Equal(right ? "GoodAnim" : "WrongAnim", Get<Animator>(right ? "AnimBien" : "AnimMal").currentState);
             Host.Run(2f);
@@ -107,6 +110,7 @@ public class EVRARIA_MAS2Tests : ActivityFixture
         Assert.False(Shown("BtnResponder"));
         Click("BtnSiguientePregunta", 0.3f);
         Assert.Equal(new[] { 0, 0 }, gm.I_OrdenRespuestasLevel3);
+        Assert.Equal(new[] { new Vector2(-3, -3), new Vector2(3, -3) }, new[] { At("Etiqueta1"), At("Etiqueta2") });
         Assert.True(Shown("BtnResponder"));
         NoFaults();
     }

@@ -74,12 +74,13 @@ public class EVRARIA_RTATests : ActivityFixture
         Click("BtnNombres");
         Click("BtnAngulo0");
         var anclas = Enumerable.Range(0, 8).Select(i => Commands.Find("Fraccion" + i).transform.localPosition).ToArray();
-        foreach (var (angulo, ancla, nombre) in new[] { (45, 1, 2), (90, 2, 3), (270, 5, 4), (0, 0, 1) })
+        // Fraction 0 follows the circles to the anchor at their angle (the anchors are 45° apart).
+        foreach (var (angulo, nombre) in new[] { (45, 2), (90, 3), (225, 4), (0, 1) })
         {
             Click("BtnAngulo" + angulo);
             Assert.Equal(angulo, Angulo("CirculoVerde"), 1);
             Assert.Equal(angulo, Angulo("CirculoPunteado"), 1);
-            Assert.Equal(anclas[ancla], Commands.Find("Fraccion0").transform.localPosition);
+            Assert.Equal(anclas[angulo / 45], Commands.Find("Fraccion0").transform.localPosition);
             Assert.Equal(new[] { nombre }, Enumerable.Range(1, 4).Where(i => Shown("NombreAngulo" + i)));
         }
         NoFaults();

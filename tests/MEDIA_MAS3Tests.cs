@@ -21,7 +21,7 @@ public class MEDIA_MAS3Tests : ActivityFixture
     static int Partida(int caballo)
     {
         Click("BtnCaballo" + caballo);
-        for (int i = 0; i < 70 && !Shown("Ganador"); i++) Click("BtnLanzar1", 1.5f);
+        for (int i = 0; i < 70 && !Shown("Ganador"); i++) Click("BtnLanzar1", 3f);
         int ganador = Enumerable.Range(2, 11).Single(s => Shown("CaballoGanador" + s));
         Host.Run(5f);
         return ganador;
@@ -50,23 +50,28 @@ public class MEDIA_MAS3Tests : ActivityFixture
     {
         var dice = Carrera();
         Click("BtnCaballo7");
-        Assert.True(Shown("Flecha7"));
+        Assert.Contains("Flecha7 shows Flecha sobre el caballo 7", Commands.Screen());
         Assert.False(Shown("SeleccionCaballo"));
 
-        Click("BtnLanzar1", 0.5f);
+        // The screen after the throw, as the start prints it 2 s on: the dice, their sum, the horse
+        // of the sum one slot on.
+        Click("BtnLanzar1", 2f);
         int[] caras = new[] { "Dado1Cara", "Dado2Cara" }.Select(d => Enumerable.Range(1, 6).Single(i => Shown(d + i))).ToArray();
         int suma = caras.Sum();
         Assert.Equal(suma.ToString(), Texto("TxtResultado"));
         Assert.Equal("Fila" + suma + "Casilla1", Commands.Find("Caballo" + suma).transform.parent.name);
+        Assert.Contains("Caballo" + suma + " shows Caballo " + suma + " at (1, " + suma + ")", Commands.Screen());
         Assert.Equal("1", Texto("TxtBarra" + suma));
         Assert.Contains("1 veces en total", Texto("TxtTotalLanzamientos"));
         Host.Run(1f);
         Assert.False(Shown("Dado1Cara" + caras[0]));
 
-        for (int i = 0; i < 70 && !Shown("Ganador"); i++) Click("BtnLanzar1", 1.5f);
+        for (int i = 0; i < 70 && !Shown("Ganador"); i++) Click("BtnLanzar1", 3f);
         int ganador = Enumerable.Range(2, 11).Single(s => Shown("CaballoGanador" + s));
         Assert.Equal(6, dice.I_Results[ganador - 1]);
         Assert.Equal(ganador == 7 ? "¡Tu caballo ganó!" : "Tu caballo perdió. El ganador fue el número " + ganador + ".", Texto("TxtGanador"));
+        Assert.Contains("CaballoGanador" + ganador + " shows Caballo " + ganador + " ganador", Commands.Screen());
+        Assert.Contains("Caballo" + ganador + " shows Caballo " + ganador + " at (6, " + ganador + ")", Commands.Screen());
         Host.Run(5f);
         Assert.True(Shown("SeleccionCaballo"));
         Assert.Equal("Fila" + ganador + "Casilla0", Commands.Find("Caballo" + ganador).transform.parent.name);
@@ -82,7 +87,10 @@ public class MEDIA_MAS3Tests : ActivityFixture
         Assert.Equal(3, dice.partidasRealizadas);
         Assert.True(Shown("GestionClase"));
         for (int p = 1; p <= 3; p++)
+        {
             Assert.Equal("Partida" + p + "Suma" + ganadores[p - 1] + "Casilla6", Commands.Find("Partida" + p + "Suma" + ganadores[p - 1]).transform.GetComponentsInChildren<Transform>().Single(t => t.name == "Marca").parent.name);
+            Assert.Contains(Commands.Screen(), l => l.EndsWith(" shows Marca de la partida " + p + " at (" + ganadores[p - 1] + ", 6)"));
+        }
         Click("BtnJugarOtraPartida");
         Assert.False(Shown("GestionClase"));
         Assert.Equal("Hipódromo con gráfico de la clase", Get<Image>("Fondo").overrideSprite.name);

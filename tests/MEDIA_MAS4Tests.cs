@@ -27,6 +27,9 @@ public class MEDIA_MAS4Tests : ActivityFixture
         Assert.Equal(new Vector3(3.374f, 1, 0), arriba.transform.position);
         Assert.Equal(new Vector3(3.374f, -1, 0), abajo.transform.position);
         Assert.Equal(2, arriba.profundidad);
+        var pantalla = Commands.Screen();
+        Assert.Contains("Rama2(Clone) shows Rama inclinada desde la raíz at (2.73, 0.5)", pantalla);
+        Assert.Contains("Rama2(Clone)#2 shows Rama inclinada desde la raíz at (2.73, -0.4)", pantalla);
 
         Seleccionar(arriba);
         Assert.Equal(Color.white, raiz.GetComponent<SpriteRenderer>().color);
@@ -34,6 +37,7 @@ public class MEDIA_MAS4Tests : ActivityFixture
         Seleccionar(abajo);
         Click("BtnAgregarUnaRama");
         var nieto = abajo.nodosDelNodo[0];
+        Assert.Equal("Rama recta desde el nivel 2", nieto.ramaDelNodo.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(5, Nodos.Length);
 
         Seleccionar(arriba);

@@ -118,6 +118,14 @@ public class RTA_MEDIA2Tests : ActivityFixture
         Assert.Same(gm.P_PregAct.Sp_SubDiv, Get<Image>("Pista").sprite);
         Click("BtnPista");
         Assert.False(Shown("Pista"));
+
+        // A hint shown at level 1's last question is not level 2's.
+        Play(true, true, true, true);
+        Click("BtnPista");
+        Answer(true);
+        Host.Run(2f);
+        Click("BtnSiguienteNivel");
+        Assert.Equal((false, false), (Shown("Pista"), Shown("BtnPista")));
     }
 
     [Fact]
