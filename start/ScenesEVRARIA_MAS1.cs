@@ -124,8 +124,8 @@ public static partial class Scenes
                 string figura = "Nivel " + nivel + ", figura " + f;
                 Host.AddResource("EVRARIA_MAS1_Prefabs/" + nombre, Host.Prefab(() =>
                 {
-                    var prefab = new GameObject(nombre, typeof(SpriteRenderer)) { tag = "FiguraActual" };
-                    prefab.GetComponent<SpriteRenderer>().sprite = Imagen(figura);
+                    var prefab = Dibujo(null, nombre, figura);
+                    prefab.tag = "FiguraActual";
                     return prefab;
                 }));
             }

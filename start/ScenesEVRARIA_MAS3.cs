@@ -111,7 +111,7 @@ public static partial class Scenes
         EVRARIA_MAS3_Nivel(gm, "btn_respuesta");
         EVRARIA_MAS3_Alternativas(gm);
         new GameObject("LineRender", typeof(LineRenderer), typeof(EVRARIA_MAS3_RenderearLinea));
-        new GameObject("Punto_Inicial", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = Imagen("Estás aquí");
+        Dibujo(null, "Punto_Inicial", "Estás aquí");
     }
 
     // What the three levels share: the question, the answer messages, answer and continue, the

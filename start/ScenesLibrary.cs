@@ -128,6 +128,14 @@ public static partial class Scenes
         return cuadro;
     }
 
+    // A world object drawn with a placeholder picture, under parent (at the root when parent is null).
+    static GameObject Dibujo(GameObject parent, string name, string shows)
+    {
+        var dibujo = parent ? Child(parent, name, typeof(SpriteRenderer)) : new GameObject(name, typeof(SpriteRenderer));
+        dibujo.GetComponent<SpriteRenderer>().sprite = Imagen(shows);
+        return dibujo;
+    }
+
     // A blank placeholder picture under the name of what it shows.
     static Sprite Imagen(string name)
     {

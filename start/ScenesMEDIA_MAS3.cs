@@ -105,12 +105,7 @@ public static partial class Scenes
                 return casilla;
             }).ToArray() };
         }).ToArray();
-        Host.Set(dice, "G_Caballos", dice.G_FilasCaballos.Select((f, i) =>
-        {
-            var caballo = Child(f.G_Slots[0], "Caballo" + (i + 2), typeof(SpriteRenderer));
-            caballo.GetComponent<SpriteRenderer>().sprite = Imagen("Caballo " + (i + 2));
-            return caballo;
-        }).ToList());
+        Host.Set(dice, "G_Caballos", dice.G_FilasCaballos.Select((f, i) => Dibujo(f.G_Slots[0], "Caballo" + (i + 2), "Caballo " + (i + 2))).ToList());
 
         var seleccion = new GameObject("SeleccionCaballo");
         Host.Set(dice, "G_SeleccionCaballo", seleccion);
@@ -150,7 +145,7 @@ public static partial class Scenes
                 {
                     var casilla = Child(columna, "Partida" + p + "Suma" + j + "Casilla" + k, typeof(HorizontalLayoutGroup));
                     casilla.transform.localPosition = new Vector3(0, k, 0);
-                    if (k == 0) Child(casilla, "Marca", typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = Imagen("Marca de la partida " + p);
+                    if (k == 0) Dibujo(casilla, "Marca", "Marca de la partida " + p);
                 }
             }
             return columnas.transform.parent.gameObject;

@@ -28,12 +28,8 @@ public static partial class Scenes
         var gm = new GameObject("MEDIA_MAS4_Obj_GameManager");
         // The branch prefabs, as SpawnRamas picks them by count and depth.
         Host.Set(gm.AddComponent<MEDIA_MAS4_Ramas>(), "ramas", new[] { "Rama recta desde la raíz", "Rama inclinada desde la raíz",
-            "Rama recta desde el nivel 2", "Rama inclinada desde el nivel 2", "Rama recta desde el nivel 3" }.Select((shows, i) => Host.Prefab(() =>
-        {
-            var rama = new GameObject("Rama" + (i + 1), typeof(SpriteRenderer));
-            rama.GetComponent<SpriteRenderer>().sprite = Imagen(shows);
-            return rama;
-        })).ToArray());
+            "Rama recta desde el nivel 2", "Rama inclinada desde el nivel 2", "Rama recta desde el nivel 3" }
+            .Select((shows, i) => Host.Prefab(() => Dibujo(null, "Rama" + (i + 1), shows))).ToArray());
         var controller = gm.AddComponent<MEDIA_MAS4_GameController>();
         Host.Set(controller, "nodoRaiz", raiz);
         Boton(null, "BtnAgregarUnaRama", controller, "AgregarUnaRama");
@@ -54,7 +50,7 @@ public static partial class Scenes
             recuadro.transform.position = new Vector3(-3 + 2 * i, 0, 0);
             recuadro.indexRecuadro = i;
             recuadro.spriteRecuadroSeleccionado = Imagen("Recuadro seleccionado");
-            Child(recuadro.gameObject, "Marco" + (i + 1), typeof(SpriteRenderer)).GetComponent<SpriteRenderer>().sprite = Imagen("Recuadro");
+            Dibujo(recuadro.gameObject, "Marco" + (i + 1), "Recuadro");
         }
         Boton(null, "BtnParte1", new GameObject("SceneManager").AddComponent<ChangeScene>(), "changeSceneString", "MEDIA_MAS4_Nivel1");
     }
