@@ -867,9 +867,9 @@ namespace MAS1
                 cantidadDeGrupos = 5,
                 cantidadDeElementosSueltos = 2,
                 alternativaRespuesta11 = 15,
-                alternativaRespuesta12 = 20,
-                alternativaRespuesta21 = 20,
-                alternativaRespuesta22 = 25,
+                alternativaRespuesta12 = 25,
+                alternativaRespuesta21 = 25,
+                alternativaRespuesta22 = 30,
                 alternativaCorrectaEsLaUno = false,
                 intervaloRespuesta2Correcta11 = 1,
                 intervaloRespuesta2Correcta12 = 5
@@ -1370,6 +1370,7 @@ namespace MAS1
 
         void SiguienteSituacion()
         {
+            fuePresionadaAlgunaDeLasRespuestas = false;
             // contadorSituacionActual has already been advanced past the question just answered.
             // When it reaches 5 all five questions have been shown, so the level ends instead of
             // generating another one.
@@ -2228,6 +2229,7 @@ namespace MAS1
                              */
                             SituacionFinalizada.Invoke(); // RAIZ
                             situacionesIncorrectas++;
+                            CambiarEstrellaActualSegunRespuesta(false);
                         }
                     }
                 }
@@ -2258,12 +2260,13 @@ namespace MAS1
                                 SeteoVolverASeteoNormal();
                                 Debug.Log("Respuesta CORRECTA");
                                 StartCoroutine(MostrarGFXResultadoRespuesta(true));
-                                // The event advances contadorSituacionActual, so every read of
-                                // preguntasNivel3[contadorSituacionActual - 1] has to happen
-                                // before this line.
-                                SituacionFinalizada.Invoke(); // RAIZ
                                 situacionesCorrectas++;
                                 CambiarEstrellaActualSegunRespuesta(true);
+                                // The event advances contadorSituacionActual, so every read of
+                                // preguntasNivel3[contadorSituacionActual - 1] has to happen
+                                // before this line. After the fifth answer it ends the level,
+                                // so the answer is counted first.
+                                SituacionFinalizada.Invoke(); // RAIZ
                             }
                             else
                             {
@@ -2286,9 +2289,9 @@ namespace MAS1
                                 SeteoVolverASeteoNormal();
                                 Debug.Log("Respuesta CORRECTA");
                                 StartCoroutine(MostrarGFXResultadoRespuesta(true));
-                                SituacionFinalizada.Invoke(); // RAIZ
                                 situacionesCorrectas++;
                                 CambiarEstrellaActualSegunRespuesta(true);
+                                SituacionFinalizada.Invoke(); // RAIZ
                             }
                             else
                             {
