@@ -130,6 +130,8 @@ namespace MAS1 {
         private Image imagenReferente;
 
         private bool imagenFueMostrada = false;
+        // The group picture last loaded from disk, freed when the next one replaces it.
+        private Sprite spriteGruposElementos;
 
         //ResultadoGameObjects
         [Space]
@@ -763,6 +765,12 @@ namespace MAS1 {
                     // active at that moment.
                     GameObject objetoAModificar = GameObject.Find("Imagen_GruposDePlatanos_ElementosPlatanos");
                     objetoAModificar.GetComponent<Image>().overrideSprite = sprite;
+                    // The previous situation's picture is no longer shown: free its sprite and texture.
+                    if (spriteGruposElementos != null) {
+                        Destroy(spriteGruposElementos.texture);
+                        Destroy(spriteGruposElementos);
+                    }
+                    spriteGruposElementos = sprite;
                 }
 
             }
