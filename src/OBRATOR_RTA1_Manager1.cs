@@ -181,7 +181,7 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
                 GrupoResp.Add(6);
                 break;
             case 21:
-                GrupoResp.Add(4);
+                GrupoResp.Add(5);
                 GrupoResp.Add(6);
                 GrupoResp.Add(5);
                 GrupoResp.Add(5);
@@ -355,7 +355,7 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
                 GrupoResp.Add(3);
                 GrupoResp.Add(4);
                 GrupoResp.Add(4);
-                GrupoResp.Add(1);
+                GrupoResp.Add(2);
                 break;
             case 5:
                 numeroContar = 11;
@@ -609,7 +609,7 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
 
     public void checkButtons()
     {
-        if (tachar)
+        if (arrastrar)
         {
             BotonArrastrar.GetComponent<Image>().sprite = SpritePresionado;
         }
@@ -618,7 +618,7 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
             BotonArrastrar.GetComponent<Image>().sprite = SpriteNoPresionado;
         }
 
-        if (arrastrar)
+        if (tachar)
         {
             BotonTachar.GetComponent<Image>().sprite = SpritePresionado;
         }
@@ -646,8 +646,8 @@ public class OBRATOR_RTA1_Manager1 : MonoBehaviour
                 tachar = false;
                 arrastrar = false;
 
-                BotonArrastrar.GetComponent<Image>().sprite = SpritePresionado;
-                BotonTachar.GetComponent<Image>().sprite = SpritePresionado;
+                BotonArrastrar.GetComponent<Image>().sprite = SpriteNoPresionado;
+                BotonTachar.GetComponent<Image>().sprite = SpriteNoPresionado;
 
                 resetLista(Seleccionados);
 

@@ -394,7 +394,7 @@ public class OBRATOR_RTA1_Manager2 : MonoBehaviour
     public void checkButtons()
     {
 
-        if (tachar)
+        if (arrastrar)
         {
             BotonArrastrar.GetComponent<Image>().sprite = SpritePresionado;
         }
@@ -403,7 +403,7 @@ public class OBRATOR_RTA1_Manager2 : MonoBehaviour
             BotonArrastrar.GetComponent<Image>().sprite = SpriteNoPresionado;
         }
 
-        if (arrastrar)
+        if (tachar)
         {
             BotonTachar.GetComponent<Image>().sprite = SpritePresionado;
         }
@@ -425,8 +425,8 @@ public class OBRATOR_RTA1_Manager2 : MonoBehaviour
                 intentosOrdenar--;
                 tachar = false;
                 arrastrar = false;
-                BotonArrastrar.GetComponent<Image>().sprite = SpritePresionado;
-                BotonTachar.GetComponent<Image>().sprite = SpritePresionado;
+                BotonArrastrar.GetComponent<Image>().sprite = SpriteNoPresionado;
+                BotonTachar.GetComponent<Image>().sprite = SpriteNoPresionado;
                 resetLista(Seleccionados);
             }
             else

@@ -499,11 +499,11 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         checkButtons();
     }
     /// <summary>
-    /// Each mode's flag sets the sprite of the other mode's button.
+    /// Each mode's flag sets the sprite of its own button.
     /// </summary>
     public void checkButtons()
     {
-        if (tachar)
+        if (arrastrar)
         {
             BotonArrastrar.GetComponent<Image>().sprite = SpritePresionado;
         }
@@ -512,7 +512,7 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
             BotonArrastrar.GetComponent<Image>().sprite = SpriteNoPresionado;
         }
 
-        if (arrastrar)
+        if (tachar)
         {
             BotonTachar.GetComponent<Image>().sprite = SpritePresionado;
         }
@@ -535,8 +535,8 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
                 intentosOrdenar--;
                 tachar = false;
                 arrastrar = false;
-                BotonArrastrar.GetComponent<Image>().sprite = SpritePresionado;
-                BotonTachar.GetComponent<Image>().sprite = SpritePresionado;
+                BotonArrastrar.GetComponent<Image>().sprite = SpriteNoPresionado;
+                BotonTachar.GetComponent<Image>().sprite = SpriteNoPresionado;
                 resetLista(Seleccionados);
             }
             else

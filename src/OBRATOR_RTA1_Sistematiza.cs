@@ -102,8 +102,10 @@ public class OBRATOR_RTA1_Sistematiza : MonoBehaviour
 				break;
 			case 1: 
                 activateObjects(ElementosSlide1, false);
-				// Clearing contando stops any running contar coroutine at its next step.
+				// Stopping the coroutines ends the running contar at once, so a return to the slide
+				// before its wait ends starts one count, not two.
 				contando = false;
+				StopAllCoroutines();
 				break;
 			case 2:
                 activateObjects(ElementosSlide2, false);
@@ -118,6 +120,7 @@ public class OBRATOR_RTA1_Sistematiza : MonoBehaviour
                 activateObjects(ElementosSlide4, false);
 				activateObjects(Tachas2, false);
 				contando = false;
+				StopAllCoroutines();
 				break;
 			case 6:
                 activateObjects(ElementosSlide6, false);
@@ -157,8 +160,7 @@ public class OBRATOR_RTA1_Sistematiza : MonoBehaviour
                 activateObjects(ElementosSlide4, true);
 				contando = true;
 				activateObjects(Tachas2, false);
-				// Loops the crossing-off animation without captions until contando is cleared when
-				// the slide is left.
+				// Loops the crossing-off animation without captions until the slide is left.
 				StartCoroutine(contar(Tachas2, 1.25f, false, true));
 				break;
 			case 6:

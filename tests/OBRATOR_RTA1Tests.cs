@@ -228,4 +228,26 @@ public class OBRATOR_RTA1Tests : ActivityFixture
         Assert.True(Get<Button>("BtnAnterior").interactable);
         NoFaults();
     }
+
+    // The ropes and the dolls in each of their cases: the items shown are the count asked, which is right.
+    [Fact]
+    public void OR1i_EachCaseShowsAsManyItemsAsItAsks()
+    {
+        foreach (var (estacion, caso) in new[] { ("BtnCuerdas", 21), ("BtnMunecas", 13) })
+        {
+            var asked = new HashSet<int>();
+            for (int seed = 1; seed <= 12; seed++)
+            {
+                Host.Reset();
+                Host.Seed(seed);
+                OpenLevel(1);
+                Station(estacion);
+                asked.Add(Level1.numeroContar);
+                Answer(Object.FindObjectsOfType<OBRATOR_RTA1_Tachable>().Length, 0.5f);
+                Assert.True(Shown("Confeti"), estacion + " " + Level1.numeroContar);
+            }
+            Assert.Contains(caso, asked);
+        }
+        NoFaults();
+    }
 }
