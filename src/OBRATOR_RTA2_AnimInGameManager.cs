@@ -101,9 +101,9 @@ public class OBRATOR_RTA2_AnimInGameManager : MonoBehaviour
         StartCoroutine(TextAnimation());
 
 
-        // Only 7 passes this check, reached by skipping from text 6. Skipping to 6 lets the
-        // coroutine's case 6 load the menu instead.
-        if (ActTextNum > 6 && ActTextNum < 8)
+        // Only skipping from 6 to 7 passes this check. Skipping to 6 lets the coroutine's case 6
+        // load the menu instead, which has already set ActTextNum to 7 by now.
+        if (LastText == 6)
         {
             ChangeScene.changeSceneString("OBRATOR_RTA2_Menu");
         }

@@ -249,7 +249,9 @@ public class OBRATOR_RTA2_Etiquetas : MonoBehaviour
     {
         if (G_EspacioEtiquetas != null)
         {
-            G_EspacioEtiquetas.GetComponent<OBRATOR_RTA2_EspacioRes>().G_EtiquetaAct = null;
+            // The slot last hovered may hold another label; only this label's own place is freed.
+            if (G_EspacioEtiquetas.GetComponent<OBRATOR_RTA2_EspacioRes>().G_EtiquetaAct == gameObject)
+                G_EspacioEtiquetas.GetComponent<OBRATOR_RTA2_EspacioRes>().G_EtiquetaAct = null;
             G_EspacioEtiquetas = null;
             Debug.Log("Exit");
 

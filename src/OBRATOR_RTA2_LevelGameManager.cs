@@ -85,6 +85,8 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
     public List<GameObject> G_ContinuarButton;
 
     public int I_RespuestaAct;
+    bool B_RespuestaCorrecta;
+    Coroutine Co_Timer;
     #region Awake & Star & Update
 
     void Awake()
@@ -574,7 +576,8 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
             }
             B_TimerDown = true;
             I_Timer = I_MaxTime;
-            StartCoroutine(timerDown(I_SubPreAct));
+            if (Co_Timer != null) StopCoroutine(Co_Timer);
+            Co_Timer = StartCoroutine(timerDown(I_SubPreAct));
             StartCoroutine(TimerDownText());
            
         }
@@ -617,9 +620,10 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
                 }
 
                 // Phase 1 passes only when the slot order matches exactly and the chosen scale
-                // step equals the question's step. Continuar repeats this same test to decide
-                // whether to move on to phase 2.
-                if (CompareArray(I_OrdenRespuestasFase1, Pr_PreguntaAct.I_OrdenRespuestas) && I_GraduaciónActual == Pr_PreguntaAct.I_GraduacionCorr)
+                // step equals the question's step. Continuar reads this result, not the labels as
+                // they may lie by then, to decide whether to move on to phase 2.
+                B_RespuestaCorrecta = CompareArray(I_OrdenRespuestasFase1, Pr_PreguntaAct.I_OrdenRespuestas) && I_GraduaciónActual == Pr_PreguntaAct.I_GraduacionCorr;
+                if (B_RespuestaCorrecta)
                 {
                     StartCoroutine(RespuestaCorrecta());
                     yield return new WaitForSeconds(2f);
@@ -638,7 +642,8 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
                 // When time runs out, timerDown passes 10 as the answer. Since SetResp only
                 // selects buttons 1 to 3, this should never match I_RCorr and counts as a wrong
                 // answer.
-                if (Pr_PreguntaAct.Pregunta[I_SubPreAct].I_RCorr == Respuesta) //Respuesta correcta
+                B_RespuestaCorrecta = Pr_PreguntaAct.Pregunta[I_SubPreAct].I_RCorr == Respuesta;
+                if (B_RespuestaCorrecta) //Respuesta correcta
                 {
                     
                     // The correct branches differ only on the last sub-question of round 5, where
@@ -729,8 +734,8 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
 
     /// <summary>
     /// The timer passes in its sub-question index and fires only if that same sub-question is still
-    /// current and the timer is still running. A coroutine left over from an earlier question then
-    /// stops instead of scoring the new one.
+    /// current and the timer is still running. SetearPregunta stops an earlier timer before it
+    /// starts a new one, so a timer left over from an earlier try can't score the new one.
     /// </summary>
     IEnumerator timerDown(int ActSubPre)
     {
@@ -808,7 +813,7 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
         {
             case 1:
 
-                if (CompareArray(I_OrdenRespuestasFase1, Pr_PreguntaAct.I_OrdenRespuestas) && I_GraduaciónActual == Pr_PreguntaAct.I_GraduacionCorr)
+                if (B_RespuestaCorrecta)
                 {
 
                     I_FaseAct = 2;
@@ -836,9 +841,9 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
                 break;
 
             case 2:
-                // I_RespuestaAct is tested again here rather than any stored result. It must not
-                // change between answering and pressing continue; a timeout sets it to 10.
-                if (Pr_PreguntaAct.Pregunta[I_SubPreAct].I_RCorr == I_RespuestaAct)
+                // The result RespuestaCheck scored counts, not the current selection, which may
+                // change between answering and pressing continue; a timeout scores 10.
+                if (B_RespuestaCorrecta)
                 {
                     if (I_JugadaAct < 5)
                     {
@@ -939,25 +944,25 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
     {
         CResp.Im_Preguntas.Clear();
         // Images are matched by object name against their position, so an object named "2" has to
-        // be among at least three tagged objects to be found. The ordering comes from the order
-        // they are found in, and Contains skips duplicates.
+        // be among at least three tagged objects to be found. The list is ordered by name, whatever
+        // the order they are found in, and Contains skips duplicates.
         GameObject[] G_ObjectsIm = GameObject.FindGameObjectsWithTag("Game/Pr/Image");
         Debug.Log(G_ObjectsIm.Length);
-        foreach (GameObject G in G_ObjectsIm)
+        for (int i = 0; i < G_ObjectsIm.Length; i++)
         {
-            Debug.Log(G.name);
-            for (int i = 0; i < G_ObjectsIm.Length; i++)
+            Debug.Log(i);
+            foreach (GameObject G in G_ObjectsIm)
             {
-                Debug.Log(i);
+                Debug.Log(G.name);
                 Debug.Log(G.name + " and " + i.ToString());
                 if (G.name == i.ToString())
                 {
                     Debug.Log("Imagen " + i.ToString() + " añadida");
 
 
-                    if (CResp.Im_Preguntas.Contains(G_ObjectsIm[i].GetComponent<Image>()) == false)
+                    if (CResp.Im_Preguntas.Contains(G.GetComponent<Image>()) == false)
                     {
-                        CResp.Im_Preguntas.Add(G_ObjectsIm[i].GetComponent<Image>());
+                        CResp.Im_Preguntas.Add(G.GetComponent<Image>());
                     }
                 }
             }

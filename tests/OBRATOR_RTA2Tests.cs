@@ -38,6 +38,22 @@ public class OBRATOR_RTA2Tests : ActivityFixture
         Click("BtnContinuar");
     }
 
+    // A press on the label, a drag over one object and on to another, where it is let go.
+    static void DragOver(string label, string over, string to)
+    {
+        GameObject g = Commands.Find(label);
+        Camera camera = Object.FindObjectOfType<MASCameraController>().GetComponent<Camera>();
+        Vector3 At(string name) => camera.WorldToScreenPoint(Commands.Find(name).transform.position);
+        Host.MouseDown(g, At(label));
+        foreach (string name in new[] { over, over, to, to })
+        {
+            Host.Step();
+            Host.MouseDrag(g, At(name));
+        }
+        Host.Step();
+        Host.MouseUp(g, At(to));
+    }
+
     // Picks the right answer or the next one, answers and continues.
     static void Answer(bool right, float seconds = 3f)
     {
@@ -175,6 +191,59 @@ public class OBRATOR_RTA2Tests : ActivityFixture
         }
         Host.Run(1f);
         Assert.Equal(new[] { "OBRATOR_RTA2_Menu" }, Host.LoadedScenes);
+        NoFaults();
+    }
+
+    // Continuar follows the answer as scored, not labels moved or an option picked after it.
+    [Fact]
+    public void OR2f_ContinuarFollowsTheScoredAnswer()
+    {
+        var gm = OpenLevel();
+        Click("BtnGraduacion" + gm.Pr_PreguntaAct.I_GraduacionCorr);
+        Click("BtnResponder", 3f);
+        for (int k = 1; k <= gm.Pr_PreguntaAct.I_DistanciaCorredores.Length; k++) Drag("Etiqueta" + k, Mark(k));
+        Click("BtnContinuar");
+        Assert.Equal(1, gm.I_FaseAct);
+
+        Phase1();
+        int correcta = gm.Pr_PreguntaAct.Pregunta[0].I_RCorr;
+        Click("BtnRespuesta" + (correcta % 3 + 1));
+        Click("BtnResponder", 3f);
+        Click("BtnRespuesta" + correcta);
+        Click("BtnContinuar");
+        Assert.Equal((1, 0), (gm.I_FaseAct, gm.I_SubPreAct));
+        NoFaults();
+    }
+
+    // A wrong answer, phase 1 again and back in phase 2 within the time: the new try gets its whole time.
+    [Fact]
+    public void OR2g_ATimerOfAnEarlierTryEndsNoNewOne()
+    {
+        var gm = OpenLevel();
+        Phase1();
+        Answer(false);
+        Phase1();
+        Host.Run(25f);
+        Assert.False(Shown("AnimMal") || Shown("BtnContinuar"));
+        Assert.Equal((2, "5"), (gm.I_FaseAct, Get<TMP_Text>("Tiempo").text));
+        NoFaults();
+    }
+
+    // A label dragged across a slot another label holds and let go away from the line leaves that
+    // slot taken: a later drop there sends its label home, not on top of it.
+    [Fact]
+    public void OR2h_ALabelPassingATakenSlotLeavesItTaken()
+    {
+        var gm = OpenLevel();
+        Click("BtnGraduacion" + gm.Pr_PreguntaAct.I_GraduacionCorr);
+        string uno = Mark(1).ToString();
+        Drag("Etiqueta2", Mark(1));
+        DragOver("Etiqueta1", uno, "Origen1");
+        Assert.Equal(("Origen1", uno), (Commands.Find("Etiqueta1").transform.parent.name, Commands.Find("Etiqueta2").transform.parent.name));
+
+        Drag("Etiqueta1", Mark(1));
+        Assert.Equal((uno, "Origen2"), (Commands.Find("Etiqueta1").transform.parent.name, Commands.Find("Etiqueta2").transform.parent.name));
+        Assert.Equal(1, gm.I_OrdenRespuestasFase1[Mark(1)]);
         NoFaults();
     }
 }
