@@ -104,7 +104,7 @@ public class OBRATOR_RTA3_Etiquetas : MonoBehaviour
                 LocalEspacio.G_EtiquetaAct = gameObject;
 
                 // Slot names must parse as integers; a non-numeric name throws here.
-                if (LGM.I_OrdenRespuestas.Count >=int.Parse(transform.parent.name))
+                if (LGM.I_OrdenRespuestas.Count > int.Parse(transform.parent.name))
                 {
                     LGM.I_OrdenRespuestas[int.Parse(transform.parent.name)] = I_respuesta;
                 }
@@ -118,7 +118,7 @@ public class OBRATOR_RTA3_Etiquetas : MonoBehaviour
                     transform.SetParent(G_EspacioEtiquetas.transform);
                     LocalEspacio.G_EtiquetaAct = gameObject;
 
-                    if (LGM.I_OrdenRespuestas.Count >= int.Parse(transform.parent.name))
+                    if (LGM.I_OrdenRespuestas.Count > int.Parse(transform.parent.name))
                     {
                         LGM.I_OrdenRespuestas[int.Parse(transform.parent.name)] = I_respuesta;
                     }
@@ -131,7 +131,7 @@ public class OBRATOR_RTA3_Etiquetas : MonoBehaviour
                     transform.SetParent(G_EspacioEtiquetas.transform);
                     LocalEspacio.G_EtiquetaAct = gameObject;
 
-                    if (LGM.I_OrdenRespuestas.Count >= int.Parse(transform.parent.name))
+                    if (LGM.I_OrdenRespuestas.Count > int.Parse(transform.parent.name))
                     {
                         LGM.I_OrdenRespuestas[int.Parse(transform.parent.name)] = I_respuesta;
                     }
@@ -148,7 +148,8 @@ public class OBRATOR_RTA3_Etiquetas : MonoBehaviour
         }
        else
         {
-            // Dropped away from any slot: return home and release the slot it last hovered.
+            // Dropped away from any slot: return home and release the slot it last hovered if it
+            // held this label.
             transform.SetParent(G_OriginalParent.transform);
             NullThing();
         }
@@ -188,7 +189,9 @@ public class OBRATOR_RTA3_Etiquetas : MonoBehaviour
     {
         if (G_EspacioEtiquetas != null)
         {
-            G_EspacioEtiquetas.GetComponent<OBRATOR_RTA3_EspacioRes>().G_EtiquetaAct = null;
+            // The slot last hovered may hold another label; only this label's own place is freed.
+            if (G_EspacioEtiquetas.GetComponent<OBRATOR_RTA3_EspacioRes>().G_EtiquetaAct == gameObject)
+                G_EspacioEtiquetas.GetComponent<OBRATOR_RTA3_EspacioRes>().G_EtiquetaAct = null;
             G_EspacioEtiquetas = null;
             Debug.Log("Exit");
         } 

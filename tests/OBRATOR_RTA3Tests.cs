@@ -34,6 +34,22 @@ public class OBRATOR_RTA3Tests : ActivityFixture
         }
     }
 
+    // A press on the label, a drag over one object and on to another, where it is let go.
+    static void DragOver(string label, string over, string to)
+    {
+        GameObject g = Commands.Find(label);
+        Camera camera = Object.FindObjectOfType<MASCameraController>().GetComponent<Camera>();
+        Vector3 At(string name) => camera.WorldToScreenPoint(Commands.Find(name).transform.position);
+        Host.MouseDown(g, At(label));
+        foreach (string name in new[] { over, over, to, to })
+        {
+            Host.Step();
+            Host.MouseDrag(g, At(name));
+        }
+        Host.Step();
+        Host.MouseUp(g, At(to));
+    }
+
     static void Respond()
     {
         Click("BtnResponder", 2.6f);
@@ -163,6 +179,24 @@ public class OBRATOR_RTA3Tests : ActivityFixture
 
         Click("BtnVolver");
         Assert.True(Shown("BtnNivel1"));
+        NoFaults();
+    }
+
+    // A fraction dragged across a mark another fraction holds and let go away from the line leaves
+    // that mark taken: a later drop there sends its fraction home, not on top of it.
+    [Fact]
+    public void OR3e_AFractionPassingATakenMarkLeavesItTaken()
+    {
+        var gm = OpenLevel(1);
+        int n = gm.Pr_PreguntaAct.I_GradCorr[0];
+        Click("BtnGraduacion" + n);
+        Assert.True(Commands.Drag("Fraccion2", Mark(1, n)));
+        DragOver("Fraccion1", Mark(1, n), "OrigenFraccion1");
+        Assert.Equal(("OrigenFraccion1", "1"), (Commands.Find("Fraccion1").transform.parent.name, Commands.Find("Fraccion2").transform.parent.name));
+
+        Assert.True(Commands.Drag("Fraccion1", Mark(1, n)));
+        Assert.Equal(("1", "OrigenFraccion2"), (Commands.Find("Fraccion1").transform.parent.name, Commands.Find("Fraccion2").transform.parent.name));
+        Assert.Equal(1, gm.I_OrdenRespuestas[1]);
         NoFaults();
     }
 }
