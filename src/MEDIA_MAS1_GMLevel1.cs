@@ -104,12 +104,7 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
         G_Continuar.SetActive(false); // Esto se usa para que aparezca en lugar del boton de Responder cuando ese se apriete
 
         G_EndLevel.SetActive(false);
-    }
 
-    void Update()
-    {
-        // Update runs every frame, so each of these calls adds the handler once more per frame,
-        // and each slider or field change calls its handler many times over.
         Sl_XPosition.onValueChanged.AddListener(SetXPosition);
         Sl_YPosition.onValueChanged.AddListener(SetYPosition);
         Sl_ZPosition.onValueChanged.AddListener(SetZposition);
@@ -159,6 +154,9 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
     {
         If_Cubos.text = null;
         If_Volumen.text = null;
+        // Clearing the text by code calls no handler, so the stored answers are cleared here.
+        I_CubosResp = 0;
+        I_VolumenResp = 0;
         Dd_Medida.value = 0;
 
         SelectPregunta();
@@ -297,8 +295,8 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
 
             B_Responder = true;
 
-            // All three answers must match exactly. A field the pupil never edited still holds its
-            // value from the last question.
+            // All three answers must match exactly. A field emptied for a new question counts as 0
+            // until the pupil edits it.
             if(I_CubosResp == Pr_ActPreg.I_Cubos && I_VolumenResp == Pr_ActPreg.I_Volumen && I_MedidaResp == Pr_ActPreg.I_Medida)
             {
                 StartCoroutine(RespuestaCorr());
@@ -397,16 +395,15 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
     #region Respuestas
     public void ResponderCubos(string S)
     {
-        // int.Parse will not take a comma or a dot here, so a decimal entry throws and the last
-        // answer is kept. Empty text throws too.
+        // Only a whole number is taken: a decimal entry, empty text or other text counts as 0.
         string replacedText = S.Replace(".", ",");
-        I_CubosResp = int.Parse(replacedText);
+        int.TryParse(replacedText, out I_CubosResp);
     }
 
     public void ResponderVolumen(string S)
     {
         string replacedText = S.Replace(".", ",");
-        I_VolumenResp = int.Parse(replacedText);
+        int.TryParse(replacedText, out I_VolumenResp);
     }
 
     public void ResponderMedida(int I)

@@ -100,12 +100,7 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
         G_Continuar.SetActive(false); // Esto se usa para que aparezca en lugar del boton de Responder cuando ese se apriete
 
         G_EndLevel.SetActive(false);
-    }
 
-    void Update()
-    {
-        // This listener is added again every frame, just as in Level 1, so each change calls the
-        // handler many times.
         Sl_AlturaFill.onValueChanged.AddListener(AlturaFill);
         
         If_Area.onEndEdit.AddListener(ResponderArea);
@@ -141,6 +136,9 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
     {
         If_Area.text = null;
         If_Volumen.text = null;
+        // Clearing the text by code calls no handler, so the stored answers are cleared here.
+        F_AreaResp = 0;
+        F_VolumenResp = 0;
         Dd_AreaMedida.value = 0;
         Dd_VolumenMedida.value = 0;
 
@@ -344,15 +342,15 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
     public void ResponderArea(string S)
     {
         // Commas become dots and the text is parsed with the invariant culture, so "2,5" and "2.5"
-        // both give 2.5. Empty or non-numeric text throws, and the last answer is kept.
+        // both give 2.5. Empty or non-numeric text counts as 0.
         string replacedText = S.Replace(",", ".");
-        F_AreaResp = float.Parse(replacedText, CultureInfo.InvariantCulture);
+        float.TryParse(replacedText, NumberStyles.Float, CultureInfo.InvariantCulture, out F_AreaResp);
     }
 
     public void ResponderVolumen(string S)
     {
         string replacedText = S.Replace(",", ".");
-        F_VolumenResp = float.Parse(replacedText, CultureInfo.InvariantCulture);
+        float.TryParse(replacedText, NumberStyles.Float, CultureInfo.InvariantCulture, out F_VolumenResp);
     }
 
     public void ResponderMedidaArea(int I)

@@ -100,15 +100,21 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
         Pi.SetActive(false);
 
         setCasos();
+
+        Sl_AlturaFill.onValueChanged.AddListener(AlturaFill);
+
+        If_Volumen.onEndEdit.AddListener(ResponderVolumen);
+
+        Dd_VolumenMedida.onValueChanged.AddListener(ResponderMedidaVolumen);
     }
     
     /// <summary>
-    /// Builds five distinct indices into Pr_PreguntasTotal, in this order: two from 0–5, two from
-    /// 6–11 and one from 12–13. Each loop runs until the list reaches its target count, so a
-    /// duplicate draw is simply redrawn.
+    /// Builds five distinct indices into Pr_PreguntasTotal, in this order: 0 (question 1, which the
+    /// scene and ResetLevel show), one more from 0–5, two from 6–11 and one from 12–13. Each loop
+    /// runs until the list reaches its target count, so a duplicate draw is simply redrawn.
     /// </summary>
     private void setCasos(){
-        casos = new List<int>();
+        casos = new List<int> { 0 };
 
         //prisma - piramide | 0 a 5 | cant = 6
         int i = 0;
@@ -149,16 +155,6 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
         }while(casos.Count < 5);
     }
 
-    // Update is called once per frame
-    void Update()
-    {
-        Sl_AlturaFill.onValueChanged.AddListener(AlturaFill);
-
-        If_Volumen.onEndEdit.AddListener(ResponderVolumen);
-
-        Dd_VolumenMedida.onValueChanged.AddListener(ResponderMedidaVolumen);
-    }
-
     /// <summary>
     /// The slider works in tenths of a centimetre. A value of 35 scales the fill to 3.5 on Y and
     /// shows "3.5 cm". At 0 the fill is hidden rather than scaled flat.
@@ -182,6 +178,8 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
 
     private void NextPregunta(){
         If_Volumen.text = null;
+        // Clearing the text by code calls no handler, so the stored answer is cleared here.
+        F_VolumenResp = 0;
 
         Dd_VolumenMedida.value = 0;
 
@@ -252,8 +250,8 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
     }
     
     /// <summary>
-    /// Shows Pr_PreguntasTotal[0] directly rather than an entry of casos. Because I_NumPreg becomes
-    /// 1, the next SelectPregunta reads casos[1].
+    /// Shows Pr_PreguntasTotal[0] directly, which casos[0] holds. Because I_NumPreg becomes 1, the
+    /// next SelectPregunta reads casos[1].
     /// </summary>
     public void ResetLevel()
     {

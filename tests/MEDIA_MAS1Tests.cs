@@ -1,7 +1,10 @@
+using System.Collections;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
@@ -149,7 +152,7 @@ public class MEDIA_MAS1Tests : ActivityFixture
     [Fact]
     public void MM1f_Level3PrismsAndACylinderInPi()
     {
-        Host.Seed(2);
+        Host.Seed(3);
         var gm = OpenFromMenu<MEDIA_MAS1_GMLevel3>("BtnNivel3");
         Assert.Equal(("5 cm", "12 cm<sup>2"), (Text("TxtAltura"), Text("TxtAreaBase")));
         Commands.Set("SliderAltura", "35");
@@ -206,6 +209,28 @@ public class MEDIA_MAS1Tests : ActivityFixture
         Host.Run(2.6f);
         Click("BtnRepetirNivel");
         Assert.Equal((1, 0), (gm2.I_NumPreg, gm2.I_RespCorr));
+        NoFaults();
+    }
+
+    // How many handlers each change of these sliders, fields and dropdowns runs.
+    static void RunOnce(params UnityEventBase[] events) => Assert.All(events, e =>
+        Assert.Single((IList)typeof(UnityEventBase).GetField("runtime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e)));
+
+    [Fact]
+    public void MM1j_LevelsRunEachHandlerOncePerChange()
+    {
+        var l1 = OpenFromMenu<MEDIA_MAS1_GMLevel1>("BtnNivel1");
+        Host.Run(3f);
+        RunOnce(l1.Sl_XPosition.onValueChanged, l1.Sl_YPosition.onValueChanged, l1.Sl_ZPosition.onValueChanged,
+            l1.If_Cubos.onEndEdit, l1.If_Volumen.onEndEdit, l1.Dd_Medida.onValueChanged);
+        Click("BtnMenu", 1f);
+        Click("BtnNivel2", 5f);
+        var l2 = Object.FindObjectOfType<MEDIA_MAS1_GMLevel2>();
+        RunOnce(l2.Sl_AlturaFill.onValueChanged, l2.If_Area.onEndEdit, l2.Dd_AreaMedida.onValueChanged, l2.If_Volumen.onEndEdit, l2.Dd_VolumenMedida.onValueChanged);
+        Click("BtnMenu", 1f);
+        Click("BtnNivel3", 5f);
+        var l3 = Object.FindObjectOfType<MEDIA_MAS1_GMLevel3>();
+        RunOnce(l3.Sl_AlturaFill.onValueChanged, l3.If_Volumen.onEndEdit, l3.Dd_VolumenMedida.onValueChanged);
         NoFaults();
     }
 
