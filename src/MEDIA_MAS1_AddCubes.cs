@@ -161,8 +161,8 @@ public class MEDIA_MAS1_AddCubes : MonoBehaviour
                 else
                 {
 
-                    // Sets the texture by property ID 1 on each renderer's material instance.
-                    t2.gameObject.GetComponent<Renderer>().material.SetTexture(1, textura);
+                    // Sets the main texture on each renderer's material instance.
+                    t2.gameObject.GetComponent<Renderer>().material.SetTexture("_MainTex", textura);
                 }
 
             }
@@ -173,7 +173,7 @@ public class MEDIA_MAS1_AddCubes : MonoBehaviour
     {
         foreach (GameObject i in list)
         {
-            i.SetActive(false);
+            i.SetActive(value);
         }
     }
 

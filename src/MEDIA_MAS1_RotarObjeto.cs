@@ -278,8 +278,9 @@ public class MEDIA_MAS1_RotarObjeto : MonoBehaviour
       // The entry is removed only after the move ends, so CambiarVista still counts the running
       // view as queued.
       queueDeVistas.RemoveAt(0);
-      VerificarSiSeDebeProcesarVistaSegunQueue();
-
+      // The buttons come back before the next queued view starts, so that view disables them again.
       ActivarBotones();
+
+      VerificarSiSeDebeProcesarVistaSegunQueue();
     }
 }
