@@ -191,9 +191,9 @@ public class MEDIA_MAS2_Sostenedor : MonoBehaviour
                     xValue = valueToEvaluate;
                     ecua = " " +mulRender + "x"+render;
                 }else{
-                     // Blocks without x render only their multiplier and denominator in the
-                     // string; their value still uses x = 1.
-                     ecua = " "+mulRender +"/"+render+" ";
+                     // Blocks without x render their value, the multiplier over the denominator;
+                     // their value uses x = 1.
+                     ecua = " "+mul.ToString()+render;
                 }
                 // Each term ends in "+", so the string always carries a trailing plus.
                 ecuacionString = ecuacionString+ ecua + "+";

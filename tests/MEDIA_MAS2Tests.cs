@@ -160,6 +160,21 @@ public class MEDIA_MAS2Tests : ActivityFixture
     }
 
     [Fact]
+    public void MM2f_PanEquationNamesItsBlocks()
+    {
+        Start();
+        var izq = Plato("izquierda");
+        Click("BtnVaciarIzq");
+        Assert.True(Commands.Drag("Creador1/Bloque1(Clone)", "izquierda"));
+        Assert.True(Commands.Drag("CreadorX/BloqueX(Clone)", "izquierda"));
+        Host.Run(1f);
+        Assert.Equal(" 1 + x +", izq.ecuacionLocal);
+        Click("BtnDividir2Izq");
+        Assert.Equal(" 1/2 + x/2 +", izq.ecuacionLocal);
+        NoFaults();
+    }
+
+    [Fact]
     public void MM2d_FiveRoundsEndOnTheWonPanel()
     {
         var gm = Start();
