@@ -23,7 +23,8 @@ public class MEDIA_MAS4_RecuadroCamino : MonoBehaviour
 
     private void OnMouseDown()
     {
-        if(!eligiendoCamino)
+        // Clicks before Init has found the controller are ignored.
+        if(!eligiendoCamino && controller != null)
         {
             MEDIA_MAS4_Nivel1_parte2_GameController.RectanguloRespuestaSeleccionado(indexRecuadro);
             controller.ApagarSpriteRecuadroSelccionado();

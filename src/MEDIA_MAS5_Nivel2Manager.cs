@@ -318,6 +318,7 @@ public class MEDIA_MAS5_Nivel2Manager : MonoBehaviour
 
         }
         Debug.Log("CARGA LISTA!!!!");
+        reseteandoSecuencia = false;
 
 
     }
@@ -385,10 +386,9 @@ public class MEDIA_MAS5_Nivel2Manager : MonoBehaviour
                 fichasEnColumnasSombrerero[i] = 0;
             }
 
-            // The coroutine waits 0.3 seconds before it builds tokens, so the flags below are
-            // cleared while fichas still holds nulls.
+            // The coroutine waits 0.3 seconds before it builds tokens, and clears
+            // reseteandoSecuencia once fichas holds them.
             StartCoroutine(InstanciarFichas());
-            reseteandoSecuencia = false;
             sliderTope = false;
         }
 
