@@ -51,6 +51,7 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
     [Header("Respuestas")]
     public GameObject G_Continuar;
     public bool B_Responder;
+    bool B_Listeners;
 
     public int I_CubosResp;
     public TMP_InputField If_Cubos;
@@ -104,7 +105,14 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
         G_Continuar.SetActive(false); // Esto se usa para que aparezca en lugar del boton de Responder cuando ese se apriete
 
         G_EndLevel.SetActive(false);
+    }
 
+    void Update()
+    {
+        // The handlers are added on the first frame only, so each slider or field change calls
+        // its handler once.
+        if (B_Listeners) return;
+        B_Listeners = true;
         Sl_XPosition.onValueChanged.AddListener(SetXPosition);
         Sl_YPosition.onValueChanged.AddListener(SetYPosition);
         Sl_ZPosition.onValueChanged.AddListener(SetZposition);

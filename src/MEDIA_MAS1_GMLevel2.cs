@@ -52,6 +52,7 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
     [Header("Respuesta")]
     public GameObject G_Continuar;
     public bool B_Responder;
+    bool B_Listeners;
 
     [Space]
     public float F_AreaResp;
@@ -100,7 +101,14 @@ public class MEDIA_MAS1_GMLevel2 : MonoBehaviour
         G_Continuar.SetActive(false); // Esto se usa para que aparezca en lugar del boton de Responder cuando ese se apriete
 
         G_EndLevel.SetActive(false);
+    }
 
+    void Update()
+    {
+        // The handlers are added on the first frame only, as in Level 1, so each change calls the
+        // handler once.
+        if (B_Listeners) return;
+        B_Listeners = true;
         Sl_AlturaFill.onValueChanged.AddListener(AlturaFill);
         
         If_Area.onEndEdit.AddListener(ResponderArea);

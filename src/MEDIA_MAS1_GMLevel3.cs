@@ -55,6 +55,7 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
     [Header("Respuesta")]
     public GameObject G_Continuar;
     public bool B_Responder;
+    bool B_Listeners;
 
     [Space]
     public float F_VolumenResp;
@@ -100,12 +101,6 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
         Pi.SetActive(false);
 
         setCasos();
-
-        Sl_AlturaFill.onValueChanged.AddListener(AlturaFill);
-
-        If_Volumen.onEndEdit.AddListener(ResponderVolumen);
-
-        Dd_VolumenMedida.onValueChanged.AddListener(ResponderMedidaVolumen);
     }
     
     /// <summary>
@@ -153,6 +148,20 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
                 print("añadir Cilindros tipo "+i);
             }
         }while(casos.Count < 5);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // The handlers are added on the first frame only, so each change calls its handler once.
+        if (B_Listeners) return;
+        B_Listeners = true;
+
+        Sl_AlturaFill.onValueChanged.AddListener(AlturaFill);
+
+        If_Volumen.onEndEdit.AddListener(ResponderVolumen);
+
+        Dd_VolumenMedida.onValueChanged.AddListener(ResponderMedidaVolumen);
     }
 
     /// <summary>
