@@ -51,6 +51,7 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
     [Header("Respuestas")]
     public GameObject G_Continuar;
     public bool B_Responder;
+    bool B_Listeners;
 
     public int I_CubosResp;
     public TMP_InputField If_Cubos;
@@ -108,8 +109,10 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
 
     void Update()
     {
-        // Update runs every frame, so each of these calls adds the handler once more per frame,
-        // and each slider or field change calls its handler many times over.
+        // The handlers are added on the first frame only, so each slider or field change calls
+        // its handler once.
+        if (B_Listeners) return;
+        B_Listeners = true;
         Sl_XPosition.onValueChanged.AddListener(SetXPosition);
         Sl_YPosition.onValueChanged.AddListener(SetYPosition);
         Sl_ZPosition.onValueChanged.AddListener(SetZposition);
@@ -159,6 +162,9 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
     {
         If_Cubos.text = null;
         If_Volumen.text = null;
+        // Clearing the text by code calls no handler, so the stored answers are cleared here.
+        I_CubosResp = 0;
+        I_VolumenResp = 0;
         Dd_Medida.value = 0;
 
         SelectPregunta();
@@ -297,8 +303,8 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
 
             B_Responder = true;
 
-            // All three answers must match exactly. A field the pupil never edited still holds its
-            // value from the last question.
+            // All three answers must match exactly. A field emptied for a new question counts as 0
+            // until the pupil edits it.
             if(I_CubosResp == Pr_ActPreg.I_Cubos && I_VolumenResp == Pr_ActPreg.I_Volumen && I_MedidaResp == Pr_ActPreg.I_Medida)
             {
                 StartCoroutine(RespuestaCorr());
@@ -397,16 +403,15 @@ public class MEDIA_MAS1_GMLevel1 : MonoBehaviour
     #region Respuestas
     public void ResponderCubos(string S)
     {
-        // int.Parse will not take a comma or a dot here, so a decimal entry throws and the last
-        // answer is kept. Empty text throws too.
+        // Only a whole number is taken: a decimal entry, empty text or other text counts as 0.
         string replacedText = S.Replace(".", ",");
-        I_CubosResp = int.Parse(replacedText);
+        int.TryParse(replacedText, out I_CubosResp);
     }
 
     public void ResponderVolumen(string S)
     {
         string replacedText = S.Replace(".", ",");
-        I_VolumenResp = int.Parse(replacedText);
+        int.TryParse(replacedText, out I_VolumenResp);
     }
 
     public void ResponderMedida(int I)

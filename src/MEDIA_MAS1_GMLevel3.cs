@@ -55,6 +55,7 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
     [Header("Respuesta")]
     public GameObject G_Continuar;
     public bool B_Responder;
+    bool B_Listeners;
 
     [Space]
     public float F_VolumenResp;
@@ -103,12 +104,12 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
     }
     
     /// <summary>
-    /// Builds five distinct indices into Pr_PreguntasTotal, in this order: two from 0–5, two from
-    /// 6–11 and one from 12–13. Each loop runs until the list reaches its target count, so a
-    /// duplicate draw is simply redrawn.
+    /// Builds five distinct indices into Pr_PreguntasTotal, in this order: 0 (question 1, which the
+    /// scene and ResetLevel show), one more from 0–5, two from 6–11 and one from 12–13. Each loop
+    /// runs until the list reaches its target count, so a duplicate draw is simply redrawn.
     /// </summary>
     private void setCasos(){
-        casos = new List<int>();
+        casos = new List<int> { 0 };
 
         //prisma - piramide | 0 a 5 | cant = 6
         int i = 0;
@@ -152,6 +153,10 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The handlers are added on the first frame only, so each change calls its handler once.
+        if (B_Listeners) return;
+        B_Listeners = true;
+
         Sl_AlturaFill.onValueChanged.AddListener(AlturaFill);
 
         If_Volumen.onEndEdit.AddListener(ResponderVolumen);
@@ -182,6 +187,8 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
 
     private void NextPregunta(){
         If_Volumen.text = null;
+        // Clearing the text by code calls no handler, so the stored answer is cleared here.
+        F_VolumenResp = 0;
 
         Dd_VolumenMedida.value = 0;
 
@@ -252,8 +259,8 @@ public class MEDIA_MAS1_GMLevel3 : MonoBehaviour
     }
     
     /// <summary>
-    /// Shows Pr_PreguntasTotal[0] directly rather than an entry of casos. Because I_NumPreg becomes
-    /// 1, the next SelectPregunta reads casos[1].
+    /// Shows Pr_PreguntasTotal[0] directly, which casos[0] holds. Because I_NumPreg becomes 1, the
+    /// next SelectPregunta reads casos[1].
     /// </summary>
     public void ResetLevel()
     {
