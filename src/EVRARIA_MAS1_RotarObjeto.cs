@@ -220,8 +220,8 @@ public class EVRARIA_MAS1_RotarObjeto : MonoBehaviour
     }
 
     /// <summary>
-    /// Eases toward the chosen view until each quaternion component matches within 0.0005 in
-    /// magnitude, or for at most 120 frames.
+    /// Eases toward the chosen view until each quaternion component matches within 0.0005, or for
+    /// at most 120 frames.
     /// </summary>
     IEnumerator LerpRotarObjetoSegunAngulos(int indexVista)
     {
@@ -264,10 +264,13 @@ public class EVRARIA_MAS1_RotarObjeto : MonoBehaviour
         // Each step moves deltaTime × 8 of the way; at 60 fps that is about 13 % of the remaining
         // gap.
         transform.rotation = Quaternion.Lerp(transform.rotation, angulos.rotation, Time.deltaTime * 8);
-        // Components are compared by absolute value because q and -q give the same rotation.
-        while (contador < 120 && (Mathf.Abs(Mathf.Abs(transform.rotation.x) - Mathf.Abs(angulos.rotation.x)) > 0.0005f ||
-                      Mathf.Abs(Mathf.Abs(transform.rotation.y) - Mathf.Abs(angulos.rotation.y)) > 0.0005f ||
-                      Mathf.Abs(Mathf.Abs(transform.rotation.z) - Mathf.Abs(angulos.rotation.z)) > 0.0005f))
+        // q and -q give the same rotation, so the view is compared with the sign of the one the
+        // Lerp turns toward; a mirrored rotation no longer counts as the view.
+        float signo = Quaternion.Dot(transform.rotation, angulos.rotation) < 0f ? -1f : 1f;
+        while (contador < 120 && (Mathf.Abs(transform.rotation.x - signo * angulos.rotation.x) > 0.0005f ||
+                      Mathf.Abs(transform.rotation.y - signo * angulos.rotation.y) > 0.0005f ||
+                      Mathf.Abs(transform.rotation.z - signo * angulos.rotation.z) > 0.0005f ||
+                      Mathf.Abs(transform.rotation.w - signo * angulos.rotation.w) > 0.0005f))
 
         {
             transform.rotation = Quaternion.Lerp(transform.rotation, angulos.rotation, Time.deltaTime * 8);
@@ -283,10 +286,10 @@ public class EVRARIA_MAS1_RotarObjeto : MonoBehaviour
 
         moviendo = false;
         // The finished view is removed before the next one is checked, so the queue moves forward
-        // by one entry.
+        // by one entry; the buttons come back before the next animation disables them again.
         queueDeVistas.RemoveAt(0);
-        VerificarSiSeDebeProcesarVistaSegunQueue();
         ActivarBotones();
+        VerificarSiSeDebeProcesarVistaSegunQueue();
     }
 
     

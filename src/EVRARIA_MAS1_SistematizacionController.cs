@@ -85,8 +85,8 @@ public class EVRARIA_MAS1_SistematizacionController : MonoBehaviour
 
     public void RotarObjeto()
     {
-        // The flag is flipped before the coroutine starts, so a second press during a turn starts
-        // another coroutine running in the opposite direction.
+        // A press during a turn stops it, and the new turn goes back from where the group stands.
+        StopAllCoroutines();
         if (objetoNoEstaRotado == true) // rotar pa la mitad
         {
             objetoNoEstaRotado = false;

@@ -164,6 +164,16 @@ public class EVRARIA_MAS1Tests : ActivityFixture
     }
 
     [Fact]
+    public void EM1i_RotarPressedAgainDuringATurnTurnsBack()
+    {
+        OpenFrom("btn_Sistematizacion");
+        Click("btn_Rotar", 0.5f);
+        Click("btn_Rotar", 4f);
+        Assert.Equal(1f, (GameObject.Find("GrupoCubos").transform.eulerAngles.y + 1) % 360, 2);
+        Assert.Equal((true, false), (Shown("btn_VistaFrente"), Shown("btn_VistaAtras")));
+    }
+
+    [Fact]
     public void EM1e_InstructionsShowAndHide()
     {
         Open("EVRARIA_MAS1_MainMenu");
@@ -185,6 +195,16 @@ public class EVRARIA_MAS1Tests : ActivityFixture
         var arriba = GameObject.Find("vista6Arriba").transform.rotation;
         Assert.All(new[] { (arriba.x, figura.rotation.x), (arriba.y, figura.rotation.y), (arriba.z, figura.rotation.z) }, c => Assert.Equal(Mathf.Abs(c.Item1), Mathf.Abs(c.Item2), 3));
         NoFaults();
+    }
+
+    [Fact]
+    public void EM1h_FigureReachesTheBackViewFromTheFront()
+    {
+        OpenFrom("btn_Nivel1");
+        var figura = GameObject.Find("EVRARIA_MAS1_ParentFigura").transform;
+        Click("btn_VistaFrente", 3f);
+        Click("btn_VistaAtras", 3f);
+        Assert.InRange(Quaternion.Angle(figura.rotation, GameObject.Find("vista4Lateral3").transform.rotation), 0f, 0.5f);
     }
 
     [Fact]
