@@ -147,9 +147,13 @@ public class EVRARIA_MAS2_Etiquetas : MonoBehaviour
         if (col.CompareTag("Level/RespuestasN3"))
         {
             B_IsOnRespuesta = false;
-            // Leaving a slot detaches the label to the canvas, but the slot still keeps its
-            // reference until NullThing or a later placement clears it.
-            transform.parent = GameObject.FindGameObjectWithTag("Level/Canvas").transform;
+            // Dragging a label out of a slot detaches it to the canvas, but the slot still keeps
+            // its reference until NullThing or a later placement clears it. A label pushed across
+            // to the other slot stays that slot's child.
+            if (B_IsClicked)
+            {
+                transform.parent = GameObject.FindGameObjectWithTag("Level/Canvas").transform;
+            }
 
         }
     }
@@ -157,7 +161,8 @@ public class EVRARIA_MAS2_Etiquetas : MonoBehaviour
     /*FUNCIONES*/
     public void NullThing()
     {
-        if (G_EspacioEtiquetas != null)
+        // Only the slot that holds this label lets it go; a slot merely crossed keeps its own.
+        if (G_EspacioEtiquetas != null && G_EspacioEtiquetas.GetComponent<EVRARIA_MAS2_EspacioRes>().G_EtiquetaAct == gameObject)
         {
             G_EspacioEtiquetas.GetComponent<EVRARIA_MAS2_EspacioRes>().G_EtiquetaAct = null;
         }

@@ -116,6 +116,46 @@ public class EVRARIA_MAS2Tests : ActivityFixture
     }
 
     [Fact]
+    public void EM2g_LabelCarriedOverAFullSlotLeavesItsLabelThere()
+    {
+        var gm = OpenLevel(3);
+        Assert.True(Commands.Drag("Etiqueta1", "0"));
+        Host.Run(0.1f);
+        // Etiqueta2 carried over slot 0 and let go back at its home.
+        var camara = Object.FindObjectOfType<MASCameraController>().GetComponent<Camera>();
+        var etiqueta = GameObject.Find("Etiqueta2");
+        Vector3 casa = camara.WorldToScreenPoint(etiqueta.transform.position), espacio = camara.WorldToScreenPoint(GameObject.Find("0").transform.position);
+        Host.MouseDown(etiqueta, casa);
+        foreach (var punto in new[] { espacio, espacio, espacio, casa, casa, casa })
+        {
+            Host.MouseDrag(etiqueta, punto);
+            Host.Step();
+        }
+        Host.MouseUp(etiqueta, casa);
+        Host.Run(0.1f);
+
+        Assert.True(Commands.Drag("Etiqueta2", "0"));
+        Host.Run(0.1f);
+        Assert.Equal(new[] { 2, 1 }, gm.I_OrdenRespuestasLevel3);
+        Assert.Equal(new[] { At("0"), At("1") }, new[] { At("Etiqueta2"), At("Etiqueta1") });
+        NoFaults();
+    }
+
+    [Fact]
+    public void EM2h_PushedLabelTakenBackHomeEmptiesItsSlotsAnswer()
+    {
+        var gm = OpenLevel(3);
+        Assert.True(Commands.Drag("Etiqueta1", "1"));
+        Host.Run(0.1f);
+        Assert.True(Commands.Drag("Etiqueta2", "1"));
+        Host.Run(0.1f);
+        Assert.True(Commands.Drag("Etiqueta1", "Etiquetas"));
+        Host.Run(0.1f);
+        Assert.Equal(new[] { 0, 2 }, gm.I_OrdenRespuestasLevel3);
+        NoFaults();
+    }
+
+    [Fact]
     public void EM2d_LevelEndNextRepeatAndBackToTheMenu()
     {
         var gm = OpenLevel(1);
