@@ -82,10 +82,9 @@ public class EVRARIA_RTA2_AnimSistematizacion : MonoBehaviour
         {
             anim.Play("New State");
             PlayAnimacion();
+            return;
         }
 
-        // This still runs after the end branch and then pauses, so the clip is replayed at the
-        // unchanged cached time.
         anim.Play("Animacion", 0, currentAnimationTimeNormalized);
        
            PausarAnimacion();

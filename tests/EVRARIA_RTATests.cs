@@ -125,4 +125,17 @@ public class EVRARIA_RTATests : ActivityFixture
         Assert.Equal(new[] { "EVRARIA_RTA2_MainMenu" }, Host.LoadedScenes);
         NoFaults();
     }
+
+    [Fact]
+    public void ER2f_SistematizacionStepForwardAtTheEndGoesToTheEndState()
+    {
+        Open("EVRARIA_RTA2_MainMenu");
+        Click("BtnSistematizacion", 1f);
+        Click("BtnIniciar");
+        Click("BtnPlay", 1.2f);
+        Click("BtnPausa");
+        Click("BtnSiguiente");
+        var anim = Get<Animator>("Sistematizacion");
+        Assert.Equal(("New State", 1f), (anim.currentState, anim.speed));
+    }
 }
