@@ -74,6 +74,7 @@ public class EVRARIA_MAS3_AnimSistematizacion : MonoBehaviour
 
         anim.Play("AnimacionSistematizacion", 0, currentAnimationTimeNormalized);
         PausarAnimacion();
+        btn_adelantar.interactable = true;
     }
     public void IrAPantallaSiguienteEnLaAnimacion()
     {
@@ -83,8 +84,7 @@ public class EVRARIA_MAS3_AnimSistematizacion : MonoBehaviour
         }
         else
         {
-            // Once disabled the forward button is not enabled again here, even after stepping
-            // back.
+            // Stepping back enables the forward button again.
             btn_adelantar.interactable = false;
         }
         anim.Play("AnimacionSistematizacion", 0, currentAnimationTimeNormalized);

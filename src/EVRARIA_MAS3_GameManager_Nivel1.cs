@@ -280,12 +280,10 @@ public class EVRARIA_MAS3_GameManager_Nivel1 : MonoBehaviour
     {
         InitPoolPreguntasUtilizables();                                                             // Función que me llena la Pool de preguntas que son utilizables
         StartCoroutine(HacerReferencias());                                                         // Llamo a una coroutine que me realiza todas las referencias necesarias
-        // The one-second delay gives HacerReferencias time to finish before the first question
-        // loads. That coroutine waits 0.3 s and then about ten frame ends. CargarPregunta writes
-        // to txtPregunta, txtsAlternativas and imagenEscenario, which stay null until that
-        // coroutine has assigned them. If the reference lookups get slower, this delay must grow
-        // with them.
-        Invoke("CargarPregunta", 1.0f);
+        // HacerReferencias loads the first question when it has finished. That coroutine waits
+        // 0.3 s and then about ten frame ends. CargarPregunta writes to txtPregunta,
+        // txtsAlternativas and imagenEscenario, which stay null until that coroutine has assigned
+        // them.
     }
 
     IEnumerator HacerReferencias()
@@ -327,6 +325,7 @@ public class EVRARIA_MAS3_GameManager_Nivel1 : MonoBehaviour
             imagenesEstrellasRespuestas[i] = GameObject.Find("parent_estrellas").transform.GetChild(i).GetComponent<Image>();         // Referencia a las imagenes de las estrellas
             yield return new WaitForEndOfFrame();                                                       // Espero un frame
         }
+        CargarPregunta();
     }
 
     void InitPoolPreguntasUtilizables()
@@ -369,8 +368,8 @@ public class EVRARIA_MAS3_GameManager_Nivel1 : MonoBehaviour
         // returns 0 and the indexing throws.
         int indiceRandom = UnityEngine.Random.Range(0, preguntasQueSePuedenUsarEnNivel1.Count);        // Seteo un random entre la cantidad de preguntas que tengo en la pool
         Pregunta_Nivel_1 preguntaElegida = preguntasQueSePuedenUsarEnNivel1[indiceRandom];                 // Se setea la pregunta que va a ser la seleccionada en este momento
-        // Removing the drawn question keeps it from repeating within the level. A level draws at
-        // most six of the sixteen: five answered ones, plus the one loaded after the last answer.
+        // Removing the drawn question keeps it from repeating within the level. A level draws
+        // five of the sixteen.
         preguntasQueSePuedenUsarEnNivel1.RemoveAt(indiceRandom);                                               // Elimino la pregunta de la pool de preguntas
         return preguntaElegida;                                                                         // Devolver la pregunta que ya fue seleccionada
     }
@@ -568,9 +567,11 @@ public class EVRARIA_MAS3_GameManager_Nivel1 : MonoBehaviour
             {
                 animatorFinNivel.Play("Anim_NivelNoSuperado");
             }
-            // A question is loaded even after the fifth answer. Responder still refuses it,
-            // because preguntasCompletadas has reached 5.
-            CargarPregunta();
+            // After the fifth answer the level has ended and no question follows.
+            if (preguntasCompletadas < 5)
+            {
+                CargarPregunta();
+            }
         }
     }
 

@@ -100,16 +100,15 @@ public class EVRARIA_MAS3_GameManager_Nivel2 : MonoBehaviour
 
     }
     /// <summary>
-    /// CargarPregunta runs 1 s after start. By then HacerReferencias should have finished its 0.3 s
-    /// wait and its per-frame yields, because CargarPregunta uses textoPregunta, puntoInicial and
-    /// imagenLugarAlQueLlegar, which that method sets.
+    /// CargarPregunta runs at the end of HacerReferencias, after its 0.3 s wait and its per-frame
+    /// yields, because CargarPregunta uses textoPregunta, puntoInicial and imagenLugarAlQueLlegar,
+    /// which that method sets.
     /// </summary>
     void Start()
     {
         InitPoolPreguntasUtilizables();
 
         StartCoroutine(HacerReferencias());
-        Invoke("CargarPregunta", 1f);
     }
 
     /// <summary>
@@ -151,6 +150,7 @@ public class EVRARIA_MAS3_GameManager_Nivel2 : MonoBehaviour
             imagenesEstrellasRespuestas[i] = GameObject.Find("parent_estrellas").transform.GetChild(i).GetComponent<Image>();
             yield return new WaitForEndOfFrame();
         }
+        CargarPregunta();
     }
     void InitPoolPreguntasUtilizables()
     {
@@ -479,8 +479,11 @@ public class EVRARIA_MAS3_GameManager_Nivel2 : MonoBehaviour
                 animatorFinNivel.Play("Anim_NivelNoSuperado");
             }
             // Both are delayed by the same 2 s, so the new question appears together with the
-            // cleared move slots.
-            Invoke("CargarPregunta", 2f);
+            // cleared move slots. After the fifth answer the level has ended and none follows.
+            if (preguntasCompletadas < 5)
+            {
+                Invoke("CargarPregunta", 2f);
+            }
             Invoke("ResetearCuadroConComandos", 2f);
         }
     }

@@ -99,15 +99,13 @@ public class EVRARIA_MAS3_GameManager_Nivel3 : MonoBehaviour
 
     Pregunta_Nivel_3 preguntaActual;
     /// <summary>
-    /// The first question loads after 1 s, so the lookups in HacerReferencias, which begin at 0.3
-    /// s, have finished by then.
+    /// The first question loads once the lookups in HacerReferencias, which begin at 0.3 s, have
+    /// finished.
     /// </summary>
     private void Start()
     {
         InitPoolPreguntasUtilizables();
         StartCoroutine(HacerReferencias());
-        
-        Invoke("CargarPregunta", 1f);
     }
 
     IEnumerator HacerReferencias()
@@ -143,6 +141,7 @@ public class EVRARIA_MAS3_GameManager_Nivel3 : MonoBehaviour
             imagenesEstrellasRespuestas[i] = GameObject.Find("parent_estrellas").transform.GetChild(i).GetComponent<Image>();
             yield return new WaitForEndOfFrame();
         }
+        CargarPregunta();
     }
     /// <summary>
     /// Este metodo me setea todas las preguntas que tengo en el pool preguntas nivel 3 en la
@@ -351,7 +350,11 @@ public class EVRARIA_MAS3_GameManager_Nivel3 : MonoBehaviour
             {
                 animatorFinNivel.Play("Anim_NivelNoSuperado");
             }
-            CargarPregunta();
+            // After the fifth answer the level has ended and no question follows.
+            if (preguntasCompletadas < 5)
+            {
+                CargarPregunta();
+            }
         }
     }
 
