@@ -19,7 +19,11 @@ public class EVRARIA_MAS1_CanvasJuegoBuscarCamara : MonoBehaviour
         if (canvas.worldCamera == null)
         {
             // Find runs every frame until a camera is assigned.
-            canvas.worldCamera = GameObject.Find("MAS_camera").GetComponent<Camera>();
+            GameObject camara = GameObject.Find("MAS_camera");
+            if (camara != null)
+            {
+                canvas.worldCamera = camara.GetComponent<Camera>();
+            }
         }
     }
 }

@@ -89,9 +89,8 @@ public class EVRARIA_MAS1_ManagerEscenas : MonoBehaviour
     IEnumerator LoadYourAsyncScene(int indexScene)
     {
         ActivarPantallaCarga();
-        // Starting this coroutine does not delay the load; the scene load below begins in the same
-        // frame.
-        StartCoroutine(WaitToLoad());
+        // The scene load below begins after this wait.
+        yield return StartCoroutine(WaitToLoad());
         AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(indexScene);
 
         // Wait until the asynchronous scene fully loads
@@ -102,7 +101,7 @@ public class EVRARIA_MAS1_ManagerEscenas : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits 0.2 seconds and does nothing else, so no caller is held back by it.
+    /// Waits 0.2 seconds before the load.
     /// </summary>
     IEnumerator WaitToLoad()
     {
