@@ -84,7 +84,7 @@ public class EVRARIA_MAS3_AnimSistematizacion : MonoBehaviour
         }
         else
         {
-            // Stepping back enables the forward button again.
+            // At the end the forward button is disabled until a step back enables it again.
             btn_adelantar.interactable = false;
         }
         anim.Play("AnimacionSistematizacion", 0, currentAnimationTimeNormalized);
