@@ -23,6 +23,22 @@ public abstract class ActivityFixture : IDisposable
         Host.Run(seconds);
     }
 
+    // A press on the label, a drag over one object and on to another, where it is let go.
+    protected static void DragOver(string label, string over, string to)
+    {
+        GameObject g = Commands.Find(label);
+        Camera camera = UnityEngine.Object.FindObjectOfType<MASCameraController>().GetComponent<Camera>();
+        Vector3 At(string name) => camera.WorldToScreenPoint(Commands.Find(name).transform.position);
+        Host.MouseDown(g, At(label));
+        foreach (string name in new[] { over, over, to, to })
+        {
+            Host.Step();
+            Host.MouseDrag(g, At(name));
+        }
+        Host.Step();
+        Host.MouseUp(g, At(to));
+    }
+
     protected static T Get<T>(string name) => Commands.Find(name).GetComponent<T>();
     protected static bool Shown(string name) => Commands.Find(name) != null;
     protected static void NoFaults() => NoFaults(m => false);

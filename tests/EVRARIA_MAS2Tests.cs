@@ -122,16 +122,7 @@ public class EVRARIA_MAS2Tests : ActivityFixture
         Assert.True(Commands.Drag("Etiqueta1", "0"));
         Host.Run(0.1f);
         // Etiqueta2 carried over slot 0 and let go back at its home.
-        var camara = Object.FindObjectOfType<MASCameraController>().GetComponent<Camera>();
-        var etiqueta = GameObject.Find("Etiqueta2");
-        Vector3 casa = camara.WorldToScreenPoint(etiqueta.transform.position), espacio = camara.WorldToScreenPoint(GameObject.Find("0").transform.position);
-        Host.MouseDown(etiqueta, casa);
-        foreach (var punto in new[] { espacio, espacio, espacio, casa, casa, casa })
-        {
-            Host.MouseDrag(etiqueta, punto);
-            Host.Step();
-        }
-        Host.MouseUp(etiqueta, casa);
+        DragOver("Etiqueta2", "0", "Etiquetas");
         Host.Run(0.1f);
 
         Assert.True(Commands.Drag("Etiqueta2", "0"));

@@ -38,22 +38,6 @@ public class OBRATOR_RTA2Tests : ActivityFixture
         Click("BtnContinuar");
     }
 
-    // A press on the label, a drag over one object and on to another, where it is let go.
-    static void DragOver(string label, string over, string to)
-    {
-        GameObject g = Commands.Find(label);
-        Camera camera = Object.FindObjectOfType<MASCameraController>().GetComponent<Camera>();
-        Vector3 At(string name) => camera.WorldToScreenPoint(Commands.Find(name).transform.position);
-        Host.MouseDown(g, At(label));
-        foreach (string name in new[] { over, over, to, to })
-        {
-            Host.Step();
-            Host.MouseDrag(g, At(name));
-        }
-        Host.Step();
-        Host.MouseUp(g, At(to));
-    }
-
     // Picks the right answer or the next one, answers and continues.
     static void Answer(bool right, float seconds = 3f)
     {
