@@ -46,10 +46,10 @@ public class JsonWebReader : MonoBehaviour
 
     public static string MASpath;
 
-    private static bool EstaDentro(string carpetaBase, string ruta)
+    public static bool EstaDentro(string carpetaBase, string ruta)
     {
         string raiz = Path.GetFullPath(carpetaBase).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-        return Path.GetFullPath(ruta).StartsWith(raiz, StringComparison.Ordinal);
+        return Path.GetFullPath(ruta).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).StartsWith(raiz, StringComparison.Ordinal);
     }
 
     public string RemplazarSimbolos(string textoARemplazar)
@@ -503,6 +503,12 @@ public class JsonWebReader : MonoBehaviour
         if (uwr.isNetworkError || uwr.isHttpError)
         {
             Debug.LogError("No se pudo descargar " + ActUrl + " porque... " + uwr.error);
+            // Without its bundle the resource is not installed: its entry goes and the card offers the install again.
+            wrapperLocal.MAS.Remove(Act);
+            SaveData(wrapperLocal);
+            checkStatus(indice);
+            Manager.GetComponent<GestorManagerController>().descargando--;
+            yield break;
         }
         else
         {

@@ -96,9 +96,10 @@ public class MAS_Despliegue : MonoBehaviour
             rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(Maxdimenstion.x, Maxdimenstion.y +45);
           }else{
             //Eliminar el archivo de lista de Mas
-            Directory.Delete(codigoMas,true);
+            if(JsonWebReader.EstaDentro(MASpath,codigoMas)) Directory.Delete(codigoMas,true);
             wrapper.MAS.Remove(actividades[i]);
-            // The folder above is deleted from disk because it has no bundle.
+            // The folder above is deleted from disk because it has no bundle, only when it lies
+            // inside MASpath.
             i--;
           }
         }else{

@@ -179,7 +179,7 @@ public class MAS_DespliegueCompleto : MonoBehaviour
             
           }else{
             //Eliminar el archivo de lista de Mas
-            Directory.Delete(codigoMas,true);
+            if(JsonWebReader.EstaDentro(MASpath,codigoMas)) Directory.Delete(codigoMas,true);
             wrapper.MAS.Remove(actividades[i]);
             i--;
           }
@@ -302,12 +302,12 @@ public class MAS_DespliegueCompleto : MonoBehaviour
             if(actividad.codigo==codigo){
               string directorioActual=MASpath+actividad.codigo;
               Debug.Log("Borrar directorio principal: "+ directorioActual);
-              if(Directory.Exists(directorioActual)){
+              if(JsonWebReader.EstaDentro(MASpath,directorioActual) && Directory.Exists(directorioActual)){
                 Directory.Delete(directorioActual,true);
               }
               string directorioResources=ResourcesPath+actividad.codigo;
               Debug.Log("Borrar Resources : "+ directorioResources);
-              if(Directory.Exists(directorioResources)){
+              if(JsonWebReader.EstaDentro(ResourcesPath,directorioResources) && Directory.Exists(directorioResources)){
                 Directory.Delete(directorioResources,true);
               }
               eliminar=actividad;

@@ -93,6 +93,20 @@ public class CatalogTests : LauncherFixture
     }
 
     [Fact]
+    public void G03_FailedBundleDownloadLeavesItNotInstalled()
+    {
+        string served = CopyOf(Sample, Path.Combine(temp, "served"));
+        File.Delete(Path.Combine(served, "files", "MEDIA_MAS1", Path.GetFileName(BundleFile("MEDIA_MAS1"))));
+        var reader = Installed(Serve(served), "MEDIA_MAS1");
+
+        var card = Card(reader, "MEDIA_MAS1");
+        Assert.Empty(Local.MAS);
+        Assert.True(card.btnInstalar.activeInHierarchy);
+        Assert.False(card.btnActualizar.activeInHierarchy || card.iconoDescargando.activeInHierarchy);
+        Assert.Equal(0, reader.Manager.GetComponent<GestorManagerController>().descargando);
+    }
+
+    [Fact]
     public void G03_LauncherTooOldIsAskedToUpdate()
     {
         var reader = Launch(Serve(Sample), gestorVersion: 0);
@@ -181,6 +195,30 @@ public class CatalogTests : LauncherFixture
         Assert.False(card.btnActualizar.activeInHierarchy);
         Assert.Equal(0, manager.eliminando);
         NoFaults();
+    }
+
+    [Fact]
+    public void G05_DeletingAnEntryWithoutCodeKeepsTheOthers()
+    {
+        string served = CopyOf(Sample, Path.Combine(temp, "served"));
+        var catalog = JsonNode.Parse(File.ReadAllText(Path.Combine(served, "catalog.json")));
+        var sinCodigo = catalog["MAS"][1].DeepClone();
+        sinCodigo["codigo"] = "";
+        catalog["MAS"].AsArray().Add(sinCodigo);
+        File.WriteAllText(Path.Combine(served, "catalog.json"), catalog.ToJsonString());
+        string url = Serve(served);
+        Assert.True(Host.Click(Card(Installed(url, "MEDIA_MAS1"), "").btnInstalar));
+        Host.Run(3f);
+
+        // On the next start the entry shows as installed, and the user deletes it.
+        Host.Reset();
+        var reader = Launch(url);
+        Assert.True(Host.Click(Card(reader, "").btnBorrar));
+        Assert.True(Host.Click(Box(reader).ButtonConf));
+        Host.Run(0.5f);
+
+        Assert.True(File.Exists(BundleFile("MEDIA_MAS1")));
+        Assert.Equal(new[] { "MEDIA_MAS1" }, Local.MAS.Select(m => m.codigo));
     }
 
     [Fact]

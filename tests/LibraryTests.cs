@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -20,6 +21,14 @@ public class LibraryTests : LauncherFixture
         return Object.FindObjectOfType<MAS_DespliegueCompleto>();
     }
 
+    // An entry with an empty code and no files, first in file.json: its folder would be MAS itself.
+    void EntryWithoutCode()
+    {
+        var local = JsonNode.Parse(File.ReadAllText(LocalJson));
+        local["MAS"].AsArray().Insert(0, new JsonObject { ["codigo"] = "" });
+        File.WriteAllText(LocalJson, local.ToJsonString());
+    }
+
     static RecuadroMASController Card(MAS_DespliegueCompleto library, string codigo) =>
         library.recuadros.Select(r => r.GetComponent<RecuadroMASController>()).Single(c => c.codigo == codigo);
 
@@ -36,6 +45,7 @@ public class LibraryTests : LauncherFixture
         Host.Run(3f);
         Directory.Delete(Path.Combine(data, "MAS", "EVRARIA_MAS2"), true);
         EditCatalog(served, mas => mas["version"] = 3);
+        EntryWithoutCode();
 
         Assert.True(Host.Click(GameObject.Find("BtnBiblioteca")));
         Host.Run(1f);
@@ -46,6 +56,7 @@ public class LibraryTests : LauncherFixture
         Assert.NotNull(card.pantalla.GetComponent<Image>().sprite);
         Assert.True(card.actualizacionTxt.activeInHierarchy);
         Assert.Equal(new[] { "MEDIA_MAS1" }, Local.MAS.Select(m => m.codigo));
+        Assert.True(File.Exists(BundleFile("MEDIA_MAS1")));
         NoFaults();
     }
 
@@ -116,6 +127,7 @@ public class LibraryTests : LauncherFixture
         var library = Library(Serve(Sample));
         Scenes.RegisterActivity("MEDIA_MAS1_MainMenu", 0);
         Scenes.RegisterActivity("EVRARIA_MAS2_MainMenu", 0);
+        EntryWithoutCode();
         Assert.True(Host.Click(Card(library, "MEDIA_MAS1").btnActualizar));
         Host.Run(2f);
 
