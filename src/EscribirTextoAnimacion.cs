@@ -101,8 +101,10 @@ public class EscribirTextoAnimacion : MonoBehaviour
             case 4:
                 EscribirTextoSegunArreglo(textoAnimacionContexto4, 0.1f);
                 break;
-            // Step 5 closes the context dialogue and shows the loading canvas for 2.5s.
+            // Step 5 closes the context dialogue and shows the loading canvas for 2.5s. No line is
+            // typed, so the monkey is left not talking for the explanation dialogue.
             case 5:
+                hablando = false;
                 canvasAnimacionContexto.SetActive(false);
                 monoParlante.SetActive(false);
                 btn_siguienteParteAnimContexto.SetActive(false);
@@ -115,7 +117,7 @@ public class EscribirTextoAnimacion : MonoBehaviour
 
         // hablando stops the talk trigger from stacking while the mouth animation is already
         // playing.
-        if (hablando == false)
+        if (hablando == false && textoActualAnimContexto < 5)
         {
             hablando = true;
             animMonoParlante.SetTrigger("hablar");

@@ -33,5 +33,6 @@ public class GestorManagerController : MonoBehaviour
         page.downloadHandler = new DownloadHandlerBuffer();
         yield return page.SendWebRequest();
         internet = !page.isNetworkError && !page.isHttpError;
+        page.Dispose();
     }
 }

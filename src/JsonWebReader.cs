@@ -125,6 +125,7 @@ public class JsonWebReader : MonoBehaviour
             jsonWeb = page.downloadHandler.text;
             readJson();
         }
+        page.Dispose();
     }
 
     
@@ -459,6 +460,7 @@ public class JsonWebReader : MonoBehaviour
                     listaScriptsPaths.Add("file://" + downloadScript);
                 }
                 Debug.Log("Script " + scriptName + " successfully downloaded and saved to " + downloadScript);
+                uwr1.Dispose();
             }
         }
 
@@ -503,6 +505,7 @@ public class JsonWebReader : MonoBehaviour
         if (uwr.isNetworkError || uwr.isHttpError)
         {
             Debug.LogError("No se pudo descargar " + ActUrl + " porque... " + uwr.error);
+            uwr.Dispose();
             // Without its bundle the resource is not installed: its entry goes and the card offers the install again.
             wrapperLocal.MAS.Remove(Act);
             SaveData(wrapperLocal);
@@ -514,6 +517,7 @@ public class JsonWebReader : MonoBehaviour
         {
             Debug.Log("File successfully downloaded and saved to " + downloadPath);
         }
+        uwr.Dispose();
 
         SetBarraDescargando(indice, 0.12f);
         float barracarga = 0.53f;
@@ -552,6 +556,7 @@ public class JsonWebReader : MonoBehaviour
                 {
                     Debug.Log(resourceName + " successfully downloaded and saved to " + downloadResource);
                 }
+                uwr2.Dispose();
             }
         }
 
@@ -582,6 +587,7 @@ public class JsonWebReader : MonoBehaviour
             {
                 Debug.Log(extraName + " successfully downloaded and saved to " + downloadExtra);
             }
+            uwr3.Dispose();
         }
 
         SetBarraDescargando(indice, 0.75f);
@@ -604,6 +610,7 @@ public class JsonWebReader : MonoBehaviour
             {
                 Debug.Log("File successfully downloaded and saved to " + downloadPath);
             } 
+            uwr4.Dispose();
       
 
         SetBarraDescargando(indice,0.85f);
@@ -627,6 +634,7 @@ public class JsonWebReader : MonoBehaviour
             {
                 Debug.Log("No se pudo descargar " + captuURL + " porque... " + uwr5.error);
             }
+            uwr5.Dispose();
         }
         
         SetBarraDescargando(indice, 0.95f);
@@ -645,6 +653,7 @@ public class JsonWebReader : MonoBehaviour
             if (!EstaDentro(resources_path + Act.codigo + "/documentos", downloadDoc))
             {
                 Debug.Log("No se pudo descargar " + documento.nombre + " porque el nombre no es valido");
+                uwr6.Dispose();
                 continue;
             }
             uwr6.downloadHandler = new DownloadHandlerFile(downloadDoc);
@@ -654,6 +663,7 @@ public class JsonWebReader : MonoBehaviour
             {
                 Debug.Log("No se pudo descargar " + documento.nombre + " porque... " + uwr6.error);
             }
+            uwr6.Dispose();
         }
 
 

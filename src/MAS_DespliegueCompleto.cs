@@ -237,6 +237,7 @@ public class MAS_DespliegueCompleto : MonoBehaviour
         jsonWeb =  page.downloadHandler.text;
         readWebJson();
         }
+      page.Dispose();
     }
 
     private void readWebJson(){

@@ -121,7 +121,7 @@ public class VideoController : MonoBehaviour
         DisableAllButtons();
         yield return new WaitForSecondsRealtime(0.3f);
         vidPlayer.time = 0.2;
-        StartCoroutine(DetenerVideo());
+        yield return StartCoroutine(DetenerVideo());
         EnableAllButtons();
     }
 
@@ -205,6 +205,8 @@ public class VideoController : MonoBehaviour
     public void SiguienteClip()
     {
         Debug.Log("CARGAR SIGUNTE CLIP!");
+        // On the last clip there is no next one: the clip keeps its state.
+        if (currentClip >= urls.Length - 1) return;
         clipReproducciendose = false;
         clipTerminado = false;
         StartCoroutine(CargarSiguienteClip());
@@ -282,9 +284,8 @@ public class VideoController : MonoBehaviour
                 }
 
             }
+            haciendoPlay = false;
         }
-
-        haciendoPlay = false;
     }
 
     private void CambiarSpriteBtnPlayPausa(bool cambiarASpritePlay)
