@@ -814,9 +814,9 @@ public class EVRARIA_MAS1_GameManager : MonoBehaviour
     /// Index 0 is Responder and index 1 is Continuar, so true shows Responder and false shows
     /// Continuar; the array needs both entries.
     /// </summary>
-    private void PrenderApagarBotonesResponderContinuar(bool prenderContinuar)
+    private void PrenderApagarBotonesResponderContinuar(bool prenderResponder)
     {
-        if(prenderContinuar)
+        if(prenderResponder)
         {
             botonesResponderContinuar[0].SetActive(true);
             botonesResponderContinuar[1].SetActive(false);

@@ -192,10 +192,10 @@ public class EVRARIA_MAS1_GameManagerNivel3 : MonoBehaviour
 
 
 
-    private void PrenderApagarBotonesResponderContinuar(bool prenderContinuar)
+    private void PrenderApagarBotonesResponderContinuar(bool prenderResponder)
     {
         // Index 0 is the answer button and index 1 is the continue button.
-        if (prenderContinuar == false)
+        if (prenderResponder == false)
         {
             botonesResponderContinuar[0].SetActive(false);
             botonesResponderContinuar[1].SetActive(true);
