@@ -128,8 +128,8 @@ public class EVRARIA_MAS1_GameManager : MonoBehaviour
         AppPath = Application.dataPath;
         if(ManagerGestor)
         {
-            string SetearTarget = ManagerGestor.GetComponent<GestorManagerController>().Plataforma;
-            switch (SetearTarget)
+            string plataforma = ManagerGestor.GetComponent<GestorManagerController>().Plataforma;
+            switch (plataforma)
             {
                 case "WINDOWS":
                     break;
