@@ -124,7 +124,7 @@ public class EVRARIA_MAS1_GameManager : MonoBehaviour
         //--------Poniendo En Target en GestorManager--------
         ManagerGestor = GameObject.Find("ManagerGestor");
         // Default path; on macOS the data folder is moved under /Resources/Data, so the image URLs
-        // above use that instead.
+        // built below use that instead.
         AppPath = Application.dataPath;
         if(ManagerGestor)
         {
