@@ -22,7 +22,7 @@ public class EVRARIA_MAS1_ControllerObjetoDrag : MonoBehaviour
     [SerializeField]
     private Vector3 posInicial;
     bool dentroDeGrilla;
-    Transform ultimoCuboTocado;
+    Transform ultimaCasillaTocada;
     public bool activo = true;
     public bool isDragging;
     bool sizeMini = true;
@@ -78,7 +78,7 @@ public class EVRARIA_MAS1_ControllerObjetoDrag : MonoBehaviour
                 transform.position = other.transform.position;
                 isSnapped = true;
                 snapeedTo = other.transform;
-                ultimoCuboTocado = other.transform;
+                ultimaCasillaTocada = other.transform;
             }
 
             if(other.tag == "Grilla")
@@ -96,7 +96,7 @@ public class EVRARIA_MAS1_ControllerObjetoDrag : MonoBehaviour
             if (other.tag == "Grilla")
             {
                 dentroDeGrilla = false;
-                ultimoCuboTocado = null;
+                ultimaCasillaTocada = null;
             }
         }
     }
@@ -160,11 +160,11 @@ public class EVRARIA_MAS1_ControllerObjetoDrag : MonoBehaviour
 
                 // A release that is not snapped falls back to the last square touched while inside
                 // the grid; otherwise the cube goes back to its start.
-                if (dentroDeGrilla && ultimoCuboTocado != null)
+                if (dentroDeGrilla && ultimaCasillaTocada != null)
                 {
-                    transform.position = ultimoCuboTocado.transform.position;
+                    transform.position = ultimaCasillaTocada.transform.position;
                     isSnapped = true;
-                    snapeedTo = ultimoCuboTocado.transform;
+                    snapeedTo = ultimaCasillaTocada.transform;
 
                     SnappedSetting(true);
                     // Spawns a replacement at this cube's start position every time it lands on a
