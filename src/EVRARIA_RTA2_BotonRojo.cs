@@ -14,10 +14,6 @@ public class EVRARIA_RTA2_BotonRojo : MonoBehaviour
     [SerializeField]
     private Transform parentBtnRojo;
 
-    public EVRARIA_RTA2_BotonRojo()
-    {
-    }
-
     void Start()
     {
         // The dial starts at 30 degrees, so the ring begins partly filled (30/360 ≈ 0.083).
