@@ -124,12 +124,12 @@ public class EVRARIA_MAS1_GameManager : MonoBehaviour
         //--------Poniendo En Target en GestorManager--------
         ManagerGestor = GameObject.Find("ManagerGestor");
         // Default path; on macOS the data folder is moved under /Resources/Data, so the image URLs
-        // above use that instead.
+        // built below use that instead.
         AppPath = Application.dataPath;
         if(ManagerGestor)
         {
-            string SetearTarget = ManagerGestor.GetComponent<GestorManagerController>().Plataforma;
-            switch (SetearTarget)
+            string plataforma = ManagerGestor.GetComponent<GestorManagerController>().Plataforma;
+            switch (plataforma)
             {
                 case "WINDOWS":
                     break;
@@ -814,9 +814,9 @@ public class EVRARIA_MAS1_GameManager : MonoBehaviour
     /// Index 0 is Responder and index 1 is Continuar, so true shows Responder and false shows
     /// Continuar; the array needs both entries.
     /// </summary>
-    private void PrenderApagarBotonesResponderContinuar(bool prenderContinuar)
+    private void PrenderApagarBotonesResponderContinuar(bool prenderResponder)
     {
-        if(prenderContinuar)
+        if(prenderResponder)
         {
             botonesResponderContinuar[0].SetActive(true);
             botonesResponderContinuar[1].SetActive(false);
