@@ -147,7 +147,7 @@ public class JsonWebReader : MonoBehaviour
        
 
         bool existedLocally = false;
-        int Convertor = 0;
+        int recuadrosEnFila = 0;
 
         for (int i = 0; i<actividades.Count; i++)
         {
@@ -247,14 +247,14 @@ public class JsonWebReader : MonoBehaviour
 
                 var len = rootContainer.GetComponent<RectTransform>().sizeDelta;
             
-                Convertor++;
+                recuadrosEnFila++;
 
-                if (Convertor > 3)
+                if (recuadrosEnFila > 3)
                 {
 
                     Debug.Log("Estirar espacio");
                     rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(len.x, len.y + 212f);
-                    Convertor = 0;
+                    recuadrosEnFila = 0;
                 }
             }
 
@@ -357,24 +357,24 @@ public class JsonWebReader : MonoBehaviour
                 int index = wrapperLocal.MAS.FindIndex(x => x.codigo == actividades[indice].codigo);
                 Debug.Log(index);
 
-                var localVersion = wrapperLocal.MAS[index];
+                var masLocal = wrapperLocal.MAS[index];
 
-                if (localVersion.version < actividades[indice].version)
+                if (masLocal.version < actividades[indice].version)
                 {
                     Debug.Log("Actualizando");
 
                     //Borrar todos los Scripts conocidos
-                    if (EstaDentro(MASpath, MASpath + "/" + localVersion.codigo))
+                    if (EstaDentro(MASpath, MASpath + "/" + masLocal.codigo))
                     {
-                        File.Delete(MASpath + "/" + localVersion.codigo + "/" + localVersion.codigo + "_"+ sufijo_OS + ".unity3d");
-                        File.Delete(MASpath + "/" + localVersion.codigo + "/" + localVersion.codigo + "_" + sufijo_OS + ".unity3d.meta");
-                        if (Directory.Exists(MASpath + "/" + localVersion.codigo + "/Extras"))
+                        File.Delete(MASpath + "/" + masLocal.codigo + "/" + masLocal.codigo + "_"+ sufijo_OS + ".unity3d");
+                        File.Delete(MASpath + "/" + masLocal.codigo + "/" + masLocal.codigo + "_" + sufijo_OS + ".unity3d.meta");
+                        if (Directory.Exists(MASpath + "/" + masLocal.codigo + "/Extras"))
                         {
-                            Directory.Delete(MASpath + "/" + localVersion.codigo + "/Extras", true);
+                            Directory.Delete(MASpath + "/" + masLocal.codigo + "/Extras", true);
                         }
                     }
 
-                    foreach (string x in localVersion.scripts)
+                    foreach (string x in masLocal.scripts)
                     {
                         if (File.Exists(script_path + Path.GetFileName(x))) File.Delete(script_path + Path.GetFileName(x));
                     }
@@ -821,33 +821,33 @@ public class JsonWebReader : MonoBehaviour
 
         Manager.GetComponent<GestorManagerController>().eliminando++;
 
-        foreach (AssetBundle ass in Manager.GetComponent<GestorManagerController>().LoadedBundles.ToList())
+        foreach (AssetBundle asset in Manager.GetComponent<GestorManagerController>().LoadedBundles.ToList())
         {
-            Debug.Log("Bundle: " + ass.name);
+            Debug.Log("Bundle: " + asset.name);
 
-            if (ass.name.ToString() == codigo + "_" + sufijo_OS + ".unity3d")
+            if (asset.name.ToString() == codigo + "_" + sufijo_OS + ".unity3d")
             {
-                Debug.Log("Unload " + ass.name);
-                ass.Unload(true);
+                Debug.Log("Unload " + asset.name);
+                asset.Unload(true);
 
-                Manager.GetComponent<GestorManagerController>().LoadedBundles.Remove(ass);
+                Manager.GetComponent<GestorManagerController>().LoadedBundles.Remove(asset);
             }
         }
 
 
         Debug.Log("Borrar la mas " + codigo);
-        MAS a = new MAS();
+        MAS eliminada = new MAS();
 
 
-        foreach (MAS masWeb in wrapperLocal.MAS)
+        foreach (MAS masLocal in wrapperLocal.MAS)
         {
 
-            if (masWeb.codigo == codigo)
+            if (masLocal.codigo == codigo)
             {
 
                 Debug.Log("la encontre");
 
-                string folderPath = MASpath + masWeb.codigo;
+                string folderPath = MASpath + masLocal.codigo;
 
                 Debug.Log("Borrar directorio principal: " + folderPath);
                 if (EstaDentro(MASpath, folderPath) && Directory.Exists(folderPath))
@@ -855,7 +855,7 @@ public class JsonWebReader : MonoBehaviour
                     Directory.Delete(folderPath, true);
                 }
 
-                string resPath = resources_path + masWeb.codigo;
+                string resPath = resources_path + masLocal.codigo;
 
                 Debug.Log("Borrar Resources : " + resPath);
                 if (EstaDentro(resources_path, resPath) && Directory.Exists(resPath))
@@ -863,12 +863,12 @@ public class JsonWebReader : MonoBehaviour
                     Directory.Delete(resPath, true);
                 }
 
-                a = masWeb;
+                eliminada = masLocal;
                 break;
             }
         }
 
-        wrapperLocal.MAS.Remove(a);
+        wrapperLocal.MAS.Remove(eliminada);
         SaveData(wrapperLocal);
 
         this.checkStatusCodigo(codigo);
@@ -885,9 +885,9 @@ public class JsonWebReader : MonoBehaviour
             int index = wrapperLocal.MAS.FindIndex(x => x.codigo == actividades[indice].codigo);
             Debug.Log(index);
 
-            var localVersion = wrapperLocal.MAS[index];
+            var masLocal = wrapperLocal.MAS[index];
 
-            string folderPath = MASpath + "/" + localVersion.codigo;
+            string folderPath = MASpath + "/" + masLocal.codigo;
 
             Debug.Log("Borrar " + folderPath);
             if (EstaDentro(MASpath, folderPath) && Directory.Exists(folderPath))
@@ -895,7 +895,7 @@ public class JsonWebReader : MonoBehaviour
                 Directory.Delete(folderPath, true);
             }
 
-            string resPath = resources_path + localVersion.codigo;
+            string resPath = resources_path + masLocal.codigo;
 
             if (EstaDentro(resources_path, resPath) && Directory.Exists(resPath))
             {
@@ -903,22 +903,22 @@ public class JsonWebReader : MonoBehaviour
             }
 
 
-            wrapperLocal.MAS.Remove(localVersion);
+            wrapperLocal.MAS.Remove(masLocal);
             SaveData(wrapperLocal);
 
 
             this.checkStatus(indice);
 
-            foreach (AssetBundle ass in Manager.GetComponent<GestorManagerController>().LoadedBundles.ToList())
+            foreach (AssetBundle asset in Manager.GetComponent<GestorManagerController>().LoadedBundles.ToList())
             {
-                Debug.Log("Bundle: " + ass.name);
+                Debug.Log("Bundle: " + asset.name);
 
-                if (ass.name == localVersion.codigo + "_" + sufijo_OS + ".unity3d")
+                if (asset.name == masLocal.codigo + "_" + sufijo_OS + ".unity3d")
                 {
-                    Debug.Log("Unloaf " + ass.name);
-                    ass.Unload(true);
+                    Debug.Log("Unloaf " + asset.name);
+                    asset.Unload(true);
 
-                    Manager.GetComponent<GestorManagerController>().LoadedBundles.Remove(ass);
+                    Manager.GetComponent<GestorManagerController>().LoadedBundles.Remove(asset);
                 }
             }
         }
