@@ -64,10 +64,10 @@ public class MAS_Despliegue : MonoBehaviour
             // The picture loads the activity's bundles before it opens it, as the library card does.
             RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GestorLoadBundle>().principal=bundlepath;
             RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GestorLoadBundle>().extras.Clear();
-            int ierror=1;
+            int numeroExtra=1;
             foreach (string extra in actividades[i].extras){
-              RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+ierror+".unity3d");
-              ierror++;
+              RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+numeroExtra+".unity3d");
+              numeroExtra++;
             }
             // previa is true only for tipo "MAS".
             if(actividades[i].tipo=="MAS"){
@@ -90,10 +90,10 @@ public class MAS_Despliegue : MonoBehaviour
             
             nuevoItem.transform.SetParent(rootContainer);
             nuevoItem.transform.localScale=new Vector3(1,1,1);
-            Vector2 Maxdimenstion=rootContainer.GetComponent<RectTransform>().sizeDelta;
+            Vector2 dimension=rootContainer.GetComponent<RectTransform>().sizeDelta;
             recuadros.Add(nuevoItem);
             // The container grows 45 units per card: 10 cards add 450.
-            rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(Maxdimenstion.x, Maxdimenstion.y +45);
+            rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(dimension.x, dimension.y +45);
           }else{
             //Eliminar el archivo de lista de Mas
             if(JsonWebReader.EstaDentro(MASpath,codigoMas)) Directory.Delete(codigoMas,true);

@@ -140,10 +140,10 @@ public class MAS_DespliegueCompleto : MonoBehaviour
             // Extras/codigo_extra1.unity3d and Extras/codigo_extra2.unity3d, as the download saves them.
             RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Clear();
             if(actividades[i].extras.Count()>0){
-              int ierror=1;
+              int numeroExtra=1;
               foreach (string extra in actividades[i].extras){
-                RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+ierror+".unity3d");
-                ierror++;
+                RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+numeroExtra+".unity3d");
+                numeroExtra++;
               }
             }
             
@@ -168,13 +168,13 @@ public class MAS_DespliegueCompleto : MonoBehaviour
 
             recuadros.Add(nuevoItem);
             
-            Vector2 Maxdimenstion=rootContainer.GetComponent<RectTransform>().sizeDelta;
+            Vector2 dimension=rootContainer.GetComponent<RectTransform>().sizeDelta;
             numeroContador++;
             // Every fourth card adds 185 units of height: 8 cards add 370, and 7 cards add 185.
             if(numeroContador>3){
               numeroContador=0;
               Debug.Log("Estirar espacio");
-              rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(Maxdimenstion.x, Maxdimenstion.y +185);
+              rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(dimension.x, dimension.y +185);
             }
             
           }else{
@@ -264,9 +264,9 @@ public class MAS_DespliegueCompleto : MonoBehaviour
         Debug.Log("No hay nueva versión");
       }
       foreach(MAS actividad in actividades){
-        foreach (MAS actividadOline in actividadesOnline){
-          if(actividad.codigo==actividadOline.codigo && actividad.version<actividadOline.version){
-            Debug.Log("Hay una actualización en "+actividad.codigo+ " de la "+actividad.version+ " a la "+actividadOline.version);
+        foreach (MAS actividadOnline in actividadesOnline){
+          if(actividad.codigo==actividadOnline.codigo && actividad.version<actividadOnline.version){
+            Debug.Log("Hay una actualización en "+actividad.codigo+ " de la "+actividad.version+ " a la "+actividadOnline.version);
             activateUpdate(actividad.codigo);
           }
         }
