@@ -825,7 +825,7 @@ public class JsonWebReader : MonoBehaviour
         {
             Debug.Log("Bundle: " + asset.name);
 
-            if (asset.name.ToString() == codigo + "_" + sufijo_OS + ".unity3d")
+            if (asset.name == codigo + "_" + sufijo_OS + ".unity3d")
             {
                 Debug.Log("Unload " + asset.name);
                 asset.Unload(true);

@@ -76,7 +76,7 @@ public class MAS_Despliegue : MonoBehaviour
               RecuadroMasMini.GetComponent<RecuadroMASMiniController>().pantalla.GetComponent<GESTORChangeScene>().previa=false;
             }
             
-            GameObject nuevoItem = Instantiate(RecuadroMasMini.gameObject)as GameObject;
+            GameObject nuevoItem = Instantiate(RecuadroMasMini.gameObject);
             nuevoItem.SetActive(true);
 
             

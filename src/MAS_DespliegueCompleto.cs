@@ -149,7 +149,7 @@ public class MAS_DespliegueCompleto : MonoBehaviour
             
             RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GESTORChangeScene>().previa=true;
             RecuadroMas.GetComponent<RecuadroMASController>().numero=i;
-            GameObject nuevoItem = Instantiate(RecuadroMas.gameObject)as GameObject;
+            GameObject nuevoItem = Instantiate(RecuadroMas.gameObject);
             nuevoItem.SetActive(true);
             nuevoItem.transform.position=new Vector3(0,0,0);
             // With false the clone keeps its local layout under this object. The height is still
@@ -211,7 +211,7 @@ public class MAS_DespliegueCompleto : MonoBehaviour
         if(uwr.isNetworkError || uwr.isHttpError){
           Debug.Log(uwr.error);
         }else{
-          Texture2D ImagenCompleta =DownloadHandlerTexture.GetContent(uwr)as Texture2D;
+          Texture2D ImagenCompleta =DownloadHandlerTexture.GetContent(uwr);
           Sprite toSprite=Sprite.Create(ImagenCompleta, new Rect(0,0,ImagenCompleta.width,ImagenCompleta.height),
               new Vector2(0.0f,0.0f));
           recuadro.GetComponent<RecuadroMASController>().pantalla.GetComponent<UnityEngine.UI.Image>().sprite=toSprite;
@@ -289,7 +289,7 @@ public class MAS_DespliegueCompleto : MonoBehaviour
       // Unload(true) also destroys objects already loaded from that bundle.
       foreach(AssetBundle asset in Manager.GetComponent<GestorManagerController>().LoadedBundles){
         Debug.Log("Bundle: "+asset.name);
-        if((asset.name).ToString()==codigo+"_"+sufijo_OS+".unity3d"){
+        if(asset.name==codigo+"_"+sufijo_OS+".unity3d"){
           Debug.Log("Unloaf "+asset.name);
           asset.Unload(true);
         }
@@ -318,11 +318,9 @@ public class MAS_DespliegueCompleto : MonoBehaviour
                 foreach (GameObject recuadro in recuadros){
                   if(recuadro.GetComponent<RecuadroMASController>().codigo==codigo){
                    
-                    GameObject eliminarCompleto;
-                    eliminarCompleto=recuadro;
-                    recuadros.Remove(eliminarCompleto);
-                    eliminarCompleto.SetActive(false);
-                    Destroy(eliminarCompleto.gameObject);
+                    recuadros.Remove(recuadro);
+                    recuadro.SetActive(false);
+                    Destroy(recuadro);
                     break;
                   }
                 }
