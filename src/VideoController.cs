@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class VideoController : MonoBehaviour
 {
-    private SonidoClickController audioSourceSonidoClick;
+    private SonidoClickController sonidoClick;
 
     private TextMeshProUGUI txt_contadorClipActual;
 
@@ -48,7 +48,7 @@ public class VideoController : MonoBehaviour
 
     void Start()
     {
-        audioSourceSonidoClick = GameObject.Find("SonidosAnimVideo").GetComponent<SonidoClickController>();
+        sonidoClick = GameObject.Find("SonidosAnimVideo").GetComponent<SonidoClickController>();
         txt_contadorClipActual = GameObject.Find("txt_contador_clipActual").GetComponent<TextMeshProUGUI>();
 
         vidPlayer = GameObject.Find("VideoPlayer").GetComponent<VideoPlayer>();
@@ -143,7 +143,7 @@ public class VideoController : MonoBehaviour
         // Does nothing on the last clip but still locks the buttons for 0.7s.
         if (currentClip >= 0 && currentClip < urls.Length - 1)
         {
-            audioSourceSonidoClick.PlaySonidoActual();
+            sonidoClick.PlaySonidoActual();
             vidPlayer.url = urls[currentClip + 1];
             vidPlayer.Prepare();
 
@@ -172,7 +172,7 @@ public class VideoController : MonoBehaviour
         // On the first clip no clip is loaded and only the button lock runs.
         if (currentClip > 0 && currentClip < urls.Length)
         {
-            audioSourceSonidoClick.PlaySonidoActual();
+            sonidoClick.PlaySonidoActual();
             vidPlayer.url = urls[currentClip - 1];
             vidPlayer.Prepare();
             while (!vidPlayer.isPrepared)
