@@ -62,8 +62,8 @@ public class ClipsLoader : MonoBehaviour
             Debug.Log(vidController.urls[i]);
         }
 
-        vidController.GetComponent<VideoController>().totalClips = numeroDeClipsPorCargar;
+        vidController.totalClips = numeroDeClipsPorCargar;
 
-        vidController.GetComponent<VideoController>().CambiarTxtVideoActual(0);
+        vidController.CambiarTxtVideoActual(0);
     }
 }

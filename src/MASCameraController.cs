@@ -90,12 +90,12 @@ public class MASCameraController : MonoBehaviour
   public void checkScreen(){
     if (Fullscreen)
     {
-      this.localCamera.GetComponent<Camera>().rect = this.EscalaCompleta;
+      this.localCamera.rect = this.EscalaCompleta;
       Screen.fullScreen=true;
     }
     else
     {      
-      this.localCamera.GetComponent<Camera>().rect = this.EscalaReducida;
+      this.localCamera.rect = this.EscalaReducida;
       // The window only leaves OS full screen if it was not full screen before Fullscreen was
       // turned on.
       if(!previo){
