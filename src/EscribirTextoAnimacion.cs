@@ -195,8 +195,7 @@ public class EscribirTextoAnimacion : MonoBehaviour
     /// </summary>
     IEnumerator EscribirSiguienteChar(string texto, float timeToWrite)
     {
-        string s = texto;
-        char[] charArr = s.ToCharArray();
+        char[] charArr = texto.ToCharArray();
 
         textoAnimacion.text = "";
         string textoFinal = textoAnimacion.text;

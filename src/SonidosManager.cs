@@ -10,7 +10,7 @@ public class SonidosManager : MonoBehaviour
     private GameObject sonidoMonoEcho;
     [SerializeField]
     private GameObject sonidoMonoEcho2;
-    private float timerSonidosMonos = 15.0f;
+    private float timerSonidosMonos = timerSonidoMonosConst;
     private const float timerSonidoMonosConst = 15.0f;
     private bool primeroElEcho;
     private bool yaSeHizoPlayAAlgo = false;
