@@ -140,16 +140,16 @@ public class MAS_DespliegueCompleto : MonoBehaviour
             // Extras/codigo_extra1.unity3d and Extras/codigo_extra2.unity3d, as the download saves them.
             RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Clear();
             if(actividades[i].extras.Count()>0){
-              int ierror=1;
+              int numeroExtra=1;
               foreach (string extra in actividades[i].extras){
-                RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+ierror+".unity3d");
-                ierror++;
+                RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GestorLoadBundle>().extras.Add(codigoMas+"/Extras/"+actividades[i].codigo+"_extra"+numeroExtra+".unity3d");
+                numeroExtra++;
               }
             }
             
             RecuadroMas.GetComponent<RecuadroMASController>().btnActualizar.GetComponent<GESTORChangeScene>().previa=true;
             RecuadroMas.GetComponent<RecuadroMASController>().numero=i;
-            GameObject nuevoItem = Instantiate(RecuadroMas.gameObject)as GameObject;
+            GameObject nuevoItem = Instantiate(RecuadroMas.gameObject);
             nuevoItem.SetActive(true);
             nuevoItem.transform.position=new Vector3(0,0,0);
             // With false the clone keeps its local layout under this object. The height is still
@@ -168,13 +168,13 @@ public class MAS_DespliegueCompleto : MonoBehaviour
 
             recuadros.Add(nuevoItem);
             
-            Vector2 Maxdimenstion=rootContainer.GetComponent<RectTransform>().sizeDelta;
+            Vector2 dimension=rootContainer.GetComponent<RectTransform>().sizeDelta;
             numeroContador++;
             // Every fourth card adds 185 units of height: 8 cards add 370, and 7 cards add 185.
             if(numeroContador>3){
               numeroContador=0;
               Debug.Log("Estirar espacio");
-              rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(Maxdimenstion.x, Maxdimenstion.y +185);
+              rootContainer.GetComponent<RectTransform>().sizeDelta = new Vector2(dimension.x, dimension.y +185);
             }
             
           }else{
@@ -211,7 +211,7 @@ public class MAS_DespliegueCompleto : MonoBehaviour
         if(uwr.isNetworkError || uwr.isHttpError){
           Debug.Log(uwr.error);
         }else{
-          Texture2D ImagenCompleta =DownloadHandlerTexture.GetContent(uwr)as Texture2D;
+          Texture2D ImagenCompleta =DownloadHandlerTexture.GetContent(uwr);
           Sprite toSprite=Sprite.Create(ImagenCompleta, new Rect(0,0,ImagenCompleta.width,ImagenCompleta.height),
               new Vector2(0.0f,0.0f));
           recuadro.GetComponent<RecuadroMASController>().pantalla.GetComponent<UnityEngine.UI.Image>().sprite=toSprite;
@@ -264,9 +264,9 @@ public class MAS_DespliegueCompleto : MonoBehaviour
         Debug.Log("No hay nueva versión");
       }
       foreach(MAS actividad in actividades){
-        foreach (MAS actividadOline in actividadesOnline){
-          if(actividad.codigo==actividadOline.codigo && actividad.version<actividadOline.version){
-            Debug.Log("Hay una actualización en "+actividad.codigo+ " de la "+actividad.version+ " a la "+actividadOline.version);
+        foreach (MAS actividadOnline in actividadesOnline){
+          if(actividad.codigo==actividadOnline.codigo && actividad.version<actividadOnline.version){
+            Debug.Log("Hay una actualización en "+actividad.codigo+ " de la "+actividad.version+ " a la "+actividadOnline.version);
             activateUpdate(actividad.codigo);
           }
         }
@@ -289,7 +289,7 @@ public class MAS_DespliegueCompleto : MonoBehaviour
       // Unload(true) also destroys objects already loaded from that bundle.
       foreach(AssetBundle asset in Manager.GetComponent<GestorManagerController>().LoadedBundles){
         Debug.Log("Bundle: "+asset.name);
-        if((asset.name).ToString()==codigo+"_"+sufijo_OS+".unity3d"){
+        if(asset.name==codigo+"_"+sufijo_OS+".unity3d"){
           Debug.Log("Unloaf "+asset.name);
           asset.Unload(true);
         }
@@ -318,11 +318,9 @@ public class MAS_DespliegueCompleto : MonoBehaviour
                 foreach (GameObject recuadro in recuadros){
                   if(recuadro.GetComponent<RecuadroMASController>().codigo==codigo){
                    
-                    GameObject eliminarCompleto;
-                    eliminarCompleto=recuadro;
-                    recuadros.Remove(eliminarCompleto);
-                    eliminarCompleto.SetActive(false);
-                    Destroy(eliminarCompleto.gameObject);
+                    recuadros.Remove(recuadro);
+                    recuadro.SetActive(false);
+                    Destroy(recuadro);
                     break;
                   }
                 }
