@@ -598,18 +598,14 @@ namespace MAS1 {
         private void ApagarBotonesJuego() {
 
             btnResponder.SetActive(false);
-            GameObject imagenMenorA = imageMasDe.gameObject;
-            GameObject imagenMayorA = imageMenosDe.gameObject;
-            imagenMenorA.SetActive(false);
-            imagenMayorA.SetActive(false);
+            imageMasDe.gameObject.SetActive(false);
+            imageMenosDe.gameObject.SetActive(false);
         }
 
         private void PrenderBotonesJuego() {
             btnResponder.SetActive(true);
-            GameObject imagenMenorA = imageMasDe.gameObject;
-            GameObject imagenMayorA = imageMenosDe.gameObject;
-            imagenMenorA.SetActive(true);
-            imagenMayorA.SetActive(true);
+            imageMasDe.gameObject.SetActive(true);
+            imageMenosDe.gameObject.SetActive(true);
         }
 
         /// <summary>
