@@ -1894,7 +1894,7 @@ namespace MAS1
             {
                 listaAux.Add(sit);
             }
-            AgregarElementoAleatorioALaLista(5, listaAux, retorLista);
+            AgregarElementoAleatorioALaLista(situacionesCompletadasMaximo, listaAux, retorLista);
             return retorLista;
         }
 
@@ -2055,7 +2055,7 @@ namespace MAS1
                 listaAux.Add(sit);
             }
 
-            AgregarElementoAleatorioALaListaSituaciones2(5, listaAux, retorLista);
+            AgregarElementoAleatorioALaListaSituaciones2(situacionesCompletadasMaximo, listaAux, retorLista);
             return retorLista;
         }
 
@@ -2359,7 +2359,7 @@ namespace MAS1
                 listaAux.Add(sit);
             }
 
-            AgregarElementoAleatorioALaListaSituaciones3(5, listaAux, retorLista);
+            AgregarElementoAleatorioALaListaSituaciones3(situacionesCompletadasMaximo, listaAux, retorLista);
             return retorLista;
         }
 

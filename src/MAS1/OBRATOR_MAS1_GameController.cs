@@ -89,7 +89,7 @@ namespace MAS1 {
         /// is generated.
         /// </summary>
         private const int numeroDeVecesQueSePuedeMostrarLaImagenMaximos = 2;
-        private int numeroDeVecesQueSePuedeMostrarLaImagenRestantes = 2;
+        private int numeroDeVecesQueSePuedeMostrarLaImagenRestantes = numeroDeVecesQueSePuedeMostrarLaImagenMaximos;
 
 
         [SerializeField]
