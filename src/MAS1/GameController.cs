@@ -1585,18 +1585,18 @@ namespace MAS1
 
 
         /// <summary>
-        /// fruta is 0 for plátanos, 1 for manzanas and 2 for frutillas. indexReferente is the
+        /// fruta is 0 for plátanos, 1 for manzanas and 2 for frutillas. numeroReferente is the
         /// reference quantity 2, 5 or 10, mapped to slots 0, 1 and 2 of the matching array. Any
         /// other quantity logs an error and leaves the image unchanged.
         /// </summary>
-        void CambiarSpriteReferente(int fruta, int indexReferente)
+        void CambiarSpriteReferente(int fruta, int numeroReferente)
         {
 
             switch (fruta)
             {
                 case 0:
                     {
-                        switch (indexReferente)
+                        switch (numeroReferente)
                         {
                             // Each sprite array needs at least three slots, ordered 2, 5, 10.
                             case 2: imagenReferente.overrideSprite = sprPlatanos[0]; break;
@@ -1608,7 +1608,7 @@ namespace MAS1
                     break;
                 case 1:
                     {
-                        switch (indexReferente)
+                        switch (numeroReferente)
                         {
                             case 2: imagenReferente.overrideSprite = sprManzanas[0]; break;
                             case 5: imagenReferente.overrideSprite = sprManzanas[1]; break;
@@ -1619,7 +1619,7 @@ namespace MAS1
                     break;
                 case 2:
                     {
-                        switch (indexReferente)
+                        switch (numeroReferente)
                         {
                             case 2: imagenReferente.overrideSprite = sprFrutillas[0]; break;
                             case 5: imagenReferente.overrideSprite = sprFrutillas[1]; break;

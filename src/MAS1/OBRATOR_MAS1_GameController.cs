@@ -887,13 +887,13 @@ namespace MAS1 {
         }
 
         /// <summary>
-        /// indexReferente is the referent amount (2, 5 or 10), not an array index. Any other amount
+        /// numeroReferente is the referent amount (2, 5 or 10), not an array index. Any other amount
         /// leaves the previous sprite in place and logs an error.
         /// </summary>
-        private void CambiarSpriteReferente(int fruta, int indexReferente) {
+        private void CambiarSpriteReferente(int fruta, int numeroReferente) {
             switch (fruta) {
                 case 0: //Platanos
-                    switch (indexReferente) {
+                    switch (numeroReferente) {
                         case 2:
                             imagenReferente.overrideSprite = sprPlatanos[0];
                             break;
@@ -909,7 +909,7 @@ namespace MAS1 {
                     }
                 break;
                 case 1: //Manzanas
-                    switch (indexReferente) {
+                    switch (numeroReferente) {
                         case 2:
                             imagenReferente.overrideSprite = sprManzanas[0];
                             break;
@@ -925,7 +925,7 @@ namespace MAS1 {
                     }
                 break;
                 case 2: //Frutillas
-                    switch (indexReferente) {
+                    switch (numeroReferente) {
                         case 2:
                             imagenReferente.overrideSprite = sprFrutillas[0];
                             break;
