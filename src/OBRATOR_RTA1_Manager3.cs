@@ -150,7 +150,7 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosArbustos()
     {
         Debug.Log("Casos arbustos");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
@@ -160,8 +160,8 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         
             numCaracoles = 0;
             numMariquitas = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numCaracoles = 12;
@@ -207,7 +207,7 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosCaja()
     {
         Debug.Log("Casos caja de arena");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
@@ -217,8 +217,8 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         
             numPalas = 0;
             numBaldes = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numPalas = 18;
@@ -263,7 +263,7 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosCielo()
     {
         Debug.Log("Casos cielo");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
@@ -273,8 +273,8 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         
             numNubes = 0;
             numPajaros = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numNubes = 7;
@@ -320,7 +320,7 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosFlores()
     {
         Debug.Log("Casos caja de arena");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
@@ -330,10 +330,10 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         
             numMargaritas = 0;
             numRosas = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
+        Debug.Log("Caso " + caso.ToString());
         // Rosas and margaritas appear in this order in every case, and the asked kind is chosen by
         // tipoOrdenar below.
-        switch (numViciesSeleccion)
+        switch (caso)
         {
             case 1:
                 numRosas = 19;
@@ -379,7 +379,7 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosJuegos()
     {
         Debug.Log("Casos en los juegos");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
@@ -389,8 +389,8 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         
             numSubeBajas = 0;
             numColumpios = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numSubeBajas = 6;
