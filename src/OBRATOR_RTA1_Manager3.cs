@@ -154,7 +154,6 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numCaracoles;
         int numMariquitas;
         
@@ -211,7 +210,6 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numPalas;
         int numBaldes;
         
@@ -267,7 +265,6 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numNubes;
         int numPajaros;
         
@@ -324,7 +321,6 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numMargaritas;
         int numRosas;
         
@@ -383,7 +379,6 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numSubeBajas;
         int numColumpios;
         
