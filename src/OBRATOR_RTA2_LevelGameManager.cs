@@ -227,10 +227,9 @@ public class OBRATOR_RTA2_LevelGameManager : MonoBehaviour
         }
 
         // UnityEngine.Random.Range with int arguments excludes the upper bound, so with three
-        // entries the index is 0, 1 or 2 and the Round call changes nothing. Each pick is removed,
-        // so the three sub-question indices come out without repeats until the list empties and
-        // SelectPreg refills it with 0, 1 and 2.
-        I_PregAct = I_TotalSubPregs[(int)Mathf.Round(UnityEngine.Random.Range(0, I_TotalSubPregs.Count))];
+        // entries the index is 0, 1 or 2. Each pick is removed, so the three sub-question indices
+        // come out without repeats until the list empties and SelectPreg refills it with 0, 1 and 2.
+        I_PregAct = I_TotalSubPregs[UnityEngine.Random.Range(0, I_TotalSubPregs.Count)];
         I_TotalSubPregs.Remove(I_PregAct);
     }
     #endregion
