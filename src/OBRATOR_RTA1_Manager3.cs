@@ -150,18 +150,17 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosArbustos()
     {
         Debug.Log("Casos arbustos");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numCaracoles;
         int numMariquitas;
         
             numCaracoles = 0;
             numMariquitas = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numCaracoles = 12;
@@ -207,18 +206,17 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosCaja()
     {
         Debug.Log("Casos caja de arena");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numPalas;
         int numBaldes;
         
             numPalas = 0;
             numBaldes = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numPalas = 18;
@@ -263,18 +261,17 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosCielo()
     {
         Debug.Log("Casos cielo");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numNubes;
         int numPajaros;
         
             numNubes = 0;
             numPajaros = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numNubes = 7;
@@ -320,20 +317,19 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosFlores()
     {
         Debug.Log("Casos caja de arena");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numMargaritas;
         int numRosas;
         
             numMargaritas = 0;
             numRosas = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
+        Debug.Log("Caso " + caso.ToString());
         // Rosas and margaritas appear in this order in every case, and the asked kind is chosen by
         // tipoOrdenar below.
-        switch (numViciesSeleccion)
+        switch (caso)
         {
             case 1:
                 numRosas = 19;
@@ -379,18 +375,17 @@ public class OBRATOR_RTA1_Manager3 : MonoBehaviour
     public void setCasosJuegos()
     {
         Debug.Log("Casos en los juegos");
-        int	numViciesSeleccion = Random.Range(1, 6);
+        int	caso = Random.Range(1, 6);
         int	tipoOrdenar;
 
         tipoOrdenar = Random.Range(0, 2);
-        List<GameObject> listaSeleccionada = new List<GameObject>();
         int numSubeBajas;
         int numColumpios;
         
             numSubeBajas = 0;
             numColumpios = 0;
-        Debug.Log("Caso " + numViciesSeleccion.ToString());
-        switch (numViciesSeleccion)
+        Debug.Log("Caso " + caso.ToString());
+        switch (caso)
         {
             case 1:
                 numSubeBajas = 6;
