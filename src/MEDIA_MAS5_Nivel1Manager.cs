@@ -10,7 +10,7 @@ public class MEDIA_MAS5_Nivel1Manager : MonoBehaviour
     /// Sized to match totalDeCartasQueSePuedenSacar, because one token is stored per draw and draws
     /// stop at 30.
     /// </summary>
-    GameObject[] fichas = new GameObject[30];
+    GameObject[] fichas = new GameObject[totalDeCartasQueSePuedenSacar];
     [SerializeField]
     private Animator animCartas;
 
