@@ -75,18 +75,18 @@ public class MEDIA_MAS5_Nivel2Manager : MonoBehaviour
         listaDeColores.Add(true);
         listaDeColores.Add(false);
 
-        bool[] _1Carta = new bool[2];
+        bool[] cartasSacadas = new bool[2];
 
         int indexCarta1 = UnityEngine.Random.Range(0, listaDeColores.Count);
-        _1Carta[0] = listaDeColores[indexCarta1];
+        cartasSacadas[0] = listaDeColores[indexCarta1];
         // Removing the first card stops the second draw from repeating it; the second index is
         // taken from the two cards left.
         listaDeColores.RemoveAt(indexCarta1);
 
         int indexCarta2 = UnityEngine.Random.Range(0, listaDeColores.Count);
-        _1Carta[1] = listaDeColores[indexCarta2];
+        cartasSacadas[1] = listaDeColores[indexCarta2];
 
-        return !_1Carta[0] && !_1Carta[1];
+        return !cartasSacadas[0] && !cartasSacadas[1];
     }
 
 
@@ -214,8 +214,8 @@ public class MEDIA_MAS5_Nivel2Manager : MonoBehaviour
             Vector3 posFicha;
             float posEnX;
 
-            float valDistFichasX = 0.01f;
             float valDistFichasY = 0.01f;
+            float valDistFichasZ = 0.01f;
 
             bool esFichaAlicia = false;
 
@@ -255,7 +255,7 @@ public class MEDIA_MAS5_Nivel2Manager : MonoBehaviour
                 }
                 // Each token in a column sits 0.01 higher than the one before, and z grows with
                 // the draw index; for the 3rd true-side token y = -3 + 3 * 0.01 = -2.97.
-                posFicha = new Vector3(posEnX, -3 + ((fichasEnColumnasAlicia[colRandomElegir]) * valDistFichasX), ((i) * valDistFichasY));
+                posFicha = new Vector3(posEnX, -3 + ((fichasEnColumnasAlicia[colRandomElegir]) * valDistFichasY), ((i) * valDistFichasZ));
 
             }
             else
@@ -290,7 +290,7 @@ public class MEDIA_MAS5_Nivel2Manager : MonoBehaviour
                         break;
                 }
 
-                posFicha = new Vector3(posEnX, -3 + ((fichasEnColumnasSombrerero[colRandomElegir]) * valDistFichasX), (i) * valDistFichasY);
+                posFicha = new Vector3(posEnX, -3 + ((fichasEnColumnasSombrerero[colRandomElegir]) * valDistFichasY), (i) * valDistFichasZ);
             }
 
             int fichaARandomizar = UnityEngine.Random.Range(0, 2);
