@@ -68,11 +68,11 @@ public class MEDIA_MAS4_RamasController : MonoBehaviour
             ramasSpawneadas[1].transform.parent = parentObjetos;
 
             //Cambiar la rotacion de la rama:
-            float yaxis = gameO.transform.eulerAngles.z;
+            float zaxis = gameO.transform.eulerAngles.z;
             // Rotating by 2 * (360 - z) leaves the angle at 720 - z, which is -z, so only the
             // first branch is mirrored. For example 30 degrees becomes 330.
-            float reverserotation = 360 - yaxis;
-            print(yaxis);
+            float reverserotation = 360 - zaxis;
+            print(zaxis);
             gameO.transform.Rotate((new Vector3(0, 0, 2 * reverserotation)), Space.World);
         }
         return ramasSpawneadas;
