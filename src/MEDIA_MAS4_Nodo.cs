@@ -102,9 +102,9 @@ public class MEDIA_MAS4_Nodo : MonoBehaviour
                     }
 
                 }
-                else //en caso de que se spawn 2 ramaAInstanciar
+                else //en caso de que se spawn 2 ramas
                 {
-                    //para spawnear 2 ramaAInstanciar se debe de ver si se estan spawneando en profundidad 2 u otra mayor:
+                    //para spawnear 2 ramas se debe de ver si se estan spawneando en profundidad 2 u otra mayor:
                     if (profundidad < 3)
                     {
 
